@@ -1,0 +1,977 @@
+using System;
+using SelroVan;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+using System.Windows.Forms;
+using System.Collections;
+using System.Security.Cryptography;
+using Microsoft.Isam.Esent.Interop;
+using App.Resources;
+using dramezo;
+
+namespace SelroVan
+{
+    public partial class libesedb
+    {
+		/// <summary>
+		/// Loads the stored details of one item, looked up by its header id, and attaches them to
+		/// the header. Recipients come from the stored MIME content when there is any, otherwise
+		/// from a chain of address columns. Bodies and attachment ids are read for every kind.
+		/// Appointment, task and contact fields are read only for the matching kind. Every fallback
+		/// chain below stops at the first non-empty value, so the order of the columns sets their
+		/// priority.
+		/// </summary>
+		public void ESELoadESE2007MessageData(MailBoxMessageHeader objheader)
+        {
+            string body = null;
+            string rtfBody = null;
+            string textBody = null;
+            // These locals are scratch copies of the values written into the result objects. The
+            // contact branch reassigns them before testing them, so the emptiness checks near the
+            // end see the value actually read, not this default.
+            string ContactFullName = ResourceTable.GetDefaultString();
+            string ContactDisplayAs = ResourceTable.GetDefaultString();
+            string ContactfileAs2 = ResourceTable.GetDefaultString();
+            string ContactfileAs = ResourceTable.GetDefaultString();
+            string ContactEmail1 = ResourceTable.GetDefaultString();
+            string ContactEmail2 = ResourceTable.GetDefaultString();
+            string CompanyName = ResourceTable.GetDefaultString();
+            string AddressState = ResourceTable.GetDefaultString();
+            string businessCity = ResourceTable.GetDefaultString();
+            string Country = ResourceTable.GetDefaultString();
+            string JobTitle = ResourceTable.GetDefaultString();
+            string Department = ResourceTable.GetDefaultString();
+            string AddressHome = ResourceTable.GetDefaultString();
+            string PersonalHomeUrl = ResourceTable.GetDefaultString();
+            string Homeurl = ResourceTable.GetDefaultString();
+            string businessstreet = ResourceTable.GetDefaultString();
+            string businesscountry = ResourceTable.GetDefaultString();
+            string businessadderess = ResourceTable.GetDefaultString();
+            string contactemail3 = ResourceTable.GetDefaultString();
+            string displayas3 = ResourceTable.GetDefaultString();
+            string titlenickname = ResourceTable.GetDefaultString();
+            string homestreet = ResourceTable.GetDefaultString();
+            string homecity = ResourceTable.GetDefaultString();
+            string homestate = ResourceTable.GetDefaultString();
+            string homepostalcode = ResourceTable.GetDefaultString();
+            string homecountry = ResourceTable.GetDefaultString();
+            string homePhone = ResourceTable.GetDefaultString();
+            string businessphone = ResourceTable.GetDefaultString();
+            string businessaddresspostalcode = ResourceTable.GetDefaultString();
+            string businessaddresscity = ResourceTable.GetDefaultString();
+            string businessaddressstate = ResourceTable.GetDefaultString();
+            string businessfax = ResourceTable.GetDefaultString();
+            string businessphone2 = ResourceTable.GetDefaultString();
+            string initials = ResourceTable.GetDefaultString();
+            string nickname = ResourceTable.GetDefaultString();
+            string mobilephone = ResourceTable.GetDefaultString();
+            string otherphone = ResourceTable.GetDefaultString();
+            string middlename = ResourceTable.GetDefaultString();
+            string lastname = ResourceTable.GetDefaultString();
+            string firstname = ResourceTable.GetDefaultString();
+            string suffix = ResourceTable.GetDefaultString();
+            string profession = ResourceTable.GetDefaultString();
+            string otherfax = ResourceTable.GetDefaultString();
+            string otherhomephone = ResourceTable.GetDefaultString();
+            string flowupflag = ResourceTable.GetDefaultString();
+            string ContactDisplayAs2 = ResourceTable.GetDefaultString();
+            string bussinessHours = ResourceTable.GetDefaultString();
+            string officeLocation = ResourceTable.GetDefaultString();
+            string show = ResourceTable.GetDefaultString();
+            string taskSubject = ResourceTable.GetDefaultString();
+            string title = ResourceTable.GetDefaultString();
+            string strtDate = ResourceTable.GetDefaultString();
+            string endDate = ResourceTable.GetDefaultString();
+
+
+            Mime mimeBody = null;
+
+            // Collects recipient addresses read from the address columns, each kept once. It stays
+            // empty when a MIME property is present. Near the end, the contact branch also uses it
+            // to fill missing e-mail slots.
+            List<string> lstEmailIds = new List<string>();
+
+            // A fresh info object is always attached at the end, even when no row is found; in
+            // that case it carries no data.
+            ESEmessageInfo messageinfo = new ESEmessageInfo();
+
+            if (objheader != null)
+            {
+                List<Microsoft.Isam.Esent.Interop.ColumnInfo> collist = null;
+                // The kind is compared in lower case, so the case of the stored type does not
+                // matter. The two contact-style kinds share one column list. Unrecognised kinds
+                // get the same list as the first kind. Every branch reads from the same table.
+                if (objheader.message_type.ToLower() == ResourceTable.GetString701())
+                {
+                    collist = TableColumnList(ResourceTable.GetString702(), DatabaseHeaderInfo.MESSAGE_20032007_COLUMN.Split(','));
+                }
+                else if (objheader.message_type.ToLower() == ResourceTable.GetString703())
+                {
+                    collist = TableColumnList(ResourceTable.GetString702(), DatabaseHeaderInfo.MESSAGE_20032007_COLUMN_CONTACT.Split(','));
+                }
+                else if (objheader.message_type.ToLower() == ResourceTable.GetString704())
+                {                          
+                    collist = TableColumnList(ResourceTable.GetString702(), DatabaseHeaderInfo.MESSAGE_20032007_COLUMN_CONTACT.Split(','));
+                }
+                else if (objheader.message_type.ToLower() == ResourceTable.GetString570())
+                {
+                    collist = TableColumnList(ResourceTable.GetString702(), DatabaseHeaderInfo.MESSAGE_20032007_COLUMN_APPOINTMENT.Split(','));
+                }
+                else if (objheader.message_type.ToLower() == ResourceTable.GetString571())
+                {
+                    collist = TableColumnList(ResourceTable.GetString702(), DatabaseHeaderInfo.MESSAGE_20032007_COLUMN_TASK.Split(','));
+                }
+                else
+                {
+                    collist = TableColumnList(ResourceTable.GetString702(), DatabaseHeaderInfo.MESSAGE_20032007_COLUMN.Split(','));
+                }
+                // The column list is the set requested from the single row fetched below. A value
+                // that is not in that list cannot be read later, so a column added to a fallback
+                // chain must also be in the list for that kind.
+                if (collist!=null)
+                {
+                    // Fetches the single row whose id column equals this header's id.
+                    Esedb_Data_Rows mailBoxTabRows = ExtractMailBoxTableDataSingleRow(ResourceTable.GetString702(), collist, true, ResourceTable.GetString705(), objheader.message_header_id);
+                    if (mailBoxTabRows!=null)
+                    {
+                        List<Hashtable> mboxrows = mailBoxTabRows.Rows;
+                        if (mboxrows!=null)
+                        {
+                            // A non-empty MIME property takes priority. The recipients are then
+                            // taken from the parsed MIME, and the four address columns below are
+                            // not read at all.
+                            string mimePropertyValue = GetValueFromHashTable(ResourceTable.GetString706(), mboxrows);
+                            if (string.IsNullOrEmpty(mimePropertyValue))
+                            {
+                                // First address column. Its text is split on four separators. Each
+                                // piece is normalised and then parsed into zero or more addresses.
+                                string Emailid3 = this.GetValueFromHashTable(ResourceTable.GetString707(), mboxrows);
+                                foreach (string address in XMLHelper(Emailid3).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
+                                {
+                                    // A piece containing the marker tested next has the token
+                                    // removed entirely; any other piece has the token replaced
+                                    // instead. This must run before parsing, because the parser
+                                    // sees only the rewritten piece.
+                                    string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
+                                    if (addrs2.Contains(ResourceTable.GetString714()))
+                                    {
+                                        addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetDefaultString());
+                                    }
+                                    else
+                                    {
+                                        addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetString346());
+                                    }
+                                    if (!string.IsNullOrEmpty(addrs2))
+                                    {
+                                        List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                        if (emailvalue != null && emailvalue.Count > 0)
+                                        {
+                                            foreach (string email in emailvalue)
+                                            {
+                                            	// Duplicates are checked against the list before
+                                            	// adding, so an address repeated across pieces or
+                                            	// columns is kept once.
+                                            	if (!Exists_MailAddress(lstEmailIds, email))
+                                            	{
+                                                    // The match is tested on the lower-cased address.
+                                                    // Matching addresses have both tokens replaced and
+                                                    // get a closing token appended if the last character
+                                                    // is not already that token. Other addresses are
+                                                    // stored as parsed.
+                                                    if (email.ToLower().Contains(ResourceTable.GetString715()))
+                                                    {
+                                                        string newemail = email.Replace(ResourceTable.GetString713(), ResourceTable.GetString566());
+                                                        newemail = newemail.Replace(ResourceTable.GetString715(), ResourceTable.GetString566());
+                                                        if (newemail.Substring(newemail.Length - 1, 1) != ResourceTable.GetString261())
+                                                        {
+                                                            newemail = newemail + ResourceTable.GetString567();
+                                                        }
+                                                        lstEmailIds.Add(newemail);
+                                                    }
+                                                    else
+                                                    {
+                                                        lstEmailIds.Add(email);
+                                                    }
+                                            	}
+                                                
+                                            }
+                                        }
+                                    }
+                                }
+
+                                // The second column is read only when the first yielded no
+                                // address, so columns are never merged.
+                                if (lstEmailIds.Count == 0)
+                                {
+                                    string Emailid1 = this.GetValueFromHashTable(ResourceTable.GetString716(), mboxrows);
+                                    foreach (string address in XMLHelper(Emailid1).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
+                                    {
+                                        string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
+                                        if (addrs2.Contains(ResourceTable.GetString714()))
+                                        {
+                                            addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetDefaultString());
+                                        }
+                                        else
+                                        {
+                                            addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetString346());
+                                        }
+                                        if (!string.IsNullOrEmpty(addrs2))
+                                        {
+                                            List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                            if (emailvalue != null && emailvalue.Count > 0)
+                                            {
+                                                foreach (string email in emailvalue)
+                                                {
+                                                	if (!Exists_MailAddress(lstEmailIds, email))
+                                                	{
+                                                        if (email.ToLower().Contains(ResourceTable.GetString715()))
+                                                        {
+                                                            string newemail = email.Replace(ResourceTable.GetString713(), ResourceTable.GetString566());
+                                                            newemail = newemail.Replace(ResourceTable.GetString715(), ResourceTable.GetString566());
+                                                            if (newemail.Substring(newemail.Length - 1, 1) != ResourceTable.GetString261())
+                                                            {
+                                                                newemail = newemail + ResourceTable.GetString567();
+                                                            }
+                                                            lstEmailIds.Add(newemail);
+                                                        }
+                                                        else
+                                                        {
+                                                            lstEmailIds.Add(email);
+                                                        }
+                                                	}
+                                                    
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+
+                                // The third column, read only when the two above yielded nothing.
+                                if (lstEmailIds.Count == 0)
+                                {
+                                    string Emailid2 = this.GetValueFromHashTable(ResourceTable.GetString717(), mboxrows);
+                                    foreach (string address in XMLHelper(Emailid2).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
+                                    {
+                                        string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
+                                        if (addrs2.Contains(ResourceTable.GetString714()))
+                                        {
+                                            addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetDefaultString());
+                                        }
+                                        else
+                                        {
+                                            addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetString346());
+                                        }
+                                        if (!string.IsNullOrEmpty(addrs2))
+                                        {
+                                            List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                            if (emailvalue != null && emailvalue.Count > 0)
+                                            {
+                                                foreach (string email in emailvalue)
+                                                {
+                                                    
+                                                    if (!Exists_MailAddress(lstEmailIds, email))
+                                                    {
+                                                        if (email.ToLower().Contains(ResourceTable.GetString715()))
+                                                        {
+                                                            string newemail = email.Replace(ResourceTable.GetString713(), ResourceTable.GetString566());
+                                                            newemail = newemail.Replace(ResourceTable.GetString715(), ResourceTable.GetString566());
+                                                            if (newemail.Substring(newemail.Length - 1, 1) != ResourceTable.GetString261())
+                                                            {
+                                                                newemail = newemail + ResourceTable.GetString567();
+                                                            }
+                                                            lstEmailIds.Add(newemail);
+                                                        }
+                                                        else
+                                                        {
+                                                            lstEmailIds.Add(email);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+
+                                // The last address column, read only when all earlier columns
+                                // yielded nothing.
+                                if (lstEmailIds.Count == 0)
+                                {
+                                    string Emailid = this.GetValueFromHashTable(ResourceTable.GetString718(), mboxrows);
+                                    // This column is split on only the first three separators; the
+                                    // fourth is left inside the pieces.
+                                    foreach (string address in XMLHelper(Emailid).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710() }, StringSplitOptions.None))
+                                    {
+                                        string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
+                                        if (addrs2.Contains(ResourceTable.GetString714()))
+                                        {
+                                            addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetDefaultString());
+                                        }
+                                        else
+                                        {
+                                            addrs2 = addrs2.Replace(ResourceTable.GetString362(), ResourceTable.GetString346());
+                                        }
+                                        if (!string.IsNullOrEmpty(addrs2))
+                                        {
+                                            List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                            if (emailvalue != null && emailvalue.Count > 0)
+                                            {
+                                                foreach (string email in emailvalue)
+                                                {
+                                                    if (!Exists_MailAddress(lstEmailIds, email))
+                                                    {
+                                                        if (email.ToLower().Contains(ResourceTable.GetString715()))
+                                                        {
+                                                            string newemail = email.Replace(ResourceTable.GetString713(), ResourceTable.GetString566());
+                                                            newemail = newemail.Replace(ResourceTable.GetString715(), ResourceTable.GetString566());
+                                                            if (newemail.Substring(newemail.Length - 1, 1) != ResourceTable.GetString261())
+                                                            {
+                                                                newemail = newemail + ResourceTable.GetString567();
+                                                            }
+                                                            lstEmailIds.Add(newemail);
+                                                        }
+                                                        else
+                                                        {
+                                                            lstEmailIds.Add(email);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                                // When nothing was collected, message_to keeps whatever value the
+                                // header already had.
+                                if (lstEmailIds.Count > 0)
+                                {
+                                    // Addresses are joined in the order they were found, with the
+                                    // earlier columns taking priority.
+                                    objheader.message_to = string.Join(ResourceTable.GetString108(), lstEmailIds.ToArray());
+                                }
+                            }
+                            else
+                            {
+                                // The temporary folder is created on demand, so the first item
+                                // with MIME content does not fail on a missing directory.
+                                if (!Directory.Exists(tempPath))
+                                {
+                                    Directory.CreateDirectory(tempPath);
+                                }
+                                // Every call uses this same file name. The file a header points to
+                                // is therefore replaced when the next item with a MIME property is
+                                // loaded, so it must be used before then.
+                                string mimePath = tempPath + ResourceTable.GetString719();
+                                if (File.Exists(mimePath))
+                                {
+                                    File.Delete(mimePath);
+                                }
+
+                                // File.WriteAllText without an encoding argument writes UTF-8 with
+                                // no byte-order mark.
+                                File.WriteAllText(mimePath, mimePropertyValue);
+                                mimeBody = Mime.Parse(mimePath);
+                                if (mimeBody != null)
+                                {
+                                    // The path and the parsed MIME are recorded only when parsing
+                                    // returned an object; otherwise the file stays on disk without
+                                    // being referenced.
+                                    objheader.message_emlPath = mimePath;
+                                    messageinfo.MimeMessage = mimeBody;
+                                    if (mimeBody.MainEntity.To != null)
+                                    {
+                                        // Entries without a display name get their address as the
+                                        // name, so that the list string built after this block
+                                        // shows every recipient. Any exception here is swallowed,
+                                        // so the To string below is still built.
+                                        try
+                                        {
+                                            if (mimeBody.MainEntity.To.Mailboxes != null)
+                                            {
+                                                foreach (MailboxAddress children in mimeBody.MainEntity.To.Mailboxes)
+                                                {
+                                                    if (children != null)
+                                                    {
+                                                        if (string.IsNullOrEmpty(children.DisplayName))
+                                                        {
+                                                            children.DisplayName = children.EmailAddress;
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        catch
+                                        {
+                                        }
+
+                                        // Replaces any address list built earlier for this header
+                                        // with the one from the MIME To field.
+                                        objheader.message_to = mimeBody.MainEntity.To.ToAddressListString();                                        
+                                    }
+                                    if (mimeBody.MainEntity.Cc != null)
+                                    {
+                                        // The same display-name filling as for To, applied to Cc.
+                                        try
+                                        {
+                                            if (mimeBody.MainEntity.Cc.Mailboxes != null)
+                                            {
+                                                foreach (MailboxAddress children in mimeBody.MainEntity.Cc.Mailboxes)
+                                                {
+                                                    if (children != null)
+                                                    {
+                                                        if (string.IsNullOrEmpty(children.DisplayName))
+                                                        {
+                                                            children.DisplayName = children.EmailAddress;
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        catch
+                                        {
+                                        }                                      
+                                        objheader.message_cc = mimeBody.MainEntity.Cc.ToAddressListString();
+                                    }
+                                    if (mimeBody.MainEntity.Bcc != null)
+                                    {
+                                        // The same display-name filling as for To, applied to Bcc.
+                                        try
+                                        {
+                                            if (mimeBody.MainEntity.Bcc.Mailboxes != null)
+                                            {
+                                                foreach (MailboxAddress children in mimeBody.MainEntity.Bcc.Mailboxes)
+                                                {
+                                                    if (children != null)
+                                                    {
+                                                        if (string.IsNullOrEmpty(children.DisplayName))
+                                                        {
+                                                            children.DisplayName = children.EmailAddress;
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        catch
+                                        {
+                                        }                                        
+                                        objheader.message_bcc = mimeBody.MainEntity.Bcc.ToAddressListString();
+                                    }
+                                }
+                            }
+                            // All three stored bodies are first kept as read. Only the first
+                            // non-empty one, in the order HTML, RTF, text, is then cleaned up; the
+                            // others stay raw.
+                            messageinfo.html_body = body = this.GetValueFromHashTable(ResourceTable.GetString720(), mboxrows);
+                            messageinfo.rtf_body = rtfBody = this.GetValueFromHashTable(ResourceTable.GetString721(), mboxrows);
+                            messageinfo.txt_body = textBody = this.GetValueFromHashTable(ResourceTable.GetString722(), mboxrows);
+                            if (!string.IsNullOrEmpty(body))
+                            {
+                                messageinfo.html_body = XMLHelper(body);
+                            }
+                            else if (!string.IsNullOrEmpty(rtfBody))
+                            {
+                                messageinfo.rtf_body = fixHTMLIssues(rtfBody, false);
+                            }
+                            else if (!string.IsNullOrEmpty(textBody))
+                            {
+                                // The plain-text body has this token stripped before it is stored.
+                                messageinfo.txt_body = textBody.Replace(ResourceTable.GetString362(), ResourceTable.GetDefaultString());
+                            }
+                            else
+                            {
+                                // When no stored body has content, the header's short body becomes
+                                // the text body, so the item is never shown with no text at all.
+                                messageinfo.txt_body = objheader.short_body;
+                            }
+                            string attachmentsvalue = this.GetValueFromHashTable(ResourceTable.GetString723(), mboxrows);
+                            if (!string.IsNullOrEmpty(attachmentsvalue) && messageinfo.message_attachments == null)
+                            {
+                                // These three replacements normalise the stored list before it is
+                                // split on commas.
+                                attachmentsvalue = attachmentsvalue.Replace(ResourceTable.GetString724(), ResourceTable.GetString725());
+                                attachmentsvalue = attachmentsvalue.Replace(ResourceTable.GetString726(), ResourceTable.GetString108());
+                                attachmentsvalue = attachmentsvalue.Replace(ResourceTable.GetString727(), ResourceTable.GetString728());
+                                string[] strattachment = attachmentsvalue.Split(',');
+                                List<clsAttachment> lstattach = new List<clsAttachment>();
+                                foreach (string attchmn in strattachment)
+                                {
+                                    // Each piece must hold at least 16 characters. Only its first
+                                    // 16 are kept as the id; for example, a 20-character piece
+                                    // keeps characters 0 to 15. Empty or shorter pieces are
+                                    // dropped without error.
+                                    if (!string.IsNullOrEmpty(attchmn) && attchmn.Length >= 16)
+                                    {
+                                        clsAttachment objattach = new clsAttachment();
+                                        objattach.attachment_id = attchmn.Substring(0, 16);
+                                        lstattach.Add(objattach);
+                                    }
+                                }
+                                // Set even when no piece qualified, so an empty list still reaches
+                                // the attachment saving step at the end.
+                                messageinfo.message_attachments = lstattach;
+                            }
+                            if (objheader.message_type.ToLower() == ResourceTable.GetString570())
+                            {
+                                clsAppointment objappointment = new clsAppointment();
+                                // The time-zone chain uses bussinessHours only as a scratch
+                                // variable; that local is reused later for categories.
+                                objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString729(), mboxrows);
+                                if (string.IsNullOrEmpty(bussinessHours))
+                                {
+                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString730(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(bussinessHours))
+                                {
+                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString731(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(bussinessHours))
+                                {
+                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString732(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(bussinessHours))
+                                {
+                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString733(), mboxrows);  
+                                }
+                                
+                                // The location chain uses the title local as its scratch variable.
+                                objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString734(), mboxrows);
+                                if (string.IsNullOrEmpty(title))
+                                {
+                                    objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString735(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(title))
+                                {
+                                    objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString736(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(title))
+                                {
+                                    objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString737(), mboxrows);
+                                }
+
+                                objappointment.appointment_subject = taskSubject = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
+                                objappointment.appointment_showas = show = this.GetValueFromHashTable(ResourceTable.GetString739(), mboxrows);
+                                if (string.IsNullOrEmpty(show))
+                                {
+                                    objappointment.appointment_showas = show = this.GetValueFromHashTable(ResourceTable.GetString740(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(show))
+                                {
+                                    objappointment.appointment_showas = show = this.GetValueFromHashTable(ResourceTable.GetString741(), mboxrows);
+                                }
+                                // Each candidate date is converted with the same format before it
+                                // is tested. A value is kept only when the converted result is
+                                // non-empty; otherwise the next column is tried.
+                                objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString742(), mboxrows);
+                                objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString744(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString745(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString746(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString747(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString748(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString749(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString750(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString751(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(strtDate))
+                                {
+                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString752(), mboxrows);
+                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                }
+
+                                // End dates follow the same convert-then-test chain as start
+                                // dates, over their own columns.
+                                objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString753(), mboxrows);
+                                objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString754(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString755(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString756(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString757(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString758(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString759(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString760(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(endDate))
+                                {
+                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString761(), mboxrows);
+                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                }
+
+
+
+                                // An appointment with no subject of its own takes the subject from
+                                // the header.
+                                if (string.IsNullOrEmpty(objappointment.appointment_subject))
+                                {
+                                    objappointment.appointment_subject = objheader.message_subject;
+                                }
+
+                                messageinfo.calendar = objappointment;
+                            }
+                            // The task and contact branches below are mutually exclusive. The
+                            // appointment branch above uses a different kind value, so at most one
+                            // of the three runs.
+                            if (objheader.message_type.ToLower() == ResourceTable.GetString571())
+                            {
+                                clsTask objtask = new clsTask();
+
+
+
+                                // The task owner falls back to a second column when the first is
+                                // empty.
+                                objtask.task_owner = this.GetValueFromHashTable(ResourceTable.GetString762(), mboxrows);
+
+                                if (string.IsNullOrEmpty(objtask.task_owner))
+                                {
+                                    objtask.task_owner = this.GetValueFromHashTable(ResourceTable.GetString763(), mboxrows);
+                                }
+
+                                // Categories are read from the same column that the contact branch
+                                // uses for its categories.
+                                objtask.task_category = this.GetValueFromHashTable(ResourceTable.GetString764(), mboxrows);
+                                objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString765(), mboxrows);
+                                // Start dates use the same convert-then-test rule as the
+                                // appointment dates.
+                                objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                if (string.IsNullOrEmpty(objtask.task_start))
+                                {
+                                    objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString766(), mboxrows);
+                                    objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(objtask.task_start))
+                                {
+                                    objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString767(), mboxrows);
+                                    objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                }
+                                if (string.IsNullOrEmpty(objtask.task_start))
+                                {
+                                    objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString768(), mboxrows);
+                                    objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                }
+
+                                // The due date's first column is also the second candidate for an
+                                // appointment end.
+                                objtask.task_due = this.GetValueFromHashTable(ResourceTable.GetString754(), mboxrows);
+                                objtask.task_due = ToFromSTDate(objtask.task_due, ResourceTable.GetString743());
+                                if (string.IsNullOrEmpty(objtask.task_due))
+                                {
+                                    objtask.task_due = this.GetValueFromHashTable(ResourceTable.GetString769(), mboxrows);
+                                    objtask.task_due = ToFromSTDate(objtask.task_due, ResourceTable.GetString743());
+                                }
+
+                                // The reminder has no fallback, and it is converted even when the
+                                // read value is empty.
+                                objtask.task_reminder = this.GetValueFromHashTable(ResourceTable.GetString749(), mboxrows);
+                                objtask.task_reminder = ToFromSTDate(objtask.task_reminder, ResourceTable.GetString743());
+                                objtask.task_subject = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
+                                // A task with no subject of its own takes the subject from the
+                                // header.
+                                if (string.IsNullOrEmpty(objtask.task_subject))
+                                {
+                                    objtask.task_subject = objheader.message_subject;
+                                }
+                                messageinfo.task = objtask;
+                            }
+                            else if (objheader.message_type.ToLower() == ResourceTable.GetString703() || objheader.message_type.ToLower() == ResourceTable.GetString704())
+                            {
+                                clsContact objcontact = new clsContact();
+                                // Full name falls back to a second column when the first is empty.
+                                objcontact.fullname = ContactFullName = this.GetValueFromHashTable(ResourceTable.GetString770(), mboxrows);
+                                if (string.IsNullOrEmpty(ContactFullName))
+                                {
+                                    objcontact.fullname = ContactFullName = this.GetValueFromHashTable(ResourceTable.GetString771(), mboxrows);
+                                }
+                                objcontact.subject = taskSubject = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
+                                objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString772(), mboxrows);
+                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                {
+                                    objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString773(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                {
+                                    objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString774(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                {
+                                    objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString775(), mboxrows);
+                                }
+                                // When file_as1 is empty, file_as2 is filled from the subject
+                                // column. Otherwise file_as2 is not set here at all.
+                                objcontact.file_as1 = ContactfileAs = this.GetValueFromHashTable(ResourceTable.GetString776(), mboxrows);
+                                if (string.IsNullOrEmpty(ContactfileAs))
+                                {
+                                    objcontact.file_as2 = ContactfileAs2 = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
+                                }
+                                // The e-mail 1 chain tries up to ten lookups and stops at the
+                                // first non-empty value.
+                                objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString777(), mboxrows);
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString778(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString779(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString780(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString781(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString782(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString783(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString778(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString780(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail1))
+                                {
+                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString784(), mboxrows);
+                                }
+                                // E-mail 2 starts from the same column as e-mail 1. When that
+                                // column has a value, both slots get the same address.
+                                objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString777(), mboxrows);
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString785(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    // This column is also the owner fallback used by the task
+                                    // branch.
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString763(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString786(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString787(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString783(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString782(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2))
+                                {
+                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString788(), mboxrows);
+                                }
+                                // E-mail 3 is read again further down, and that later read
+                                // overwrites this one.
+                                objcontact.email3= contactemail3= this.GetValueFromHashTable(ResourceTable.GetString789(), mboxrows);
+                                objcontact.birthday = this.GetValueFromHashTable(ResourceTable.GetString790(), mboxrows);
+                                // Birthday and anniversary are converted only when a value was
+                                // read, so an empty value stays empty.
+                                if (!string.IsNullOrEmpty(objcontact.birthday))
+                                {
+                                    objcontact.birthday = ToFromSTDate(objcontact.birthday, ResourceTable.GetString743());
+                                }
+                                objcontact.anniversary = this.GetValueFromHashTable(ResourceTable.GetString791(), mboxrows);
+                                if (!string.IsNullOrEmpty(objcontact.anniversary))
+                                {
+                                    objcontact.anniversary = ToFromSTDate(objcontact.anniversary, ResourceTable.GetString743());
+                                }
+                                objcontact.display_as2 = ContactDisplayAs2 = this.GetValueFromHashTable(ResourceTable.GetString792(), mboxrows);
+                                if (string.IsNullOrEmpty(ContactDisplayAs2))
+                                {
+                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetValueFromHashTable(ResourceTable.GetString793(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactDisplayAs2))
+                                {
+                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetValueFromHashTable(ResourceTable.GetString794(), mboxrows);
+                                }
+                                // Replaces the e-mail 3 value read above. contactemail3, which is
+                                // tested near the end, holds this later value.
+                                objcontact.email3 = contactemail3 = this.GetValueFromHashTable(ResourceTable.GetString795(), mboxrows);
+                                objcontact.displayas3 = displayas3 = this.GetValueFromHashTable(ResourceTable.GetString796(), mboxrows);
+                                objcontact.state = AddressState = this.GetValueFromHashTable(ResourceTable.GetString797(), mboxrows);
+                                objcontact.city = businessCity = this.GetValueFromHashTable(ResourceTable.GetString798(), mboxrows);
+                                objcontact.country = Country = this.GetValueFromHashTable(ResourceTable.GetString799(), mboxrows);
+                                objcontact.job_title = JobTitle = this.GetValueFromHashTable(ResourceTable.GetString800(), mboxrows);
+                                objcontact.mobile_no = mobilephone = this.GetValueFromHashTable(ResourceTable.GetString801(), mboxrows);
+                                if (string.IsNullOrEmpty(mobilephone))
+                                {
+                                    objcontact.mobile_no = mobilephone = this.GetValueFromHashTable(ResourceTable.GetString801(), mboxrows);
+                                }
+                                // The home address falls back through three columns.
+                                objcontact.home_address = AddressHome = this.GetValueFromHashTable(ResourceTable.GetString802(), mboxrows);
+                                if (string.IsNullOrEmpty(AddressHome))
+                                {
+                                    objcontact.home_address = AddressHome = this.GetValueFromHashTable(ResourceTable.GetString803(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(AddressHome))
+                                {
+                                    objcontact.home_address = AddressHome = this.GetValueFromHashTable(ResourceTable.GetString804(), mboxrows);
+                                }
+                                objcontact.home_address_street = homestreet = this.GetValueFromHashTable(ResourceTable.GetString805(), mboxrows);
+                                if (string.IsNullOrEmpty(homestreet))
+                                {
+                                    objcontact.home_address_street = homestreet = this.GetValueFromHashTable(ResourceTable.GetString806(), mboxrows);
+                                }
+                                objcontact.home_address_state = homestate = this.GetValueFromHashTable(ResourceTable.GetString807(), mboxrows);
+                                objcontact.home_address_city = homecity = this.GetValueFromHashTable(ResourceTable.GetString808(), mboxrows);
+                                objcontact.home_address_postal_code = homepostalcode = this.GetValueFromHashTable(ResourceTable.GetString809(), mboxrows);
+                                objcontact.home_address_country = homecountry = this.GetValueFromHashTable(ResourceTable.GetString810(), mboxrows);
+                                objcontact.home_phone = homePhone = this.GetValueFromHashTable(ResourceTable.GetString811(), mboxrows);
+                                if (string.IsNullOrEmpty(homePhone))
+                                {
+                                    objcontact.home_phone = homePhone = this.GetValueFromHashTable(ResourceTable.GetString812(), mboxrows);
+                                }
+                                objcontact.business_address = businessadderess = this.GetValueFromHashTable(ResourceTable.GetString813(), mboxrows);
+                                objcontact.business_street = businessstreet = this.GetValueFromHashTable(ResourceTable.GetString814(), mboxrows);
+                                objcontact.business_city = businessaddresscity = this.GetValueFromHashTable(ResourceTable.GetString815(), mboxrows);
+                                if (string.IsNullOrEmpty(businessaddresscity))
+                                {
+                                    objcontact.business_city = businessaddresscity = this.GetValueFromHashTable(ResourceTable.GetString816(), mboxrows);
+                                }
+                                objcontact.business_state = businessaddressstate = this.GetValueFromHashTable(ResourceTable.GetString817(), mboxrows);
+                                if (string.IsNullOrEmpty(businessaddressstate))
+                                {
+                                    objcontact.business_state = businessaddressstate = this.GetValueFromHashTable(ResourceTable.GetString818(), mboxrows);
+                                }
+                                // The postal code chosen here is replaced further down by a read
+                                // from another column, even when that read is empty.
+                                objcontact.business_postal_code = businessaddresspostalcode = this.GetValueFromHashTable(ResourceTable.GetString819(), mboxrows);
+                                if (string.IsNullOrEmpty(businessaddresspostalcode))
+                                {
+                                    objcontact.business_postal_code = businessaddresspostalcode = this.GetValueFromHashTable(ResourceTable.GetString820(), mboxrows);
+                                }
+                                objcontact.business_country = businesscountry = this.GetValueFromHashTable(ResourceTable.GetString821(), mboxrows);
+                                if (string.IsNullOrEmpty(businesscountry))
+                                {
+                                    objcontact.business_country = businesscountry = this.GetValueFromHashTable(ResourceTable.GetString822(), mboxrows);
+                                }
+                                // Overwrites business_postal_code unconditionally, so the fallback
+                                // chain above has no effect on the final value.
+                                objcontact.business_postal_code = businessaddresspostalcode = this.GetValueFromHashTable(ResourceTable.GetString823(), mboxrows);
+                                objcontact.business_phone = businessphone = this.GetValueFromHashTable(ResourceTable.GetString824(), mboxrows);
+                                objcontact.business_phone2 = businessphone2 = this.GetValueFromHashTable(ResourceTable.GetString825(), mboxrows);
+                                objcontact.business_fax_number = businessfax = this.GetValueFromHashTable(ResourceTable.GetString826(), mboxrows);
+                                objcontact.personal_homepage = PersonalHomeUrl = this.GetValueFromHashTable(ResourceTable.GetString827(), mboxrows);
+                                objcontact.business_homepage = Homeurl = this.GetValueFromHashTable(ResourceTable.GetString828(), mboxrows);
+                                objcontact.company_name = CompanyName = this.GetValueFromHashTable(ResourceTable.GetString829(), mboxrows);
+                                objcontact.title_nick_name = titlenickname = this.GetValueFromHashTable(ResourceTable.GetString830(), mboxrows);
+                                objcontact.nickname = nickname = this.GetValueFromHashTable(ResourceTable.GetString831(), mboxrows);
+                                objcontact.initials = initials = this.GetValueFromHashTable(ResourceTable.GetString832(), mboxrows);
+                                objcontact.middle_name = middlename = this.GetValueFromHashTable(ResourceTable.GetString833(), mboxrows);
+                                objcontact.last_name = lastname = this.GetValueFromHashTable(ResourceTable.GetString834(), mboxrows);
+                                objcontact.first_name = firstname = this.GetValueFromHashTable(ResourceTable.GetString835(), mboxrows);
+                                objcontact.suffix = suffix = this.GetValueFromHashTable(ResourceTable.GetString836(), mboxrows);
+                                // Categories reuse the bussinessHours local as scratch. They are
+                                // read from the same column as the task categories.
+                                objcontact.categories = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString764(), mboxrows);
+                                objcontact.office_location = officeLocation = this.GetValueFromHashTable(ResourceTable.GetString837(), mboxrows);
+                                objcontact.department = Department = this.GetValueFromHashTable(ResourceTable.GetString838(), mboxrows);
+                                objcontact.profession = profession = this.GetValueFromHashTable(ResourceTable.GetString839(), mboxrows);
+                                objcontact.otherphoneno = otherphone = this.GetValueFromHashTable(ResourceTable.GetString840(), mboxrows);
+                                objcontact.otherfaxno = otherfax = this.GetValueFromHashTable(ResourceTable.GetString841(), mboxrows);
+                                objcontact.homephone2 = otherhomephone = this.GetValueFromHashTable(ResourceTable.GetString842(), mboxrows);
+                                objcontact.fallowupflag = flowupflag = this.GetValueFromHashTable(ResourceTable.GetString843(), mboxrows);
+                                // E-mail slots that are still empty are filled in order from the
+                                // recipient addresses collected earlier: the first address goes to
+                                // slot 1, the second to slot 2, the third to slot 3. The list is
+                                // only non-empty when the item had no MIME property.
+                                if (string.IsNullOrEmpty(ContactEmail1) && lstEmailIds.Count > 0)
+                                {
+                                    objcontact.email1 = lstEmailIds[0];
+                                }
+                                if (string.IsNullOrEmpty(ContactEmail2) && lstEmailIds.Count > 1)
+                                {
+                                    objcontact.email2 = lstEmailIds[1];
+                                }
+                                if (string.IsNullOrEmpty(contactemail3) && lstEmailIds.Count > 2)
+                                {
+                                    objcontact.email3 = lstEmailIds[2];
+                                }
+                                messageinfo.contact = objcontact;
+                            }
+                            // Attachment ids are saved for every item kind whenever a list was
+                            // built, even an empty one.
+                            if (messageinfo.message_attachments != null)
+                            {
+                                this.SaveAttachments(messageinfo.message_attachments);
+                            }
+                        }
+                    }
+                }
+            }
+            // The info object is attached even when no column list, row or rows were found, so
+            // callers always receive an object rather than a missing value.
+            objheader.messageInfo = messageinfo;
+        }
+    }
+}

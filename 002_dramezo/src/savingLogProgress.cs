@@ -1,0 +1,21 @@
+namespace dramezo
+{
+	public class savingLogProgress
+	{
+		 public string folder_path { get; set; }
+		 
+		 public long founditems { get; set; }
+		 
+		 public long saved_message_count { get; set; }
+		 
+		 /// <summary>
+		 /// Sets nothing, so both counts start at zero and folder_path at null.
+		 /// </summary>
+		 public savingLogProgress() { 
+		 }
+
+
+
+	}
+
+}
