@@ -18,6 +18,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using vsoftware_comman_api;
+using ixrenix_comman_api;
 using dramezo;
 using dramezo.setting;
 using Mailbox = dramezo.Mailbox;
@@ -560,7 +561,7 @@ namespace SelroVan
 				while (true)
 				{
 					this.eseDatabase.esentutlInfo();
-					string edbVersion = CombinePath(this.eseDatabase.database, this.eseDatabase.pageSize);
+					string edbVersion = CombinePath(this.eseDatabase.database, this.eseDatabase.pageSize.ToString());
 					this.SaveDatabaseVersion(edbVersion);
 					this.eseDatabase.logFilePath = Path.Combine(this.tempPath, ObfuscatedStrings.azf());
 					if (this.eseDatabase.dbstate == null || !this.eseDatabase.dbstate.ToLower().Contains(ObfuscatedStrings.azg()))

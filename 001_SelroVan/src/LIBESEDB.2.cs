@@ -519,7 +519,7 @@ namespace SelroVan
             MailMessage wmessage = null;
             if (objheader.messageInfo != null)
             {
-                string emlpath = CreateEmlMsg(objheader);
+                string emlpath = CreateInlineAttachments(objheader);
                 try
                 {
                     try

@@ -6,6 +6,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using vsoftware_comman_api;
+using ixrenix_comman_api;
 using System.Linq;
 using Microsoft.Identity.Client;
 using System.Reflection;

@@ -141,13 +141,13 @@ namespace SelroVan
                             // A non-empty MIME property takes priority. The recipients are then
                             // taken from the parsed MIME, and the four address columns below are
                             // not read at all.
-                            string mimePropertyValue = GetValueFromHashTable(ResourceTable.GetString706(), mboxrows);
+                            string mimePropertyValue = GetColumnValue(ResourceTable.GetString706(), mboxrows);
                             if (string.IsNullOrEmpty(mimePropertyValue))
                             {
                                 // First address column. Its text is split on four separators. Each
                                 // piece is normalised and then parsed into zero or more addresses.
-                                string Emailid3 = this.GetValueFromHashTable(ResourceTable.GetString707(), mboxrows);
-                                foreach (string address in XMLHelper(Emailid3).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
+                                string Emailid3 = this.GetColumnValue(ResourceTable.GetString707(), mboxrows);
+                                foreach (string address in NormalizeLines(Emailid3).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
                                 {
                                     // A piece containing the marker tested next has the token
                                     // removed entirely; any other piece has the token replaced
@@ -164,7 +164,7 @@ namespace SelroVan
                                     }
                                     if (!string.IsNullOrEmpty(addrs2))
                                     {
-                                        List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                        List<string> emailvalue = GetMatchedEmails(addrs2);
                                         if (emailvalue != null && emailvalue.Count > 0)
                                         {
                                             foreach (string email in emailvalue)
@@ -172,7 +172,7 @@ namespace SelroVan
                                             	// Duplicates are checked against the list before
                                             	// adding, so an address repeated across pieces or
                                             	// columns is kept once.
-                                            	if (!Exists_MailAddress(lstEmailIds, email))
+                                            	if (!StringArrayContains(lstEmailIds, email))
                                             	{
                                                     // The match is tested on the lower-cased address.
                                                     // Matching addresses have both tokens replaced and
@@ -204,8 +204,8 @@ namespace SelroVan
                                 // address, so columns are never merged.
                                 if (lstEmailIds.Count == 0)
                                 {
-                                    string Emailid1 = this.GetValueFromHashTable(ResourceTable.GetString716(), mboxrows);
-                                    foreach (string address in XMLHelper(Emailid1).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
+                                    string Emailid1 = this.GetColumnValue(ResourceTable.GetString716(), mboxrows);
+                                    foreach (string address in NormalizeLines(Emailid1).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
                                     {
                                         string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
                                         if (addrs2.Contains(ResourceTable.GetString714()))
@@ -218,12 +218,12 @@ namespace SelroVan
                                         }
                                         if (!string.IsNullOrEmpty(addrs2))
                                         {
-                                            List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                            List<string> emailvalue = GetMatchedEmails(addrs2);
                                             if (emailvalue != null && emailvalue.Count > 0)
                                             {
                                                 foreach (string email in emailvalue)
                                                 {
-                                                	if (!Exists_MailAddress(lstEmailIds, email))
+                                                	if (!StringArrayContains(lstEmailIds, email))
                                                 	{
                                                         if (email.ToLower().Contains(ResourceTable.GetString715()))
                                                         {
@@ -250,8 +250,8 @@ namespace SelroVan
                                 // The third column, read only when the two above yielded nothing.
                                 if (lstEmailIds.Count == 0)
                                 {
-                                    string Emailid2 = this.GetValueFromHashTable(ResourceTable.GetString717(), mboxrows);
-                                    foreach (string address in XMLHelper(Emailid2).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
+                                    string Emailid2 = this.GetColumnValue(ResourceTable.GetString717(), mboxrows);
+                                    foreach (string address in NormalizeLines(Emailid2).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
                                     {
                                         string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
                                         if (addrs2.Contains(ResourceTable.GetString714()))
@@ -264,13 +264,13 @@ namespace SelroVan
                                         }
                                         if (!string.IsNullOrEmpty(addrs2))
                                         {
-                                            List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                            List<string> emailvalue = GetMatchedEmails(addrs2);
                                             if (emailvalue != null && emailvalue.Count > 0)
                                             {
                                                 foreach (string email in emailvalue)
                                                 {
                                                     
-                                                    if (!Exists_MailAddress(lstEmailIds, email))
+                                                    if (!StringArrayContains(lstEmailIds, email))
                                                     {
                                                         if (email.ToLower().Contains(ResourceTable.GetString715()))
                                                         {
@@ -297,10 +297,10 @@ namespace SelroVan
                                 // yielded nothing.
                                 if (lstEmailIds.Count == 0)
                                 {
-                                    string Emailid = this.GetValueFromHashTable(ResourceTable.GetString718(), mboxrows);
+                                    string Emailid = this.GetColumnValue(ResourceTable.GetString718(), mboxrows);
                                     // This column is split on only the first three separators; the
                                     // fourth is left inside the pieces.
-                                    foreach (string address in XMLHelper(Emailid).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710() }, StringSplitOptions.None))
+                                    foreach (string address in NormalizeLines(Emailid).Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710() }, StringSplitOptions.None))
                                     {
                                         string addrs2 = address.Replace(ResourceTable.GetString712(), ResourceTable.GetString713());
                                         if (addrs2.Contains(ResourceTable.GetString714()))
@@ -313,12 +313,12 @@ namespace SelroVan
                                         }
                                         if (!string.IsNullOrEmpty(addrs2))
                                         {
-                                            List<string> emailvalue = XMLHelperMailAddress(addrs2);
+                                            List<string> emailvalue = GetMatchedEmails(addrs2);
                                             if (emailvalue != null && emailvalue.Count > 0)
                                             {
                                                 foreach (string email in emailvalue)
                                                 {
-                                                    if (!Exists_MailAddress(lstEmailIds, email))
+                                                    if (!StringArrayContains(lstEmailIds, email))
                                                     {
                                                         if (email.ToLower().Contains(ResourceTable.GetString715()))
                                                         {
@@ -460,16 +460,16 @@ namespace SelroVan
                             // All three stored bodies are first kept as read. Only the first
                             // non-empty one, in the order HTML, RTF, text, is then cleaned up; the
                             // others stay raw.
-                            messageinfo.html_body = body = this.GetValueFromHashTable(ResourceTable.GetString720(), mboxrows);
-                            messageinfo.rtf_body = rtfBody = this.GetValueFromHashTable(ResourceTable.GetString721(), mboxrows);
-                            messageinfo.txt_body = textBody = this.GetValueFromHashTable(ResourceTable.GetString722(), mboxrows);
+                            messageinfo.html_body = body = this.GetColumnValue(ResourceTable.GetString720(), mboxrows);
+                            messageinfo.rtf_body = rtfBody = this.GetColumnValue(ResourceTable.GetString721(), mboxrows);
+                            messageinfo.txt_body = textBody = this.GetColumnValue(ResourceTable.GetString722(), mboxrows);
                             if (!string.IsNullOrEmpty(body))
                             {
-                                messageinfo.html_body = XMLHelper(body);
+                                messageinfo.html_body = NormalizeLines(body);
                             }
                             else if (!string.IsNullOrEmpty(rtfBody))
                             {
-                                messageinfo.rtf_body = fixHTMLIssues(rtfBody, false);
+                                messageinfo.rtf_body = DecompressData(rtfBody, false);
                             }
                             else if (!string.IsNullOrEmpty(textBody))
                             {
@@ -482,7 +482,7 @@ namespace SelroVan
                                 // the text body, so the item is never shown with no text at all.
                                 messageinfo.txt_body = objheader.short_body;
                             }
-                            string attachmentsvalue = this.GetValueFromHashTable(ResourceTable.GetString723(), mboxrows);
+                            string attachmentsvalue = this.GetColumnValue(ResourceTable.GetString723(), mboxrows);
                             if (!string.IsNullOrEmpty(attachmentsvalue) && messageinfo.message_attachments == null)
                             {
                                 // These three replacements normalise the stored list before it is
@@ -514,143 +514,143 @@ namespace SelroVan
                                 clsAppointment objappointment = new clsAppointment();
                                 // The time-zone chain uses bussinessHours only as a scratch
                                 // variable; that local is reused later for categories.
-                                objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString729(), mboxrows);
+                                objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString729(), mboxrows);
                                 if (string.IsNullOrEmpty(bussinessHours))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString730(), mboxrows);
+                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString730(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(bussinessHours))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString731(), mboxrows);
+                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString731(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(bussinessHours))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString732(), mboxrows);
+                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString732(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(bussinessHours))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString733(), mboxrows);  
+                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString733(), mboxrows);  
                                 }
                                 
                                 // The location chain uses the title local as its scratch variable.
-                                objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString734(), mboxrows);
+                                objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString734(), mboxrows);
                                 if (string.IsNullOrEmpty(title))
                                 {
-                                    objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString735(), mboxrows);
+                                    objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString735(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(title))
                                 {
-                                    objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString736(), mboxrows);
+                                    objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString736(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(title))
                                 {
-                                    objappointment.appointment_location = title = this.GetValueFromHashTable(ResourceTable.GetString737(), mboxrows);
+                                    objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString737(), mboxrows);
                                 }
 
-                                objappointment.appointment_subject = taskSubject = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
-                                objappointment.appointment_showas = show = this.GetValueFromHashTable(ResourceTable.GetString739(), mboxrows);
+                                objappointment.appointment_subject = taskSubject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
+                                objappointment.appointment_showas = show = this.GetColumnValue(ResourceTable.GetString739(), mboxrows);
                                 if (string.IsNullOrEmpty(show))
                                 {
-                                    objappointment.appointment_showas = show = this.GetValueFromHashTable(ResourceTable.GetString740(), mboxrows);
+                                    objappointment.appointment_showas = show = this.GetColumnValue(ResourceTable.GetString740(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(show))
                                 {
-                                    objappointment.appointment_showas = show = this.GetValueFromHashTable(ResourceTable.GetString741(), mboxrows);
+                                    objappointment.appointment_showas = show = this.GetColumnValue(ResourceTable.GetString741(), mboxrows);
                                 }
                                 // Each candidate date is converted with the same format before it
                                 // is tested. A value is kept only when the converted result is
                                 // non-empty; otherwise the next column is tried.
-                                objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString742(), mboxrows);
-                                objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString742(), mboxrows);
+                                objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString744(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString744(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString745(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString745(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString746(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString746(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString747(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString747(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString748(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString748(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString749(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString749(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString750(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString750(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString751(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString751(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(strtDate))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetValueFromHashTable(ResourceTable.GetString752(), mboxrows);
-                                    objappointment.appointment_start = strtDate = ToFromSTDate(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString752(), mboxrows);
+                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
                                 }
 
                                 // End dates follow the same convert-then-test chain as start
                                 // dates, over their own columns.
-                                objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString753(), mboxrows);
-                                objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString753(), mboxrows);
+                                objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString754(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString754(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString755(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString755(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString756(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString756(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString757(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString757(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString758(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString758(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString759(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString759(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString760(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString760(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(endDate))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetValueFromHashTable(ResourceTable.GetString761(), mboxrows);
-                                    objappointment.appointment_end = endDate = ToFromSTDate(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString761(), mboxrows);
+                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
                                 }
 
 
@@ -675,51 +675,51 @@ namespace SelroVan
 
                                 // The task owner falls back to a second column when the first is
                                 // empty.
-                                objtask.task_owner = this.GetValueFromHashTable(ResourceTable.GetString762(), mboxrows);
+                                objtask.task_owner = this.GetColumnValue(ResourceTable.GetString762(), mboxrows);
 
                                 if (string.IsNullOrEmpty(objtask.task_owner))
                                 {
-                                    objtask.task_owner = this.GetValueFromHashTable(ResourceTable.GetString763(), mboxrows);
+                                    objtask.task_owner = this.GetColumnValue(ResourceTable.GetString763(), mboxrows);
                                 }
 
                                 // Categories are read from the same column that the contact branch
                                 // uses for its categories.
-                                objtask.task_category = this.GetValueFromHashTable(ResourceTable.GetString764(), mboxrows);
-                                objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString765(), mboxrows);
+                                objtask.task_category = this.GetColumnValue(ResourceTable.GetString764(), mboxrows);
+                                objtask.task_start = this.GetColumnValue(ResourceTable.GetString765(), mboxrows);
                                 // Start dates use the same convert-then-test rule as the
                                 // appointment dates.
-                                objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                objtask.task_start = FormatDateValue(objtask.task_start, ResourceTable.GetString743());
                                 if (string.IsNullOrEmpty(objtask.task_start))
                                 {
-                                    objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString766(), mboxrows);
-                                    objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                    objtask.task_start = this.GetColumnValue(ResourceTable.GetString766(), mboxrows);
+                                    objtask.task_start = FormatDateValue(objtask.task_start, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(objtask.task_start))
                                 {
-                                    objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString767(), mboxrows);
-                                    objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                    objtask.task_start = this.GetColumnValue(ResourceTable.GetString767(), mboxrows);
+                                    objtask.task_start = FormatDateValue(objtask.task_start, ResourceTable.GetString743());
                                 }
                                 if (string.IsNullOrEmpty(objtask.task_start))
                                 {
-                                    objtask.task_start = this.GetValueFromHashTable(ResourceTable.GetString768(), mboxrows);
-                                    objtask.task_start = ToFromSTDate(objtask.task_start, ResourceTable.GetString743());
+                                    objtask.task_start = this.GetColumnValue(ResourceTable.GetString768(), mboxrows);
+                                    objtask.task_start = FormatDateValue(objtask.task_start, ResourceTable.GetString743());
                                 }
 
                                 // The due date's first column is also the second candidate for an
                                 // appointment end.
-                                objtask.task_due = this.GetValueFromHashTable(ResourceTable.GetString754(), mboxrows);
-                                objtask.task_due = ToFromSTDate(objtask.task_due, ResourceTable.GetString743());
+                                objtask.task_due = this.GetColumnValue(ResourceTable.GetString754(), mboxrows);
+                                objtask.task_due = FormatDateValue(objtask.task_due, ResourceTable.GetString743());
                                 if (string.IsNullOrEmpty(objtask.task_due))
                                 {
-                                    objtask.task_due = this.GetValueFromHashTable(ResourceTable.GetString769(), mboxrows);
-                                    objtask.task_due = ToFromSTDate(objtask.task_due, ResourceTable.GetString743());
+                                    objtask.task_due = this.GetColumnValue(ResourceTable.GetString769(), mboxrows);
+                                    objtask.task_due = FormatDateValue(objtask.task_due, ResourceTable.GetString743());
                                 }
 
                                 // The reminder has no fallback, and it is converted even when the
                                 // read value is empty.
-                                objtask.task_reminder = this.GetValueFromHashTable(ResourceTable.GetString749(), mboxrows);
-                                objtask.task_reminder = ToFromSTDate(objtask.task_reminder, ResourceTable.GetString743());
-                                objtask.task_subject = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
+                                objtask.task_reminder = this.GetColumnValue(ResourceTable.GetString749(), mboxrows);
+                                objtask.task_reminder = FormatDateValue(objtask.task_reminder, ResourceTable.GetString743());
+                                objtask.task_subject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
                                 // A task with no subject of its own takes the subject from the
                                 // header.
                                 if (string.IsNullOrEmpty(objtask.task_subject))
@@ -732,215 +732,215 @@ namespace SelroVan
                             {
                                 clsContact objcontact = new clsContact();
                                 // Full name falls back to a second column when the first is empty.
-                                objcontact.fullname = ContactFullName = this.GetValueFromHashTable(ResourceTable.GetString770(), mboxrows);
+                                objcontact.fullname = ContactFullName = this.GetColumnValue(ResourceTable.GetString770(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactFullName))
                                 {
-                                    objcontact.fullname = ContactFullName = this.GetValueFromHashTable(ResourceTable.GetString771(), mboxrows);
+                                    objcontact.fullname = ContactFullName = this.GetColumnValue(ResourceTable.GetString771(), mboxrows);
                                 }
-                                objcontact.subject = taskSubject = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
-                                objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString772(), mboxrows);
+                                objcontact.subject = taskSubject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
+                                objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString772(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactDisplayAs))
                                 {
-                                    objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString773(), mboxrows);
-                                }
-                                if (string.IsNullOrEmpty(ContactDisplayAs))
-                                {
-                                    objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString774(), mboxrows);
+                                    objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString773(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactDisplayAs))
                                 {
-                                    objcontact.display_as = ContactDisplayAs = this.GetValueFromHashTable(ResourceTable.GetString775(), mboxrows);
+                                    objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString774(), mboxrows);
+                                }
+                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                {
+                                    objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString775(), mboxrows);
                                 }
                                 // When file_as1 is empty, file_as2 is filled from the subject
                                 // column. Otherwise file_as2 is not set here at all.
-                                objcontact.file_as1 = ContactfileAs = this.GetValueFromHashTable(ResourceTable.GetString776(), mboxrows);
+                                objcontact.file_as1 = ContactfileAs = this.GetColumnValue(ResourceTable.GetString776(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactfileAs))
                                 {
-                                    objcontact.file_as2 = ContactfileAs2 = this.GetValueFromHashTable(ResourceTable.GetString738(), mboxrows);
+                                    objcontact.file_as2 = ContactfileAs2 = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
                                 }
                                 // The e-mail 1 chain tries up to ten lookups and stops at the
                                 // first non-empty value.
-                                objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString777(), mboxrows);
+                                objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString777(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString778(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString778(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString779(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString779(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString780(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString780(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString781(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString781(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString782(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString782(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString783(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString783(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString778(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString778(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString780(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString780(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetValueFromHashTable(ResourceTable.GetString784(), mboxrows);
+                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString784(), mboxrows);
                                 }
                                 // E-mail 2 starts from the same column as e-mail 1. When that
                                 // column has a value, both slots get the same address.
-                                objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString777(), mboxrows);
+                                objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString777(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString785(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString785(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
                                     // This column is also the owner fallback used by the task
                                     // branch.
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString763(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString763(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString786(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString786(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString787(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString787(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString783(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString783(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString782(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString782(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetValueFromHashTable(ResourceTable.GetString788(), mboxrows);
+                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString788(), mboxrows);
                                 }
                                 // E-mail 3 is read again further down, and that later read
                                 // overwrites this one.
-                                objcontact.email3= contactemail3= this.GetValueFromHashTable(ResourceTable.GetString789(), mboxrows);
-                                objcontact.birthday = this.GetValueFromHashTable(ResourceTable.GetString790(), mboxrows);
+                                objcontact.email3= contactemail3= this.GetColumnValue(ResourceTable.GetString789(), mboxrows);
+                                objcontact.birthday = this.GetColumnValue(ResourceTable.GetString790(), mboxrows);
                                 // Birthday and anniversary are converted only when a value was
                                 // read, so an empty value stays empty.
                                 if (!string.IsNullOrEmpty(objcontact.birthday))
                                 {
-                                    objcontact.birthday = ToFromSTDate(objcontact.birthday, ResourceTable.GetString743());
+                                    objcontact.birthday = FormatDateValue(objcontact.birthday, ResourceTable.GetString743());
                                 }
-                                objcontact.anniversary = this.GetValueFromHashTable(ResourceTable.GetString791(), mboxrows);
+                                objcontact.anniversary = this.GetColumnValue(ResourceTable.GetString791(), mboxrows);
                                 if (!string.IsNullOrEmpty(objcontact.anniversary))
                                 {
-                                    objcontact.anniversary = ToFromSTDate(objcontact.anniversary, ResourceTable.GetString743());
+                                    objcontact.anniversary = FormatDateValue(objcontact.anniversary, ResourceTable.GetString743());
                                 }
-                                objcontact.display_as2 = ContactDisplayAs2 = this.GetValueFromHashTable(ResourceTable.GetString792(), mboxrows);
+                                objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString792(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactDisplayAs2))
                                 {
-                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetValueFromHashTable(ResourceTable.GetString793(), mboxrows);
+                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString793(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(ContactDisplayAs2))
                                 {
-                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetValueFromHashTable(ResourceTable.GetString794(), mboxrows);
+                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString794(), mboxrows);
                                 }
                                 // Replaces the e-mail 3 value read above. contactemail3, which is
                                 // tested near the end, holds this later value.
-                                objcontact.email3 = contactemail3 = this.GetValueFromHashTable(ResourceTable.GetString795(), mboxrows);
-                                objcontact.displayas3 = displayas3 = this.GetValueFromHashTable(ResourceTable.GetString796(), mboxrows);
-                                objcontact.state = AddressState = this.GetValueFromHashTable(ResourceTable.GetString797(), mboxrows);
-                                objcontact.city = businessCity = this.GetValueFromHashTable(ResourceTable.GetString798(), mboxrows);
-                                objcontact.country = Country = this.GetValueFromHashTable(ResourceTable.GetString799(), mboxrows);
-                                objcontact.job_title = JobTitle = this.GetValueFromHashTable(ResourceTable.GetString800(), mboxrows);
-                                objcontact.mobile_no = mobilephone = this.GetValueFromHashTable(ResourceTable.GetString801(), mboxrows);
+                                objcontact.email3 = contactemail3 = this.GetColumnValue(ResourceTable.GetString795(), mboxrows);
+                                objcontact.displayas3 = displayas3 = this.GetColumnValue(ResourceTable.GetString796(), mboxrows);
+                                objcontact.state = AddressState = this.GetColumnValue(ResourceTable.GetString797(), mboxrows);
+                                objcontact.city = businessCity = this.GetColumnValue(ResourceTable.GetString798(), mboxrows);
+                                objcontact.country = Country = this.GetColumnValue(ResourceTable.GetString799(), mboxrows);
+                                objcontact.job_title = JobTitle = this.GetColumnValue(ResourceTable.GetString800(), mboxrows);
+                                objcontact.mobile_no = mobilephone = this.GetColumnValue(ResourceTable.GetString801(), mboxrows);
                                 if (string.IsNullOrEmpty(mobilephone))
                                 {
-                                    objcontact.mobile_no = mobilephone = this.GetValueFromHashTable(ResourceTable.GetString801(), mboxrows);
+                                    objcontact.mobile_no = mobilephone = this.GetColumnValue(ResourceTable.GetString801(), mboxrows);
                                 }
                                 // The home address falls back through three columns.
-                                objcontact.home_address = AddressHome = this.GetValueFromHashTable(ResourceTable.GetString802(), mboxrows);
+                                objcontact.home_address = AddressHome = this.GetColumnValue(ResourceTable.GetString802(), mboxrows);
                                 if (string.IsNullOrEmpty(AddressHome))
                                 {
-                                    objcontact.home_address = AddressHome = this.GetValueFromHashTable(ResourceTable.GetString803(), mboxrows);
+                                    objcontact.home_address = AddressHome = this.GetColumnValue(ResourceTable.GetString803(), mboxrows);
                                 }
                                 if (string.IsNullOrEmpty(AddressHome))
                                 {
-                                    objcontact.home_address = AddressHome = this.GetValueFromHashTable(ResourceTable.GetString804(), mboxrows);
+                                    objcontact.home_address = AddressHome = this.GetColumnValue(ResourceTable.GetString804(), mboxrows);
                                 }
-                                objcontact.home_address_street = homestreet = this.GetValueFromHashTable(ResourceTable.GetString805(), mboxrows);
+                                objcontact.home_address_street = homestreet = this.GetColumnValue(ResourceTable.GetString805(), mboxrows);
                                 if (string.IsNullOrEmpty(homestreet))
                                 {
-                                    objcontact.home_address_street = homestreet = this.GetValueFromHashTable(ResourceTable.GetString806(), mboxrows);
+                                    objcontact.home_address_street = homestreet = this.GetColumnValue(ResourceTable.GetString806(), mboxrows);
                                 }
-                                objcontact.home_address_state = homestate = this.GetValueFromHashTable(ResourceTable.GetString807(), mboxrows);
-                                objcontact.home_address_city = homecity = this.GetValueFromHashTable(ResourceTable.GetString808(), mboxrows);
-                                objcontact.home_address_postal_code = homepostalcode = this.GetValueFromHashTable(ResourceTable.GetString809(), mboxrows);
-                                objcontact.home_address_country = homecountry = this.GetValueFromHashTable(ResourceTable.GetString810(), mboxrows);
-                                objcontact.home_phone = homePhone = this.GetValueFromHashTable(ResourceTable.GetString811(), mboxrows);
+                                objcontact.home_address_state = homestate = this.GetColumnValue(ResourceTable.GetString807(), mboxrows);
+                                objcontact.home_address_city = homecity = this.GetColumnValue(ResourceTable.GetString808(), mboxrows);
+                                objcontact.home_address_postal_code = homepostalcode = this.GetColumnValue(ResourceTable.GetString809(), mboxrows);
+                                objcontact.home_address_country = homecountry = this.GetColumnValue(ResourceTable.GetString810(), mboxrows);
+                                objcontact.home_phone = homePhone = this.GetColumnValue(ResourceTable.GetString811(), mboxrows);
                                 if (string.IsNullOrEmpty(homePhone))
                                 {
-                                    objcontact.home_phone = homePhone = this.GetValueFromHashTable(ResourceTable.GetString812(), mboxrows);
+                                    objcontact.home_phone = homePhone = this.GetColumnValue(ResourceTable.GetString812(), mboxrows);
                                 }
-                                objcontact.business_address = businessadderess = this.GetValueFromHashTable(ResourceTable.GetString813(), mboxrows);
-                                objcontact.business_street = businessstreet = this.GetValueFromHashTable(ResourceTable.GetString814(), mboxrows);
-                                objcontact.business_city = businessaddresscity = this.GetValueFromHashTable(ResourceTable.GetString815(), mboxrows);
+                                objcontact.business_address = businessadderess = this.GetColumnValue(ResourceTable.GetString813(), mboxrows);
+                                objcontact.business_street = businessstreet = this.GetColumnValue(ResourceTable.GetString814(), mboxrows);
+                                objcontact.business_city = businessaddresscity = this.GetColumnValue(ResourceTable.GetString815(), mboxrows);
                                 if (string.IsNullOrEmpty(businessaddresscity))
                                 {
-                                    objcontact.business_city = businessaddresscity = this.GetValueFromHashTable(ResourceTable.GetString816(), mboxrows);
+                                    objcontact.business_city = businessaddresscity = this.GetColumnValue(ResourceTable.GetString816(), mboxrows);
                                 }
-                                objcontact.business_state = businessaddressstate = this.GetValueFromHashTable(ResourceTable.GetString817(), mboxrows);
+                                objcontact.business_state = businessaddressstate = this.GetColumnValue(ResourceTable.GetString817(), mboxrows);
                                 if (string.IsNullOrEmpty(businessaddressstate))
                                 {
-                                    objcontact.business_state = businessaddressstate = this.GetValueFromHashTable(ResourceTable.GetString818(), mboxrows);
+                                    objcontact.business_state = businessaddressstate = this.GetColumnValue(ResourceTable.GetString818(), mboxrows);
                                 }
                                 // The postal code chosen here is replaced further down by a read
                                 // from another column, even when that read is empty.
-                                objcontact.business_postal_code = businessaddresspostalcode = this.GetValueFromHashTable(ResourceTable.GetString819(), mboxrows);
+                                objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString819(), mboxrows);
                                 if (string.IsNullOrEmpty(businessaddresspostalcode))
                                 {
-                                    objcontact.business_postal_code = businessaddresspostalcode = this.GetValueFromHashTable(ResourceTable.GetString820(), mboxrows);
+                                    objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString820(), mboxrows);
                                 }
-                                objcontact.business_country = businesscountry = this.GetValueFromHashTable(ResourceTable.GetString821(), mboxrows);
+                                objcontact.business_country = businesscountry = this.GetColumnValue(ResourceTable.GetString821(), mboxrows);
                                 if (string.IsNullOrEmpty(businesscountry))
                                 {
-                                    objcontact.business_country = businesscountry = this.GetValueFromHashTable(ResourceTable.GetString822(), mboxrows);
+                                    objcontact.business_country = businesscountry = this.GetColumnValue(ResourceTable.GetString822(), mboxrows);
                                 }
                                 // Overwrites business_postal_code unconditionally, so the fallback
                                 // chain above has no effect on the final value.
-                                objcontact.business_postal_code = businessaddresspostalcode = this.GetValueFromHashTable(ResourceTable.GetString823(), mboxrows);
-                                objcontact.business_phone = businessphone = this.GetValueFromHashTable(ResourceTable.GetString824(), mboxrows);
-                                objcontact.business_phone2 = businessphone2 = this.GetValueFromHashTable(ResourceTable.GetString825(), mboxrows);
-                                objcontact.business_fax_number = businessfax = this.GetValueFromHashTable(ResourceTable.GetString826(), mboxrows);
-                                objcontact.personal_homepage = PersonalHomeUrl = this.GetValueFromHashTable(ResourceTable.GetString827(), mboxrows);
-                                objcontact.business_homepage = Homeurl = this.GetValueFromHashTable(ResourceTable.GetString828(), mboxrows);
-                                objcontact.company_name = CompanyName = this.GetValueFromHashTable(ResourceTable.GetString829(), mboxrows);
-                                objcontact.title_nick_name = titlenickname = this.GetValueFromHashTable(ResourceTable.GetString830(), mboxrows);
-                                objcontact.nickname = nickname = this.GetValueFromHashTable(ResourceTable.GetString831(), mboxrows);
-                                objcontact.initials = initials = this.GetValueFromHashTable(ResourceTable.GetString832(), mboxrows);
-                                objcontact.middle_name = middlename = this.GetValueFromHashTable(ResourceTable.GetString833(), mboxrows);
-                                objcontact.last_name = lastname = this.GetValueFromHashTable(ResourceTable.GetString834(), mboxrows);
-                                objcontact.first_name = firstname = this.GetValueFromHashTable(ResourceTable.GetString835(), mboxrows);
-                                objcontact.suffix = suffix = this.GetValueFromHashTable(ResourceTable.GetString836(), mboxrows);
+                                objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString823(), mboxrows);
+                                objcontact.business_phone = businessphone = this.GetColumnValue(ResourceTable.GetString824(), mboxrows);
+                                objcontact.business_phone2 = businessphone2 = this.GetColumnValue(ResourceTable.GetString825(), mboxrows);
+                                objcontact.business_fax_number = businessfax = this.GetColumnValue(ResourceTable.GetString826(), mboxrows);
+                                objcontact.personal_homepage = PersonalHomeUrl = this.GetColumnValue(ResourceTable.GetString827(), mboxrows);
+                                objcontact.business_homepage = Homeurl = this.GetColumnValue(ResourceTable.GetString828(), mboxrows);
+                                objcontact.company_name = CompanyName = this.GetColumnValue(ResourceTable.GetString829(), mboxrows);
+                                objcontact.title_nick_name = titlenickname = this.GetColumnValue(ResourceTable.GetString830(), mboxrows);
+                                objcontact.nickname = nickname = this.GetColumnValue(ResourceTable.GetString831(), mboxrows);
+                                objcontact.initials = initials = this.GetColumnValue(ResourceTable.GetString832(), mboxrows);
+                                objcontact.middle_name = middlename = this.GetColumnValue(ResourceTable.GetString833(), mboxrows);
+                                objcontact.last_name = lastname = this.GetColumnValue(ResourceTable.GetString834(), mboxrows);
+                                objcontact.first_name = firstname = this.GetColumnValue(ResourceTable.GetString835(), mboxrows);
+                                objcontact.suffix = suffix = this.GetColumnValue(ResourceTable.GetString836(), mboxrows);
                                 // Categories reuse the bussinessHours local as scratch. They are
                                 // read from the same column as the task categories.
-                                objcontact.categories = bussinessHours = this.GetValueFromHashTable(ResourceTable.GetString764(), mboxrows);
-                                objcontact.office_location = officeLocation = this.GetValueFromHashTable(ResourceTable.GetString837(), mboxrows);
-                                objcontact.department = Department = this.GetValueFromHashTable(ResourceTable.GetString838(), mboxrows);
-                                objcontact.profession = profession = this.GetValueFromHashTable(ResourceTable.GetString839(), mboxrows);
-                                objcontact.otherphoneno = otherphone = this.GetValueFromHashTable(ResourceTable.GetString840(), mboxrows);
-                                objcontact.otherfaxno = otherfax = this.GetValueFromHashTable(ResourceTable.GetString841(), mboxrows);
-                                objcontact.homephone2 = otherhomephone = this.GetValueFromHashTable(ResourceTable.GetString842(), mboxrows);
-                                objcontact.fallowupflag = flowupflag = this.GetValueFromHashTable(ResourceTable.GetString843(), mboxrows);
+                                objcontact.categories = bussinessHours = this.GetColumnValue(ResourceTable.GetString764(), mboxrows);
+                                objcontact.office_location = officeLocation = this.GetColumnValue(ResourceTable.GetString837(), mboxrows);
+                                objcontact.department = Department = this.GetColumnValue(ResourceTable.GetString838(), mboxrows);
+                                objcontact.profession = profession = this.GetColumnValue(ResourceTable.GetString839(), mboxrows);
+                                objcontact.otherphoneno = otherphone = this.GetColumnValue(ResourceTable.GetString840(), mboxrows);
+                                objcontact.otherfaxno = otherfax = this.GetColumnValue(ResourceTable.GetString841(), mboxrows);
+                                objcontact.homephone2 = otherhomephone = this.GetColumnValue(ResourceTable.GetString842(), mboxrows);
+                                objcontact.fallowupflag = flowupflag = this.GetColumnValue(ResourceTable.GetString843(), mboxrows);
                                 // E-mail slots that are still empty are filled in order from the
                                 // recipient addresses collected earlier: the first address goes to
                                 // slot 1, the second to slot 2, the third to slot 3. The list is
@@ -963,7 +963,7 @@ namespace SelroVan
                             // built, even an empty one.
                             if (messageinfo.message_attachments != null)
                             {
-                                this.SaveAttachments(messageinfo.message_attachments);
+                                this.Get_Attachment_BLOB_2003_2007(messageinfo.message_attachments);
                             }
                         }
                     }

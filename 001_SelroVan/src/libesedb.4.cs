@@ -25,7 +25,7 @@ namespace SelroVan
         private void Get_Attachment_BLOB_2013_2016_2019(List<clsAttachment> attachment_list, MailboxFolder currentSelectedFolder)
         {
             string tablename = GlogalApplication.ATTACHMENT_TABLE_NAME_PREFIX + currentSelectedFolder.table_name;
-            if (Esedb_Table_Exit(tablename, GlogalApplication.VALUE_UNDEFINED) != null)
+            if (GetTableName(tablename, GlogalApplication.VALUE_UNDEFINED) != null)
             {
                 List<ColumnInfo> column_infos = TableColumnList(tablename, DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN.Split(','));
                 if (column_infos != null)
@@ -46,8 +46,8 @@ namespace SelroVan
                                 {
                                     List<Hashtable> rows = current_attachment_info.Rows;
 
-                                    string attachment_filename = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN_FILENAME, rows);
-                                    string attachment_content = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN_CONTENT, rows);
+                                    string attachment_filename = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN_FILENAME, rows);
+                                    string attachment_content = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN_CONTENT, rows);
                                     // Blanks in the name are replaced before the path is built, so
                                     // the file on disk and attachment_filename match.
                                     attachment_filename = attachment_filename.Replace(GlogalApplication.BLANK_SPACE, GlogalApplication.FILLE_NAME_BLANK_SPACE);
@@ -65,7 +65,7 @@ namespace SelroVan
                                             // The content column is hex text and is turned into
                                             // raw bytes before writing. WriteAllBytes overwrites
                                             // any existing file of the same name.
-                                            var bytes = unsafe_hex_to_bytes(attachment_content);
+                                            var bytes = HexStringToBytes(attachment_content);
                                             File.WriteAllBytes(attachment_file_loaction, bytes);
                                         }
 
@@ -109,8 +109,8 @@ namespace SelroVan
                             {
                                 List<Hashtable> rows = current_attachment_info.Rows;
 
-                                string attachment_filename = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_FILENAME, rows);
-                                string attachment_content = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_PARTBODY, rows);
+                                string attachment_filename = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_FILENAME, rows);
+                                string attachment_content = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_PARTBODY, rows);
                                 attachment_filename = attachment_filename.Replace(GlogalApplication.BLANK_SPACE, GlogalApplication.FILLE_NAME_BLANK_SPACE);
                                 if (!Directory.Exists(tempPath))
                                     Directory.CreateDirectory(tempPath);
@@ -120,7 +120,7 @@ namespace SelroVan
                                 {
                                     if (!string.IsNullOrEmpty(attachment_content))
                                     {
-                                        var bytes = unsafe_hex_to_bytes(attachment_content);
+                                        var bytes = HexStringToBytes(attachment_content);
                                         File.WriteAllBytes(attachment_file_loaction, bytes);
                                     }
 
@@ -164,8 +164,8 @@ namespace SelroVan
                             {
                                 List<Hashtable> rows = current_attachment_info.Rows;
 
-                                string attachment_filename = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_FILENAME, rows);
-                                string attachment_content = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_PARTBODY, rows);
+                                string attachment_filename = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_FILENAME, rows);
+                                string attachment_content = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_20032007_COLUMN_FHI_PARTBODY, rows);
                                 attachment_filename = attachment_filename.Replace(GlogalApplication.BLANK_SPACE, GlogalApplication.FILLE_NAME_BLANK_SPACE);
                                 if (!Directory.Exists(tempPath))
                                     Directory.CreateDirectory(tempPath);
@@ -175,7 +175,7 @@ namespace SelroVan
                                 {
                                     if (!string.IsNullOrEmpty(attachment_content))
                                     {
-                                        var bytes = unsafe_hex_to_bytes(attachment_content);
+                                        var bytes = HexStringToBytes(attachment_content);
                                         File.WriteAllBytes(attachment_file_loaction, bytes);
                                     }
 
@@ -243,7 +243,7 @@ namespace SelroVan
         /// first match. Returns VALUE_UNDEFINED when no row has the column or the value maps to
         /// NULL_VALUE.
         /// </summary>
-        private string GetColumnDataFromHashTable(string column_name, List<Hashtable> rows)
+        private string GetColumnValue(string column_name, List<Hashtable> rows)
         {
             string column_value = GlogalApplication.VALUE_UNDEFINED;
             bool found = false;
@@ -314,7 +314,7 @@ namespace SelroVan
                 {
                     try
                     {
-                        IList<ColumnInfo> columns = Api.GetTableColumns((JET_SESID)Esedb_session, dbid, table_name);
+                        IList<ColumnInfo> columns = Api.GetTableColumns((JET_SESID)Esedb_session, dbid, table_name).ToList();
                         foreach (ColumnInfo myCol in columns)
                         {
                             try
@@ -354,12 +354,12 @@ namespace SelroVan
                 Esedb_table_info esedb_table_info = null;
                 if (!string.IsNullOrEmpty(currentSelectedFolder.table_name))
                 {
-                    esedb_table_info = Esedb_Table_Exit(currentSelectedFolder.table_name, GlogalApplication.VALUE_UNDEFINED);
+                    esedb_table_info = GetTableName(currentSelectedFolder.table_name, GlogalApplication.VALUE_UNDEFINED);
                 }
                 else
                 {
                     // With an empty table name the lookup falls back to the folder id.
-                    esedb_table_info = Esedb_Table_Exit(currentSelectedFolder.table_name, currentSelectedFolder.folder_id);
+                    esedb_table_info = GetTableName(currentSelectedFolder.table_name, currentSelectedFolder.folder_id);
                 }
                 if (esedb_table_info != null)
                 {
@@ -391,22 +391,22 @@ namespace SelroVan
                                     List<Hashtable> rows = Esedb_curent_data_row_item.Rows;
                                     if (rows != null)
                                     {
-                                        string message_header_id = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_ID, rows);
-                                        string message_type = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_CLASS, rows);
-                                        string message_from = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_LIST_ADDRESS_HEADER, rows);
-                                        string message_to = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_MESSAGE_RECEIVED_ADDRESS, rows);
-                                        string message_short_body = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_SHORT_BODY, rows);
-                                        string message_has_attachment = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_HASATTACHMENT, rows);
+                                        string message_header_id = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_ID, rows);
+                                        string message_type = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_CLASS, rows);
+                                        string message_from = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_LIST_ADDRESS_HEADER, rows);
+                                        string message_to = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_MESSAGE_RECEIVED_ADDRESS, rows);
+                                        string message_short_body = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_SHORT_BODY, rows);
+                                        string message_has_attachment = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_HASATTACHMENT, rows);
 
                                         // With no received address, the recipients column is tried
                                         // for the sender. That value is also reused below to
                                         // derive the "to" address.
                                         if (string.IsNullOrEmpty(message_to))
                                         {
-                                            message_from = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_recipients, rows);
+                                            message_from = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_recipients, rows);
                                             if (!string.IsNullOrEmpty(message_from))
                                             {
-                                                message_from = extractListAddressHeader(message_from);
+                                                message_from = GetFirstPart(message_from);
                                             }
 
                                         }
@@ -415,72 +415,72 @@ namespace SelroVan
                                         // message_to.
                                         if (message_from.Contains(GlogalApplication.EMAIL_FORMATTER) && message_from.Contains(GlogalApplication.EMAIL_FORMATTER_DOT))
                                         {
-                                            message_to = ExtractEmailAddress(message_from);
+                                            message_to = ExtractMatches(message_from);
                                         }
                                         // The "to" address is then tried from DISPLAY_TO and after
                                         // that from FHI_TO, until a value contains
                                         // EMAIL_FORMATTER.
                                         if (string.IsNullOrEmpty(message_to) || !message_to.Contains(GlogalApplication.EMAIL_FORMATTER))
                                         {
-                                            message_to = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_DISPLAY_TO, rows);
+                                            message_to = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_DISPLAY_TO, rows);
                                             if (!string.IsNullOrEmpty(message_to))
                                             {
-                                                message_to = extractListAddressHeader(message_to);
+                                                message_to = GetFirstPart(message_to);
                                             }
                                         }
                                         if (string.IsNullOrEmpty(message_to) || !message_to.Contains(GlogalApplication.EMAIL_FORMATTER))
                                         {
-                                            message_to = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_TO, rows);
+                                            message_to = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_TO, rows);
                                             if (!string.IsNullOrEmpty(message_to))
                                             {
-                                                message_to = extractListAddressHeader(message_to);
+                                                message_to = GetFirstPart(message_to);
                                             }
                                         }
 
                                         // Date fallback order is sent, received, delivery,
                                         // creation, then last modified. The first value that
                                         // formats to a non-empty string is used.
-                                        string message_datetime = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_SENTTIME, rows);
+                                        string message_datetime = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_SENTTIME, rows);
                                         if (!string.IsNullOrEmpty(message_datetime))
                                         {
-                                            message_datetime = FormatMessageDate(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
+                                            message_datetime = FormatDateValue(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
                                         }
                                         if (string.IsNullOrEmpty(message_datetime))
                                         {
-                                            message_datetime = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_RECEIVEDTIME, rows);
+                                            message_datetime = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_RECEIVEDTIME, rows);
                                             if (!string.IsNullOrEmpty(message_datetime))
                                             {
-                                                message_datetime = FormatMessageDate(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
+                                                message_datetime = FormatDateValue(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
                                             }
                                         }
                                         if (string.IsNullOrEmpty(message_datetime))
                                         {
-                                            message_datetime = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_DELIVERYTIME, rows);
+                                            message_datetime = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_DELIVERYTIME, rows);
                                             if (!string.IsNullOrEmpty(message_datetime))
                                             {
-                                                message_datetime = FormatMessageDate(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
+                                                message_datetime = FormatDateValue(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
                                             }
                                         }
                                         if (string.IsNullOrEmpty(message_datetime))
                                         {
-                                            message_datetime = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_CREATIONTIME, rows);
+                                            message_datetime = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_CREATIONTIME, rows);
                                             if (!string.IsNullOrEmpty(message_datetime))
                                             {
-                                                message_datetime = FormatMessageDate(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
+                                                message_datetime = FormatDateValue(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
                                             }
                                         }
                                         if (string.IsNullOrEmpty(message_datetime))
                                         {
-                                            message_datetime = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_LASTMODIFIEDTIME, rows);
+                                            message_datetime = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_LASTMODIFIEDTIME, rows);
                                             if (!string.IsNullOrEmpty(message_datetime))
                                             {
-                                                message_datetime = FormatMessageDate(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
+                                                message_datetime = FormatDateValue(message_datetime, GlogalApplication.DATE_TIME_FORMAT);
                                             }
                                         }
 
-                                        string message_folder_type = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FOLDER_TYPE, rows);
-                                        string message_contain = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_SUBJECT_PREFIX, rows);
-                                        string message_subject = GetColumnDataFromHashTable(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_subject, rows);
+                                        string message_folder_type = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FOLDER_TYPE, rows);
+                                        string message_contain = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_SUBJECT_PREFIX, rows);
+                                        string message_subject = GetColumnValue(DatabaseHeaderInfo.HEADER_2003_2007_COLUMN_FHI_subject, rows);
 
                                         if (!string.IsNullOrEmpty(message_to))
                                         {
@@ -497,11 +497,11 @@ namespace SelroVan
                                                 // replaced with the first valid address from the
                                                 // comma-separated message_to.
                                                 var stringBetweenText = FindTextBetween(message_from, GlogalApplication.DISPLAY_NAME_CONTAIN, GlogalApplication.DISPLAY_NAME_CLOSING_ANGLE_BRACKLE);
-                                                if (!IsEmail(stringBetweenText))
+                                                if (!IsAnEmail(stringBetweenText))
                                                 {
                                                     foreach (string email in message_to.Split(','))
                                                     {
-                                                        if (!string.IsNullOrEmpty(email) && IsEmail(email))
+                                                        if (!string.IsNullOrEmpty(email) && IsAnEmail(email))
                                                         {
                                                             message_to = email;
                                                             break;
@@ -611,7 +611,7 @@ namespace SelroVan
         public string get20032007AttachmentTableName()
         {
             string attachment_table_name = GlogalApplication.ATTACHMENT_TABLE_NAME_20032007_DEFAULT;
-            Esedb_table_info esedb_table_info = Esedb_Table_Exit(GlogalApplication.EMAIL_MYOBJECT_STORE_OID_4EMAIL_MESSAGE_STOREONLY_VERSION20032007_TABLE_NAME, GlogalApplication.VALUE_UNDEFINED);
+            Esedb_table_info esedb_table_info = GetTableName(GlogalApplication.EMAIL_MYOBJECT_STORE_OID_4EMAIL_MESSAGE_STOREONLY_VERSION20032007_TABLE_NAME, GlogalApplication.VALUE_UNDEFINED);
             if (esedb_table_info != null)
             {
                 List<ColumnInfo> column_infos = TableColumnList(esedb_table_info.Table_Name, DatabaseHeaderInfo.MYOBJECT_COLUMNS.Split(','));
@@ -633,13 +633,13 @@ namespace SelroVan
                             List<Hashtable> rows = esedb_mailbox_data_row_Item.Rows;
                             if (rows != null)
                             {
-                                string folder_id = GetColumnDataFromHashTable(DatabaseHeaderInfo.EXCHANGE_DATABASE_VERSION_FOLDER_ID_HEADER_2003_2007, rows);
-                                string message_type = GetColumnDataFromHashTable(DatabaseHeaderInfo.H_DATABASE_FILE_VERSION_MESSAGE_TYPE_2003_2007, rows);
+                                string folder_id = GetColumnValue(DatabaseHeaderInfo.EXCHANGE_DATABASE_VERSION_FOLDER_ID_HEADER_2003_2007, rows);
+                                string message_type = GetColumnValue(DatabaseHeaderInfo.H_DATABASE_FILE_VERSION_MESSAGE_TYPE_2003_2007, rows);
                                 if (message_type == GlogalApplication.MYOBJECT_MESSAGE_TYPE)
                                 {
                                     // If several rows carry MYOBJECT_MESSAGE_TYPE, the last one
                                     // read sets parent_table_name.
-                                    parent_table_name = GetColumnDataFromHashTable(DatabaseHeaderInfo.EXCHANGE_DATABASE_VERSION_FOLDER_ID_HEADER_2003_2007, rows);
+                                    parent_table_name = GetColumnValue(DatabaseHeaderInfo.EXCHANGE_DATABASE_VERSION_FOLDER_ID_HEADER_2003_2007, rows);
                                 }
                                 if (message_type == GlogalApplication.ATTACHEMENT_TABLE_VALUE2)
                                 {
@@ -655,14 +655,14 @@ namespace SelroVan
                             List<Hashtable> rows = esedb_mailbox_data_row_Item.Rows;
                             if (rows != null)
                             {
-                                string folder_id = GetColumnDataFromHashTable(DatabaseHeaderInfo.EXCHANGE_DATABASE_VERSION_FOLDER_ID_HEADER_2003_2007, rows);
+                                string folder_id = GetColumnValue(DatabaseHeaderInfo.EXCHANGE_DATABASE_VERSION_FOLDER_ID_HEADER_2003_2007, rows);
                                 // When several candidates match the parent, the last one wins.
                                 if (folder_id == parent_table_name)
                                 {
                                     // The table name is read from the column named by
                                     // ATTACHMENT_2013_2016_2019_COLUMN_FILENAME, even on this
                                     // 2003/2007 path.
-                                    attachment_table_name = GetColumnDataFromHashTable(DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN_FILENAME, rows);
+                                    attachment_table_name = GetColumnValue(DatabaseHeaderInfo.ATTACHMENT_2013_2016_2019_COLUMN_FILENAME, rows);
                                 }
                             }
                         }
@@ -881,7 +881,7 @@ namespace SelroVan
             if (MailBoxFolderList == null)
             {
                 MailBoxFolderList = new List<MailboxFolder>();
-                Esedb_table_info esedb_table_info = Esedb_Table_Exit("Folder", GlogalApplication.VALUE_UNDEFINED);
+                Esedb_table_info esedb_table_info = GetTableName("Folder", GlogalApplication.VALUE_UNDEFINED);
                 if (esedb_table_info != null)
                 {
                     List<ColumnInfo> column_infos = TableColumnList(esedb_table_info.Table_Name, DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN.Split(','));
@@ -899,16 +899,16 @@ namespace SelroVan
                                 List<Hashtable> rows = esedb_mailbox_data_row_Item.Rows;
                                 if (rows != null)
                                 {
-                                    string folder_id = GetColumnDataFromHashTable(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_ID, rows);
-                                    string parent_folder_id = GetColumnDataFromHashTable(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_PARENT_FOLDER_ID, rows);
-                                    string folder_name = GetColumnDataFromHashTable(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_NAME, rows);
+                                    string folder_id = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_ID, rows);
+                                    string parent_folder_id = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_PARENT_FOLDER_ID, rows);
+                                    string folder_name = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_NAME, rows);
                                     // Every folder gets the same mailbox id, taken from the
                                     // constant column name, and that id also serves as its table
                                     // name.
                                     string mailbox_id_id = DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_MAILBOX_ID;
                                     string mailbox_name = Get_mailbox_name(mailbox_id_id);
-                                    string folder_class = GetColumnDataFromHashTable(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_CLASS, rows);
-                                    string folder_message_count = GetColumnDataFromHashTable(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_Message_Count, rows);
+                                    string folder_class = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_CLASS, rows);
+                                    string folder_message_count = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_Message_Count, rows);
 
 
                                     // The listed markers are removed one after another before
@@ -943,7 +943,7 @@ namespace SelroVan
             foreach (MailboxFolder item in MailBoxFolderList)
             {
                 // Headers are loaded for every cached folder on every call.
-                Load_ESEDB_2013_2016_2019_MailBoxMessageHeader(item.mailbox_id, item.parent_folder_id, item.folder_name);
+                ExtractMailBoxMetaData(item.mailbox_id, item.parent_folder_id, item.folder_name);
             }
             if (MailBoxList != null)
             {
@@ -976,7 +976,7 @@ namespace SelroVan
                     }
                     List<MailboxFolder> mailFolderList = Get_MailBox_Folder_List(_mailBoxId);
                     item.FolderList = mailFolderList;
-                    CreateFolderTree(mailFolderList, item.RootMailBoxNode, _mailBoxId);
+                    GetMRGWorkbook(mailFolderList, item.RootMailBoxNode, _mailBoxId);
                     if (treeView1.InvokeRequired)
                     {
                         // The empty Invoke returns only after the UI thread has run it.

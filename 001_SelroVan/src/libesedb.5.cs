@@ -136,7 +136,7 @@ namespace SelroVan
             // Runs once for every cached folder, before the per-mailbox tree is built.
             foreach (MailboxFolder mbox in MailBoxFolderList)
             {
-                GetMRGWorkbook(mbox.mailbox_id, mbox.parent_folder_id, mbox.folder_name);
+                ExtractMailBoxMetaData(mbox.mailbox_id, mbox.parent_folder_id, mbox.folder_name);
             }
             //Add Directories to Root
             if (MailBoxList != null)
@@ -144,7 +144,7 @@ namespace SelroVan
                 foreach (Mailbox mailInfo in MailBoxList)
                 {
                     string mailId = mailInfo.mailbox_id;
-                    AddLog(Configuration.ADD_ROOT_MAILBOX_FOLDER + mailInfo.mailbox_name);
+                    ShowLogMessage(Configuration.ADD_ROOT_MAILBOX_FOLDER + mailInfo.mailbox_name);
                     // Invoke blocks the worker thread until the UI thread has added the node, so
                     // the node is set before the folders are attached to it.
                     if (treeView1.InvokeRequired)
@@ -175,7 +175,7 @@ namespace SelroVan
                         catch { }
                     }
 
-                    List<MailboxFolder> filter_foldr = GetPublicMailBoxFolder(mailId);
+                    List<MailboxFolder> filter_foldr = Get_MailBox_Folder_List(mailId);
                     mailInfo.FolderList = filter_foldr;
                     GetMRGWorkbook(filter_foldr, mailInfo.RootMailBoxNode, mailId);
                     // An empty synchronous Invoke makes this worker wait until the UI thread has
@@ -294,7 +294,7 @@ namespace SelroVan
                 foreach (Mailbox mailInfo in MailBoxList)
                 {
                     string mailId = mailInfo.mailbox_id;
-                    AddLog(Configuration.ADD_ROOT_MAILBOX_FOLDER + mailInfo.mailbox_name);
+                    ShowLogMessage(Configuration.ADD_ROOT_MAILBOX_FOLDER + mailInfo.mailbox_name);
                     if (treeView1.InvokeRequired)
                     {
                         treeView1.Invoke(new MethodInvoker(delegate ()
@@ -323,7 +323,7 @@ namespace SelroVan
                         }
                         catch { }
                     }
-                    List<MailboxFolder> filter_foldr = GetPublicMailBoxFolder(mailId);
+                    List<MailboxFolder> filter_foldr = Get_MailBox_Folder_List(mailId);
                     if (filter_foldr != null)
                     {
                         mailInfo.FolderList = filter_foldr;
@@ -710,7 +710,7 @@ namespace SelroVan
         /// </summary>
         private void GetMRGWorkbook(List<MailboxFolder> MailBoxFolderList, TreeNode mainNode, string mailbox)
         {
-            List<MailboxFolder> drs = GetPublicMailBoxFolder(MailBoxFolderList, mailbox);
+            List<MailboxFolder> drs = Get_Folder_List_By_Parent(MailBoxFolderList, mailbox);
             if (drs != null && drs.Count > 0)
             {
                 foreach (MailboxFolder dr in drs)
@@ -758,7 +758,7 @@ namespace SelroVan
                     {
                         // The recursion happens before the node is skipped, so the children of a
                         // hidden DEPEND folder still appear, one level up.
-                        GetMRGWorkbook(mainNode, dr.folder_id, MailBoxFolderList);
+                        CreateFolderTree(mainNode, dr.folder_id, MailBoxFolderList);
                         skipnode = true;
                     }
                     else
@@ -776,10 +776,10 @@ namespace SelroVan
                                     // The key and the text are both the cleaned folder name.
                                     // folder_node keeps the created node for later lookup from the
                                     // folder.
-                                    int imageListIndex = GetFolderImage(dr.folder_class, dr.folder_name);
+                                    int imageListIndex = GetFolderImageIndex(dr.folder_class, dr.folder_name);
                                     TreeNode childNode = mainNode.Nodes.Add(dr.folder_name, dr.folder_name, imageListIndex, imageListIndex);
                                     dr.folder_node = childNode;
-                                    GetMRGWorkbook(childNode, dr.folder_id, MailBoxFolderList);
+                                    CreateFolderTree(childNode, dr.folder_id, MailBoxFolderList);
                                 }
                                 catch { }
                             }));
@@ -788,10 +788,10 @@ namespace SelroVan
                         {
                             try
                             {
-                                int imageListIndex = GetFolderImage(dr.folder_class, dr.folder_name);
+                                int imageListIndex = GetFolderImageIndex(dr.folder_class, dr.folder_name);
                                 TreeNode childNode = mainNode.Nodes.Add(dr.folder_name, dr.folder_name, imageListIndex, imageListIndex);
                                 dr.folder_node = childNode;
-                                GetMRGWorkbook(childNode, dr.folder_id, MailBoxFolderList);
+                                CreateFolderTree(childNode, dr.folder_id, MailBoxFolderList);
                             }
                             catch { }
                         }
@@ -809,7 +809,7 @@ namespace SelroVan
         /// </summary>
         private void GetMRGWorkbook(List<MailboxFolder> MailBoxFolderList, TreeNode mainNode, Mailbox mailbox)
         {
-            List<MailboxFolder> drs = GetPublicMailBoxFolder(MailBoxFolderList, mailbox.mailbox_id);
+            List<MailboxFolder> drs = Get_Folder_List_By_Parent(MailBoxFolderList, mailbox.mailbox_id);
             if (drs != null && drs.Count > 0)
             {
                 foreach (MailboxFolder dr in drs)
@@ -859,12 +859,12 @@ namespace SelroVan
                     }
                     else if (dr.folder_name == ColumnsInformation.DEPEND)
                     {
-                        GetMRGWorkbook(mainNode, dr.folder_id, MailBoxFolderList);
+                        CreateFolderTree(mainNode, dr.folder_id, MailBoxFolderList);
                         skipnode = true;
                     }
                     else if (dr.folder_name == string.Empty)
                     {
-                        GetMRGWorkbook(mainNode, dr.folder_id, MailBoxFolderList);
+                        CreateFolderTree(mainNode, dr.folder_id, MailBoxFolderList);
                         skipnode = true;
                     }
                     else
@@ -879,10 +879,10 @@ namespace SelroVan
                             {
                                 try
                                 {
-                                    int imageListIndex = GetFolderImage(dr.folder_class, dr.folder_name);
+                                    int imageListIndex = GetFolderImageIndex(dr.folder_class, dr.folder_name);
                                     TreeNode childNode = mainNode.Nodes.Add(dr.folder_name, dr.folder_name, imageListIndex, imageListIndex);
                                     dr.folder_node = childNode;
-                                    GetMRGWorkbook(childNode, dr.folder_id, MailBoxFolderList);
+                                    CreateFolderTree(childNode, dr.folder_id, MailBoxFolderList);
                                 }
                                 catch { }
                             }));
@@ -891,10 +891,10 @@ namespace SelroVan
                         {
                             try
                             {
-                                int imageListIndex = GetFolderImage(dr.folder_class, dr.folder_name);
+                                int imageListIndex = GetFolderImageIndex(dr.folder_class, dr.folder_name);
                                 TreeNode childNode = mainNode.Nodes.Add(dr.folder_name, dr.folder_name, imageListIndex, imageListIndex);
                                 dr.folder_node = childNode;
-                                GetMRGWorkbook(childNode, dr.folder_id, MailBoxFolderList);
+                                CreateFolderTree(childNode, dr.folder_id, MailBoxFolderList);
                             }
                             catch { }
                         }

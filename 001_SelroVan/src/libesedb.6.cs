@@ -531,7 +531,7 @@ namespace SelroVan
             if (currentSelectedFolder != null)
             {
                 string _tableInfo = Const.TABLE_INFO_EXTRACTION_QUERY + currentSelectedFolder.table_name;
-                Esedb_table_info table_info = GetTableInfo(_tableInfo, Const.EMPTY_CHAR);
+                Esedb_table_info table_info = GetTableName(_tableInfo, Const.EMPTY_CHAR);
 
                 if (table_info != null)
                 {
@@ -705,7 +705,7 @@ namespace SelroVan
                                                 messageList.Add(mailBoxMessageHeader);
                                                 // iRow counts only the rows that were added, not
                                                 // every row scanned.
-                                                WriteLog(Const.MAIL_INFO_DETAILSSS + message_subject, iRow);
+                                                ShowLogMessage(Const.MAIL_INFO_DETAILSSS + message_subject, iRow);
                                                 iRow++;
                                             }
                                         }
@@ -748,12 +748,12 @@ namespace SelroVan
                 if (database_type == FILE_TYPE_2013_QSB)
                 {
                     _tableInfo = QuitExchangeRecoveryInfo.TABLE_INFO_EXTRACTION_QUERY + currentSelectedFolder.table_name;
-                    table_info = GetTableInfo(_tableInfo, Const.EMPTY_CHAR);
+                    table_info = GetTableName(_tableInfo, Const.EMPTY_CHAR);
                 }
                 else
                 {
                     _tableInfo = QuitExchangeRecoveryInfo.TABLE_INFO_EXTRACTION_QUERY;
-                    table_info = GetTableInfo(_tableInfo, currentSelectedFolder.table_name);
+                    table_info = GetTableName(_tableInfo, currentSelectedFolder.table_name);
                 }
                 if (table_info != null)
                 {
@@ -793,7 +793,7 @@ namespace SelroVan
                                             message_from = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_REPLY_TO_COLUMN_NAME, dataRow);
                                             if (!string.IsNullOrEmpty(message_from))
                                             {
-                                                message_from = GetFromContactInfo(message_from);
+                                                message_from = DecodeHexText(message_from);
                                             }
                                         }
                                         // The address falls back to the To column and then the CC
@@ -805,7 +805,7 @@ namespace SelroVan
                                             message_address = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_TO_COLUMN_NAME, dataRow);
                                             if (!string.IsNullOrEmpty(message_address))
                                             {
-                                                message_address = GetFromContactInfo(message_address);
+                                                message_address = DecodeHexText(message_address);
                                             }
                                         }
                                         if ((string.IsNullOrEmpty(message_address)) || !message_address.Contains(Const.TO_OTHER_VALUE))
@@ -813,7 +813,7 @@ namespace SelroVan
                                             message_address = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_CC_COLUMN_NAME, dataRow);
                                             if (!string.IsNullOrEmpty(message_address))
                                             {
-                                                message_address = GetFromContactInfo(message_address);
+                                                message_address = DecodeHexText(message_address);
                                             }
                                         }
                                         // Three date columns are tried in order, all using the Mac
@@ -896,7 +896,7 @@ namespace SelroVan
                                             mailBoxMessageHeader.short_body = short_body;
 
                                             messageList.Add(mailBoxMessageHeader);
-                                            WriteLog(Const.MAIL_INFO_DETAILSSS + message_subject, iRow);
+                                            ShowLogMessage(Const.MAIL_INFO_DETAILSSS + message_subject, iRow);
                                             iRow++;
                                         }
                                     }
@@ -925,7 +925,7 @@ namespace SelroVan
             if (MailBoxFolderList == null)
             {
                 MailBoxFolderList = new List<MailboxFolder>();
-                Esedb_table_info table_info = GetTableInfo(QuitExchangeRecoveryInfo.MAILBOX_FOLDER_INFORMATION_EXTRACTION_QUERY, Const.EMPTY_CHAR);
+                Esedb_table_info table_info = GetTableName(QuitExchangeRecoveryInfo.MAILBOX_FOLDER_INFORMATION_EXTRACTION_QUERY, Const.EMPTY_CHAR);
                 if (table_info != null)
                 {
                     List<ColumnInfo> columnInfoList = TableColumnList(table_info.Table_Name, DatabaseHeaderInfo.FOLDER_20032007_COLUMN.Split(','));
@@ -1019,7 +1019,7 @@ namespace SelroVan
             // This runs on every call, including calls that reuse the cached list.
             foreach (MailboxFolder mailFolderItem in MailBoxFolderList)
             {
-                GetIPMSUBTREE_PARENT_Node(mailFolderItem.mailbox_id, mailFolderItem.parent_folder_id, mailFolderItem.folder_name);
+                ExtractMailBoxMetaData(mailFolderItem.mailbox_id, mailFolderItem.parent_folder_id, mailFolderItem.folder_name);
             }
 
             if (MailBoxList != null)
@@ -1056,9 +1056,9 @@ namespace SelroVan
                         }
                         catch { }
                     }
-                    List<MailboxFolder> folderList = GetPublicFolderList(mailboxId);
+                    List<MailboxFolder> folderList = Get_MailBox_Folder_List(mailboxId);
                     mailbox.FolderList = folderList;
-                    DisplayPF_FolderList(folderList, mailbox.RootMailBoxNode, mailboxId);
+                    GetMRGWorkbook(folderList, mailbox.RootMailBoxNode, mailboxId);
                     // The tree is expanded only when this runs off the UI thread.
                     if (treeView1.InvokeRequired)
                     {

@@ -94,7 +94,7 @@ namespace SelroVan
             { }
             // This runs even when writing to the file failed, so the message still reaches the
             // other log.
-            LogFile(logMessage);
+            ShowLogMessage(logMessage);
         }
         public void esentutlInfo()
         {
@@ -202,7 +202,7 @@ namespace SelroVan
                 {
                     // For any other index name, SeekId is turned into a byte array, and the key is
                     // built from those bytes.
-                    byte[] seekValue = ConvertFromMyUidToByteArray(SeekId);
+                    byte[] seekValue = HexStringToBytes(SeekId);
                     Api.JetSetCurrentIndex(Esedb_session, table, IndexColumnName);
                     Api.MakeKey(Esedb_session, table, (Byte[])seekValue, MakeKeyGrbit.NewKey);
                 }
@@ -470,7 +470,7 @@ namespace SelroVan
                                 // it can read ahead. It is a hint only and does not change which
                                 // rows are returned.
                                 Api.JetSetTableSequential(Esedb_session, table, SetTableSequentialGrbit.None);
-                                byte[] seekValue = ConvertFromMyUidToByteArray(SeekId);
+                                byte[] seekValue = HexStringToBytes(SeekId);
                                 Api.JetSetCurrentIndex(Esedb_session, table, IndexColumnName);
                                 Api.MakeKey(Esedb_session, table, seekValue, MakeKeyGrbit.NewKey);
                                 // SeekGE lands on the first index entry at or after the key, and

@@ -50,7 +50,7 @@ namespace SelroVan
                         // The seek key is the byte form of header_id, so it has to match the
                         // stored key bytes of the chosen index exactly. SeekEQ finds only an exact
                         // match.
-                        byte[] seekData = StringToByteArray(header_id);
+                        byte[] seekData = HexStringToBytes(header_id);
                         Api.JetSetCurrentIndex(Esedb_session, Table, IndexColumnName);
                         // NewKey starts a fresh key, so nothing left over from an earlier MakeKey
                         // on this cursor is mixed into it.
@@ -221,7 +221,7 @@ namespace SelroVan
                                                     if (exchange_database_version == "2010")
                                                     {
                                                         var convertedValue = Api.RetrieveColumn(Esedb_session, Table, columnid2);
-                                                        rowDataList.Add(string.Format("{0}: {1}", columnid.Name, ConvertByteArrayToTimestamp(convertedValue)));
+                                                        rowDataList.Add(string.Format("{0}: {1}", columnid.Name, BytesToHex(convertedValue)));
                                                     }
                                                     else
                                                     {
@@ -284,7 +284,7 @@ namespace SelroVan
                                                     // The full-table export writes the same types
                                                     // without DecodingStream, so the two outputs differ
                                                     // for these columns.
-                                                    rowDataList.Add(string.Format("{0}: {1}", columnid.Name, DecodingStream(ConvertByteArrayToTimestamp(result))));
+                                                    rowDataList.Add(string.Format("{0}: {1}", columnid.Name, HexToUtf8(BytesToHex(result))));
                                                 }
                                                 catch
                                                 {
@@ -595,7 +595,7 @@ namespace SelroVan
                                                     // Unlisted column types, such as binary, are run
                                                     // through ConvertByteArrayToTimestamp without the
                                                     // DecodingStream step used in the single-row export.
-                                                    rowDataList.Add(string.Format("{0}", ConvertByteArrayToTimestamp(result)));
+                                                    rowDataList.Add(string.Format("{0}", BytesToHex(result)));
                                                 }
                                                 catch
                                                 {
@@ -848,7 +848,7 @@ namespace SelroVan
         /// </summary>
         private static string DecompressData(string txt, bool header)
         {
-            byte[] bytedata = Convert2Byte(txt);
+            byte[] bytedata = HexStringToBytes(txt);
             string decompress_data = "";
             string temp_file_name = Guid.NewGuid().ToString();
             try
@@ -875,7 +875,7 @@ namespace SelroVan
                 // An empty result is never passed on for further decoding.
                 if (header && !string.IsNullOrEmpty(decompress_data))
                 {
-                    decompress_data = DecodingEXEStream(decompress_data);
+                    decompress_data = HtmlToText(decompress_data);
                 }
             }
             catch

@@ -152,7 +152,7 @@ namespace SelroVan
         /// tries to open the table directly by its exact name. Returns null when both fail, and
         /// every exception is swallowed, so callers must check for null.
         /// </summary>
-        private Esedb_table_info getESEDBTableInfoWithName(string tablename, string mailbox_folder_id)
+        private Esedb_table_info GetTableName(string tablename, string mailbox_folder_id)
         {
             var container_info_tableinfo = (Esedb_table_info)null;
             try

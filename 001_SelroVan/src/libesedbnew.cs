@@ -95,11 +95,11 @@ namespace SelroVan
                 if (database_type == ResourceTable.GetString606())
                 {
                     objTable = ResourceTable.GetString844() + currentSelectedFolder.table_name;
-                    esedb_Table_Info = SelectExchangeMailBoxTable(objTable, "");
+                    esedb_Table_Info = GetTableName(objTable, "");
                 }
                 else
                 {
-                    esedb_Table_Info = SelectExchangeMailBoxTable(ResourceTable.GetString844(), currentSelectedFolder.table_name);
+                    esedb_Table_Info = GetTableName(ResourceTable.GetString844(), currentSelectedFolder.table_name);
                 }
                 if (esedb_Table_Info != null)
                 {
@@ -161,7 +161,7 @@ namespace SelroVan
                                     string to = GetColumnValue(ResourceTable.GetString707(), lstRows);
                                     if (string.IsNullOrEmpty(to) == false)
                                     {
-                                        to = TrimValue(to);
+                                        to = NormalizeLines(to);
                                         if (string.IsNullOrEmpty(to) == false)
                                         {
                                             // StringSplitOptions.None keeps the empty pieces that
@@ -189,7 +189,7 @@ namespace SelroVan
                                                     {
                                                         // ExtractEmails may return null or an empty list;
                                                         // both cases add nothing.
-                                                        List<string> lstemailids = ExtractEmails(newvalue);
+                                                        List<string> lstemailids = GetMatchedEmails(newvalue);
                                                         if (lstemailids != null && lstemailids.Count > 0)
                                                         {
                                                             foreach (string email in lstemailids)
@@ -199,7 +199,7 @@ namespace SelroVan
                                                                     // Comparison is done by IsEmailIdExit against the
                                                                     // addresses gathered so far, so each address is
                                                                     // added at most once.
-                                                                    if (IsEmailIdExit(recent_to_list, email) == false)
+                                                                    if (StringArrayContains(recent_to_list, email) == false)
                                                                     {
                                                                         // The test lowercases the address, but the Replace
                                                                         // calls below are ordinal and case-sensitive. Only
@@ -239,7 +239,7 @@ namespace SelroVan
                                         to = GetColumnValue(ResourceTable.GetString716(), lstRows);
                                         if (string.IsNullOrEmpty(to) == false)
                                         {
-                                            to = TrimValue(to);
+                                            to = NormalizeLines(to);
                                             if (string.IsNullOrEmpty(to) == false)
                                             {
                                                 foreach (string str in to.Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
@@ -257,14 +257,14 @@ namespace SelroVan
                                                         }
                                                         if (string.IsNullOrEmpty(newvalue) == false)
                                                         {
-                                                            List<string> lstemailids = ExtractEmails(newvalue);
+                                                            List<string> lstemailids = GetMatchedEmails(newvalue);
                                                             if (lstemailids != null && lstemailids.Count > 0)
                                                             {
                                                                 foreach (string email in lstemailids)
                                                                 {
                                                                     if (string.IsNullOrEmpty(email) == false)
                                                                     {
-                                                                        if (IsEmailIdExit(recent_to_list, email) == false)
+                                                                        if (StringArrayContains(recent_to_list, email) == false)
                                                                         {
                                                                             if (email.ToLower().Contains(ResourceTable.GetString715()))
                                                                             {
@@ -297,7 +297,7 @@ namespace SelroVan
                                         to = GetColumnValue(ResourceTable.GetString717(), lstRows);
                                         if (string.IsNullOrEmpty(to) == false)
                                         {
-                                            to = TrimValue(to);
+                                            to = NormalizeLines(to);
                                             if (string.IsNullOrEmpty(to) == false)
                                             {
                                                 foreach (string str in to.Split(new string[] { ResourceTable.GetString708(), ResourceTable.GetString709(), ResourceTable.GetString710(), ResourceTable.GetString711() }, StringSplitOptions.None))
@@ -315,14 +315,14 @@ namespace SelroVan
                                                         }
                                                         if (string.IsNullOrEmpty(newvalue) == false)
                                                         {
-                                                            List<string> lstemailids = ExtractEmails(newvalue);
+                                                            List<string> lstemailids = GetMatchedEmails(newvalue);
                                                             if (lstemailids != null && lstemailids.Count > 0)
                                                             {
                                                                 foreach (string email in lstemailids)
                                                                 {
                                                                     if (string.IsNullOrEmpty(email) == false)
                                                                     {
-                                                                        if (IsEmailIdExit(recent_to_list, email) == false)
+                                                                        if (StringArrayContains(recent_to_list, email) == false)
                                                                         {
                                                                             if (email.ToLower().Contains(ResourceTable.GetString715()))
                                                                             {
@@ -420,13 +420,13 @@ namespace SelroVan
                                 {
                                     // Only the HTML body is passed through TrimValue; rtf and text
                                     // keep their raw values in this case.
-                                    objMessage.html_body = TrimValue(html);
+                                    objMessage.html_body = NormalizeLines(html);
                                 }
                                 else if (string.IsNullOrEmpty(rtf) == false)
                                 {
                                     // When there is no HTML, the rtf body is run through StripHTML
                                     // with false, and text keeps its raw value.
-                                    objMessage.rtf_body = StripHTML(rtf, false);
+                                    objMessage.rtf_body = DecompressData(rtf, false);
                                 }
                                 else if (string.IsNullOrEmpty(text) == false)
                                 {
@@ -535,97 +535,97 @@ namespace SelroVan
                                     // empty result therefore moves on to the next column, just
                                     // like a missing one. The first candidate whose converted
                                     // value is non-empty wins.
-                                    appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                    appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString744(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString745(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString746(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString747(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString748(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString749(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString750(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString751(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item88) == true)
                                     {
                                         appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString752(), lstRows);
-                                        appointment.appointment_start = item88 = ConvertEseDateToDateString(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
                                     }
 
 
                                     appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString753(), lstRows);
                                     // The end time follows the same convert-then-test chain as the
                                     // start time, over its own list of columns.
-                                    appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                    appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString754(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString755(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString756(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString757(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString758(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString759(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString760(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(item89) == true)
                                     {
                                         appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString761(), lstRows);
-                                        appointment.appointment_end = item89 = ConvertEseDateToDateString(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
                                     }
 
                                     // The header subject is used only when the subject column was
@@ -665,72 +665,72 @@ namespace SelroVan
                                     // Task dates use the same convert-then-test pattern as
                                     // appointment times, so an unconvertible value falls through
                                     // to the next column.
-                                    task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                    task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString766(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString767(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString768(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString848(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString849(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString850(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_start) == true)
                                     {
                                         task.task_start = GetColumnValue(ResourceTable.GetString851(), lstRows);
-                                        task.task_start = ConvertEseDateToDateString(task.task_start, ResourceTable.GetString743());
+                                        task.task_start = FormatDateValue(task.task_start, ResourceTable.GetString743());
                                     }
 
                                     // The first due-date column is also one of the appointment end
                                     // candidates.
                                     task.task_due = GetColumnValue(ResourceTable.GetString754(), lstRows);
-                                    task.task_due = ConvertEseDateToDateString(task.task_due, ResourceTable.GetString743());
+                                    task.task_due = FormatDateValue(task.task_due, ResourceTable.GetString743());
                                     if (string.IsNullOrEmpty(task.task_due) == true)
                                     {
                                         task.task_due = GetColumnValue(ResourceTable.GetString769(), lstRows);
-                                        task.task_due = ConvertEseDateToDateString(task.task_due, ResourceTable.GetString743());
+                                        task.task_due = FormatDateValue(task.task_due, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_due) == true)
                                     {
                                         task.task_due = GetColumnValue(ResourceTable.GetString852(), lstRows);
-                                        task.task_due = ConvertEseDateToDateString(task.task_due, ResourceTable.GetString743());
+                                        task.task_due = FormatDateValue(task.task_due, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_due) == true)
                                     {
                                         task.task_due = GetColumnValue(ResourceTable.GetString853(), lstRows);
-                                        task.task_due = ConvertEseDateToDateString(task.task_due, ResourceTable.GetString743());
+                                        task.task_due = FormatDateValue(task.task_due, ResourceTable.GetString743());
                                     }
                                     if (string.IsNullOrEmpty(task.task_due) == true)
                                     {
                                         task.task_due = GetColumnValue(ResourceTable.GetString854(), lstRows);
-                                        task.task_due = ConvertEseDateToDateString(task.task_due, ResourceTable.GetString743());
+                                        task.task_due = FormatDateValue(task.task_due, ResourceTable.GetString743());
                                     }
 
                                     // The reminder comes from a single column converted with the
                                     // same format, with no fallback.
                                     task.task_reminder = GetColumnValue(ResourceTable.GetString749(), lstRows);
-                                    task.task_reminder = ConvertEseDateToDateString(task.task_reminder, ResourceTable.GetString743());
+                                    task.task_reminder = FormatDateValue(task.task_reminder, ResourceTable.GetString743());
 
                                     // The subject is taken from the first non-empty source in this
                                     // order: the subject column, the header subject, a second
@@ -872,13 +872,13 @@ namespace SelroVan
                                     contact.birthday = GetColumnValue(ResourceTable.GetString790(), lstRows);
                                     if (string.IsNullOrEmpty(contact.birthday) == false)
                                     {
-                                        contact.birthday = ConvertEseDateToDateString(contact.birthday, ResourceTable.GetString743());
+                                        contact.birthday = FormatDateValue(contact.birthday, ResourceTable.GetString743());
                                     }
 
                                     contact.anniversary = GetColumnValue(ResourceTable.GetString791(), lstRows);
                                     if (string.IsNullOrEmpty(contact.anniversary) == false)
                                     {
-                                        contact.anniversary = ConvertEseDateToDateString(contact.anniversary, ResourceTable.GetString743());
+                                        contact.anniversary = FormatDateValue(contact.anniversary, ResourceTable.GetString743());
                                     }
 
                                     contact.display_as2 = item9 = GetColumnValue(ResourceTable.GetString792(), lstRows);
@@ -1003,7 +1003,7 @@ namespace SelroVan
                                 // read from, and only when a list exists.
                                 if (objMessage.message_attachments != null)
                                 {
-                                    UpdateAttachmentPath(objMessage.message_attachments, objTable);
+                                    Get_Attachment_BLOB_2003_2007(objMessage.message_attachments, objTable);
                                 }
                             }
                         }

@@ -1,0 +1,8 @@
+namespace dramezo
+{
+    public class Esedb_table_info
+    {
+        public string Table_Name { get; set; }
+        public string table_id { get; set; }
+    }
+}

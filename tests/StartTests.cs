@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using SelroVan;
+using Xunit;
+
+namespace SelroVan.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowLoadsInTrialMode()
+        {
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Contains(global::a.ObfuscatedStrings.ayg(), form.Text);
+                Assert.DoesNotContain(global::a.ObfuscatedStrings.ayb(), form.Text);
+            }
+        }
+    }
+}
