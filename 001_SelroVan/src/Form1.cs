@@ -2294,6 +2294,7 @@ namespace SelroVan
 			this.activateToolStripMenuItem.Name = "helpregistersoftwaretoolStripMenuItem";
 			this.activateToolStripMenuItem.Size = new System.Drawing.Size(158, 26);
 			this.activateToolStripMenuItem.Text = "Activate the software";
+			this.activateToolStripMenuItem.Click += new System.EventHandler(btnRegisterSoftware_Click);
 			this.decoratePanel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.decoratePanel.BackColor = System.Drawing.Color.Transparent;
 			this.decoratePanel.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject("DecoratePanel.BackgroundImage");
