@@ -91,7 +91,7 @@ namespace SelroVan
         public const string STATUS_LOAD_FOLDER_TREE = nameof(STATUS_LOAD_FOLDER_TREE);
         public const string STATUS_LOAD_MAILBOX_TREE = nameof(STATUS_LOAD_MAILBOX_TREE);
         public const int VALUE_00 = 0;
-        public const string VALUE_01 = "1";
+        public const string VALUE_01 = "01";
         public const string VALUE_UNDEFINED = "";
         public const string WINDOWS_LIVE_MAIL_VERSION = nameof(WINDOWS_LIVE_MAIL_VERSION);
         public const string WINDOWS_LIVE_MAIL_VERSION_MAILBOX_NAME = nameof(WINDOWS_LIVE_MAIL_VERSION_MAILBOX_NAME);
