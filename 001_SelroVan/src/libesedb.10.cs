@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using App.Resources;
 using dramezo;
+using Microsoft.Isam.Esent.Interop;
 
 namespace SelroVan
 {
@@ -73,9 +75,59 @@ namespace SelroVan
             return BitConverter.ToInt64(buffer, 0);
         }
 
+        /// <summary>
+        /// Reads one message of a 2013-2019 database from its folder's message table: the body
+        /// (HTML, else compressed RTF, else text, else the header's short body) and its
+        /// attachments, which are written to tempPath. The header always gets a messageInfo.
+        /// </summary>
         public void ESELoadESE2013MessageData(MailBoxMessageHeader objheader, MailboxFolder currentSelectedFolder)
         {
-            throw new NotImplementedException();
+            ESEmessageInfo messageinfo = new ESEmessageInfo();
+            try
+            {
+                Esedb_table_info table_info = GetTableName(Const.TABLE_INFO_EXTRACTION_QUERY + currentSelectedFolder.table_name, Const.EMPTY_CHAR);
+                if (table_info != null)
+                {
+                    string[] columns = { QuitExchangeRecoveryInfo.MESSAGE_HEADER_ID, ResourceTable.GetString720(), ResourceTable.GetString721(), ResourceTable.GetString722(), ResourceTable.GetString723() };
+                    List<ColumnInfo> column_infos = TableColumnList(table_info.Table_Name, columns);
+                    Esedb_Data_Rows row = ExtractMailBoxTableDataSingleRow(table_info.Table_Name, column_infos, true, QuitExchangeRecoveryInfo.MESSAGE_HEADER_ID, objheader.message_header_id);
+                    if (row != null && row.Rows != null)
+                    {
+                        string html = messageinfo.html_body = GetColumnValue(ResourceTable.GetString720(), row.Rows);
+                        string rtf = messageinfo.rtf_body = GetColumnValue(ResourceTable.GetString721(), row.Rows);
+                        string text = messageinfo.txt_body = GetColumnValue(ResourceTable.GetString722(), row.Rows);
+                        if (!string.IsNullOrEmpty(html))
+                        {
+                            messageinfo.html_body = NormalizeLines(html);
+                        }
+                        else if (!string.IsNullOrEmpty(rtf))
+                        {
+                            messageinfo.rtf_body = DecompressData(rtf, false);
+                        }
+                        else if (!string.IsNullOrEmpty(text))
+                        {
+                            messageinfo.txt_body = text.Replace(TextHelper.ESC, Const.EMPTY_CHAR);
+                        }
+                        else
+                        {
+                            messageinfo.txt_body = objheader.short_body;
+                        }
+                        // The attachment column holds the attachment ids, 16 hex digits each, separated by commas.
+                        string attachments = GetColumnValue(ResourceTable.GetString723(), row.Rows);
+                        if (!string.IsNullOrEmpty(attachments))
+                        {
+                            messageinfo.message_attachments = attachments.Split(',').Where(id => id.Length >= 16)
+                                .Select(id => new clsAttachment { attachment_id = id.Substring(0, 16) }).ToList();
+                            Get_Attachment_BLOB_2013_2016_2019(messageinfo.message_attachments, currentSelectedFolder);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogWrite(ex.Message);
+            }
+            objheader.messageInfo = messageinfo;
         }
     }
 }

@@ -4,7 +4,8 @@ namespace dramezo
 {
     public class MailBoxMessageHeader
     {
-        public string MailBoxMessageHeader_Key { get; set; }
+        /// <summary>The key column of the message list: the message's id.</summary>
+        public string MailBoxMessageHeader_Key => message_header_id;
         public string message_header_id { get; set; }
         public string message_folder_id { get; set; }
         public string message_type { get; set; }
