@@ -54,8 +54,10 @@ namespace SelroVan.Tests
                     Assert.Empty(Directory.GetFiles(destination));
 
                     var seen = new List<string>();
-                    LicenceTests.AnswerDialogs(null, seen);
-                    Export(dialog, destination, true);
+                    using (LicenceTests.AnswerDialogs(null, seen))
+                    {
+                        Export(dialog, destination, true);
+                    }
                     Assert.Single(seen);
                 }
             }

@@ -6,8 +6,8 @@ namespace SelroVan.Tests
 {
     public class LicenceTests
     {
-        /// <summary>Answers the dialogs the click opens: types a key into the activation dialog and confirms it, then closes the message that follows.</summary>
-        internal static void AnswerDialogs(string key, System.Collections.Generic.List<string> seen)
+        /// <summary>Until disposed, answers each modal dialog once: types the key into a dialog that has a text box and confirms it; closes any other.</summary>
+        internal static Timer AnswerDialogs(string key, System.Collections.Generic.List<string> seen)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
@@ -32,6 +32,7 @@ namespace SelroVan.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         [Fact]
@@ -43,8 +44,10 @@ namespace SelroVan.Tests
                 Application.DoEvents();
                 string title = form.Text;
                 var seen = new System.Collections.Generic.List<string>();
-                AnswerDialogs("AAAA-BBBB-CCCC-DDDD", seen);
-                form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).First(b => b.Name == "btnRegisterSoftware").PerformClick();
+                using (AnswerDialogs("AAAA-BBBB-CCCC-DDDD", seen))
+                {
+                    form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).First(b => b.Name == "btnRegisterSoftware").PerformClick();
+                }
                 Assert.Equal(2, seen.Count);
                 Assert.Equal(title, form.Text);
                 Assert.Contains(global::a.ObfuscatedStrings.ayg(), form.Text);

@@ -126,6 +126,12 @@ namespace SelroVan
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
+            // During a run, Cancel stops the upload; the run then closes the dialog itself.
+            if (!migrate_btn.Enabled)
+            {
+                run = true;
+                return;
+            }
             this.Close();
         }
         private void button2_Click(object sender, EventArgs e)
