@@ -1722,7 +1722,7 @@ namespace SelroVan
 								{
 									office365ExportOption = new Office365ExportOption();
 									office365ExportOption._ewsmapicls = this._ewsmapicls;
-									office365ExportOption.ExchangeMailBoxList = this.exchangeMailBoxList;
+									office365ExportOption.ExchangeMailBoxList = this.EWS_MailBoxList;
 									office365ExportOption.MailBoxList = list;
 									office365ExportOption.EWS_MailBoxList = this.EWS_MailBoxList;
 									office365ExportOption.MailBoxFolderList = this.eseDatabase.MailBoxFolderList;

@@ -46,7 +46,7 @@ namespace SelroVan
         public static string EmptyText() => "";
         public static string ErrorCaption() => nameof(ErrorCaption);
         public static string ErrorLineSeparator() => "\n";
-        public static string EwsServiceUrl() => nameof(EwsServiceUrl);
+        public static string EwsServiceUrl() => "https://outlook.office365.com/EWS/Exchange.asmx";
         public static string ExchangeMailboxAspect() => "Exchange_Mailbox";
         public static string ExchangeMailboxHeader() => nameof(ExchangeMailboxHeader);
         public static string FolderPathAspect() => "folder_path";

@@ -33,7 +33,7 @@ namespace Microsoft.Exchange.WebServices.Data
         public Dictionary<string, string> HttpHeaders { get; } = new Dictionary<string, string>();
 
         /// <summary>The root of the local store: each mailbox is a folder under it.</summary>
-        public static string StoreRoot => ConfigurationManager.AppSettings["EwsStoreRoot"] ?? Path.Combine(Path.GetTempPath(), "ews-store");
+        public static string StoreRoot => string.IsNullOrEmpty(ConfigurationManager.AppSettings["EwsStoreRoot"]) ? Path.Combine(Path.GetTempPath(), "ews-store") : ConfigurationManager.AppSettings["EwsStoreRoot"];
 
         /// <summary>The mailbox a FolderId without one falls back to: the signed-in user.</summary>
         internal string DefaultMailbox
