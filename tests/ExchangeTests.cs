@@ -69,7 +69,7 @@ namespace SelroVan.Tests
                 // The folder arrives under the target mailbox; its messages are read through
                 // libesedb's hidden format c.a("519"), so none is found for it.
                 string mailbox = Path.Combine(ExchangeService.StoreRoot, user);
-                string folder = Assert.Single(Directory.GetDirectories(mailbox, "*", SearchOption.AllDirectories), d => d.EndsWith("Inbox") && !d.EndsWith(Path.DirectorySeparatorChar + "Inbox"));
+                string folder = Assert.Single(Directory.GetDirectories(mailbox, "*", SearchOption.AllDirectories), d => d.Replace('\\', '/').EndsWith("Alice/Inbox"));
                 Assert.Empty(Directory.GetFiles(folder));
             }
         }
