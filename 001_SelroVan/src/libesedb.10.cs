@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using App.Resources;
 using dramezo;
 using Microsoft.Isam.Esent.Interop;
@@ -37,18 +36,6 @@ namespace SelroVan
                 return date.ToString();
             }
             return Const.EMPTY_CHAR;
-        }
-
-        /// <summary>Drops the NUL characters that fill the unused part of a raw column.</summary>
-        private string ReplaceMissingFieldInfo(string value)
-        {
-            return string.IsNullOrEmpty(value) ? value : value.Replace("\0", Const.EMPTY_CHAR);
-        }
-
-        /// <summary>Turns the control characters of a raw property block into spaces, so only its text is searched.</summary>
-        private string ReplaceFromLPC(string content)
-        {
-            return new string(content.Select(ch => char.IsControl(ch) && ch != '\r' && ch != '\n' ? ' ' : ch).ToArray());
         }
 
         /// <summary>The first e-mail address a "mailto" recipient entry holds, or an empty string.</summary>

@@ -445,7 +445,7 @@ namespace SelroVan
             {
                 if (!string.IsNullOrEmpty(content))
                 {
-                    content = ReplaceFromLPC(content);
+                    content = NormalizeMarkers(content);
                     // Semicolons are removed before any search, so no end marker used below can
                     // depend on them.
                     content = content.Replace(Const.SEMICOLON, Const.EMPTY_CHAR);
@@ -596,11 +596,11 @@ namespace SelroVan
                                                 string dDate = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_DELIVERY_TIME, dataRow);
                                                 string subjectPrefix = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_SUBJECT_PREFIX, dataRow);
                                                 string recepients = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_RECIPIENT_INFO, dataRow);
-                                                recepients = ReplaceMissingFieldInfo(recepients);
+                                                recepients = NormalizeMarkers(recepients);
                                                 // The delivery-time column is cleaned here because
                                                 // it is also searched for FROM and subject text at
                                                 // lines 522 and 527.
-                                                dDate = ReplaceMissingFieldInfo(dDate);
+                                                dDate = NormalizeMarkers(dDate);
 
                                                 string Message_to = Const.EMPTY_CHAR;
                                                 string Message_cc = Const.EMPTY_CHAR;
@@ -609,7 +609,7 @@ namespace SelroVan
                                                 string message_subject = Const.EMPTY_CHAR;
 
                                                 string mime_content = GetColumnValue(QuitExchangeRecoveryInfo.MESSAGE_MIMECONTENT, dataRow);
-                                                mime_content = ReplaceMissingFieldInfo(mime_content);
+                                                mime_content = NormalizeMarkers(mime_content);
                                                 List<MimeHeader> _2013Information = GetMimeHeaders(mime_content, message_type);
 
                                                 Message_to = GetHeaderValue(_2013Information, QuitExchangeRecoveryInfo.TO);
