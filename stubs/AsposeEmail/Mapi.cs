@@ -124,7 +124,6 @@ namespace Aspose.Email.Mapi
         public DateTime DeliveryTime { get; set; }
         public DateTime ClientSubmitTime { get; set; }
         internal override string ItemClass => MessageClass;
-        private MimeMessage source;
 
         public static MapiMessage FromMailMessage(MailMessage mail) => FromMime(mail.Mime);
 
@@ -139,7 +138,6 @@ namespace Aspose.Email.Mapi
             var from = mime.From.Mailboxes.FirstOrDefault();
             var msg = new MapiMessage
             {
-                source = mime,
                 Subject = mime.Subject,
                 SenderName = from?.Name,
                 SenderEmailAddress = from?.Address,
