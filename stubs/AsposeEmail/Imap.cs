@@ -22,7 +22,7 @@ namespace Aspose.Email.Clients.Imap
 
     public class ImapFolderInfoCollection : List<ImapFolderInfo> { }
 
-    public class ImapClient : IDisposable
+    public class ImapClient
     {
         private readonly MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient();
 
@@ -69,11 +69,5 @@ namespace Aspose.Email.Clients.Imap
 
         /// <summary>Appends the MIME message in the file emlPath to the folder.</summary>
         public void AppendMessage(string folder, string emlPath) => client.GetFolder(folder).Append(MimeMessage.Load(emlPath));
-
-        public void Dispose()
-        {
-            if (client.IsConnected) client.Disconnect(true);
-            client.Dispose();
-        }
     }
 }

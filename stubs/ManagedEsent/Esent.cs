@@ -85,7 +85,6 @@ namespace Microsoft.Isam.Esent.Interop
     {
         internal IndexSegment(string columnName) { ColumnName = columnName; }
         public string ColumnName { get; }
-        public bool IsAscending => true;
     }
 
     public class IndexInfo
@@ -225,14 +224,12 @@ namespace Microsoft.Isam.Esent.Interop
 
         public static void MakeKey(JET_SESID sesid, JET_TABLEID tableid, byte[] data, MakeKeyGrbit grbit) => tableid.Cursor.Key = data;
         public static void MakeKey(JET_SESID sesid, JET_TABLEID tableid, int data, MakeKeyGrbit grbit) => tableid.Cursor.Key = data;
-        public static void MakeKey(JET_SESID sesid, JET_TABLEID tableid, long data, MakeKeyGrbit grbit) => tableid.Cursor.Key = data;
-        public static void MakeKey(JET_SESID sesid, JET_TABLEID tableid, string data, Encoding encoding, MakeKeyGrbit grbit) => tableid.Cursor.Key = data;
 
         public static bool TrySeek(JET_SESID sesid, JET_TABLEID tableid, SeekGrbit grbit)
         {
             var cursor = tableid.Cursor;
             if (cursor.KeyColumn == null) throw new EsentErrorException("JET_errNoCurrentIndex");
-            var key = cursor.Key is int || cursor.Key is long ? Convert.ToInt64(cursor.Key) : cursor.Key;
+            var key = cursor.Key is int ? Convert.ToInt64(cursor.Key) : cursor.Key;
             for (int i = 0; i < cursor.Order.Count; i++)
             {
                 var value = Value(cursor.KeyColumn, cursor.Order[i][cursor.KeyColumn.Columnid.Value]);
@@ -326,8 +323,6 @@ namespace Microsoft.Isam.Esent.Interop
             var value = Read(tableid, columnid);
             return value == null ? null : value as string ?? encoding.GetString(RetrieveColumn(sesid, tableid, columnid));
         }
-
-        public static string RetrieveColumnAsString(JET_SESID sesid, JET_TABLEID tableid, JET_COLUMNID columnid) => RetrieveColumnAsString(sesid, tableid, columnid, Encoding.Unicode);
 
         private static long? Number(JET_TABLEID tableid, JET_COLUMNID columnid)
         {
