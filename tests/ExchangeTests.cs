@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Aspose.Email.Mapi;
 using dramezo;
 using ExchangeService = Microsoft.Exchange.WebServices.Data.ExchangeService;
 using Xunit;
@@ -55,9 +57,13 @@ namespace SelroVan.Tests
                 };
                 export.Show();
                 var seen = new List<string>();
+                Button start;
                 using (LicenceTests.AnswerDialogs(null, seen))
                 {
-                    export.Controls.OfType<Control>().SelectMany(All).OfType<Button>().Single(b => b.Text == form_refs.StartButtonText()).PerformClick();
+                    start = export.Controls.OfType<Control>().SelectMany(All).OfType<Button>().Single(b => b.Text == form_refs.StartButtonText());
+                    start.PerformClick();
+                    // Start stays off while the run goes on, so a second click starts no second run.
+                    Assert.False(start.Enabled);
                     // The trial notice comes first, the completion message last.
                     var clock = System.Diagnostics.Stopwatch.StartNew();
                     while (seen.Count < 2 && clock.ElapsedMilliseconds < 60000)
@@ -66,12 +72,50 @@ namespace SelroVan.Tests
                         System.Threading.Thread.Sleep(20);
                     }
                 }
+                Assert.True(start.Enabled);
                 // The folder arrives under the target mailbox; its messages are read through
                 // libesedb's hidden format c.a("519"), so none is found for it.
                 string mailbox = Path.Combine(ExchangeService.StoreRoot, user);
                 string folder = Assert.Single(Directory.GetDirectories(mailbox, "*", SearchOption.AllDirectories), d => d.Replace('\\', '/').EndsWith("Alice/Inbox"));
                 Assert.Empty(Directory.GetFiles(folder));
             }
+        }
+
+        [Fact]
+        public void AFailedSignInEndsTheWaitForTheConnection()
+        {
+            using (Office365ExportOption export = new Office365ExportOption { MailBoxList = new List<Mailbox>(), _access_paramiter = new ixrenix_comman_api.AccessParameters { currentmailbox = "alice@example.com", password = "" } })
+            {
+                export.Show();
+                var seen = new List<string>();
+                using (LicenceTests.AnswerDialogs(null, seen))
+                {
+                    // The run's worker connects off the window's thread.
+                    MethodInfo connect = typeof(Office365ExportOption).GetMethod("ConnectExchangeService", BindingFlags.NonPublic | BindingFlags.Instance, null, System.Type.EmptyTypes, null);
+                    var call = System.Threading.Tasks.Task.Run(() => connect.Invoke(export, null));
+                    while (!call.IsCompleted)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                }
+                Assert.NotEmpty(seen);
+                Assert.False(OpenDatabaseTests.Field<bool>(export, "_is_connecting"));
+            }
+        }
+
+        [Fact]
+        public void AContactKeepsItsHomeCountry()
+        {
+            string user = "carol" + System.DateTime.Now.Ticks + "@example.com";
+            MapiContact contact = new MapiContact();
+            contact.NameInfo.DisplayName = "Dave Patel";
+            contact.PhysicalAddresses.HomeAddress.Country = "India";
+            contact.PhysicalAddresses.HomeAddress.CountryCode = "IN";
+            var folder = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts, user);
+            new EWSMapiCls { exservices = new ExchangeService() }.ImportContactItems(folder, contact);
+            string saved = Assert.Single(Directory.GetFiles(Path.Combine(ExchangeService.StoreRoot, user, "Contacts")));
+            Assert.Contains("PhysicalAddresses.Home: India", File.ReadAllLines(saved));
         }
 
         static IEnumerable<Control> All(Control control) => new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All));

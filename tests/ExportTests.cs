@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Aspose.Email.Mapi;
 using dramezo;
 using Xunit;
 
@@ -87,6 +89,48 @@ namespace SelroVan.Tests
             Assert.Contains("carol@example.com", lines[1]);
             Assert.Contains("alice@example.com", lines[1]);
             Assert.Contains("See the attached sheet.", lines[1]);
+        }
+
+        [Fact]
+        public void ItemsKeepTheirFieldsWhenConverted()
+        {
+            libesedb db = new libesedb();
+            // A header whose message data was never loaded gives a blank contact.
+            Assert.NotNull(db.CreateMapiContact(new MailBoxMessageHeader()));
+            MapiContact contact = db.CreateMapiContact(new MailBoxMessageHeader { messageInfo = new ESEmessageInfo { contact = new clsContact { fullname = "John Smith", suffix = "Jr." } } });
+            Assert.Equal("Jr.", contact.NameInfo.Generation);
+            Assert.Null(contact.NameInfo.FileUnder);
+
+            MapiCalendar calendar = db.CreateMapiAppointment(new MailBoxMessageHeader { messageInfo = new ESEmessageInfo { calendar = new clsAppointment { appointment_showas = "Free" } } });
+            Assert.Equal(MapiCalendarBusyStatus.Free, calendar.BusyStatus);
+
+            // A reminder that reads as no date leaves the rest of the task in place.
+            MapiTask task = db.CreateMapiTask(new MailBoxMessageHeader { message_subject = "Call Bob", messageInfo = new ESEmessageInfo { task = new clsTask { task_reminder = "soon", task_owner = "Alice" } } });
+            Assert.Equal("Call Bob", task.Subject);
+            Assert.Equal("Alice", task.Users.Owner);
+        }
+
+        [Fact]
+        public void ATableExportQuotesEachValue()
+        {
+            string name = "Sizes" + System.DateTime.Now.Ticks;
+            libesedb.ExportCsv(new List<Aspose.Email.Mapi.MapiRecipient> { new Aspose.Email.Mapi.MapiRecipient { DisplayName = "5\" disk" } }, name);
+            string file = Assert.Single(Directory.GetFiles(System.AppDomain.CurrentDomain.BaseDirectory, name + "*"));
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+            Assert.Contains("5\"\" disk", lines[1]);
+        }
+
+        [Fact]
+        public void ASecondNsfExportToTheSameNameGetsAFileInTheFolder()
+        {
+            string folder = NewFolder();
+            ExportNSFLib nsf = new ExportNSFLib { destonationPath = folder };
+            MethodInfo storePath = typeof(ExportNSFLib).GetMethod("GetStorePath", BindingFlags.NonPublic | BindingFlags.Instance);
+            File.WriteAllText((string)storePath.Invoke(nsf, new object[] { "Alice", false }), "");
+            string second = (string)storePath.Invoke(nsf, new object[] { "Alice", false });
+            Assert.Equal(folder, Path.GetDirectoryName(second));
+            Assert.DoesNotContain(':', Path.GetFileName(second));
         }
     }
 }

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Aspose.Email.Clients;
+using Aspose.Email.Clients.Imap;
 using dramezo;
 using MailKit;
 using Xunit;
@@ -93,6 +95,36 @@ namespace SelroVan.Tests
                     }
                 }
             }
+        }
+
+        [Fact]
+        public void AFolderTheServerRefusesLeavesLaterFoldersAsNamed()
+        {
+            GMailMigrator migrator = new GMailMigrator { imapclientservices = new ImapClient(Host, Port, Account, "secret", SecurityOptions.None) };
+            MethodInfo create = typeof(GMailMigrator).GetMethod("CreateDestinationFolderPath_BeforeExchnage", BindingFlags.NonPublic | BindingFlags.Instance);
+            // This server takes no '.' in a folder name.
+            Assert.Null(create.Invoke(migrator, new object[] { "Q1.2024", "" }));
+            string name = "Kept" + System.DateTime.Now.Ticks;
+            Assert.Equal(global::a.ch.ald() + name, ((ImapFolderInfo)create.Invoke(migrator, new object[] { name, "" })).Name);
+        }
+
+        [Fact]
+        public void AnAppendTheServerRefusesIsReported()
+        {
+            ImapClient client = new ImapClient(Host, Port, Account, "secret", SecurityOptions.None);
+            string name = "Gone" + System.DateTime.Now.Ticks;
+            client.CreateFolder(name);
+            client.SelectFolder(name);
+            using (var other = new MailKit.Net.Imap.ImapClient())
+            {
+                other.Connect(Host, Port, MailKit.Security.SecureSocketOptions.None);
+                other.Authenticate(Account, "secret");
+                other.GetFolder(name).Delete();
+            }
+            GMailMigrator migrator = new GMailMigrator { imapclientservices = client, tempPath = ExportTests.NewFolder() + "/" };
+            var message = new Aspose.Email.Mapi.MapiMessage { Subject = "Minutes", SenderName = "Carol", SenderEmailAddress = "carol@example.com" };
+            MethodInfo append = typeof(GMailMigrator).GetMethod("AppendMessage", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(Aspose.Email.Mapi.MapiMessage) }, null);
+            Assert.Throws<TargetInvocationException>(() => append.Invoke(migrator, new object[] { message }));
         }
 
         static IEnumerable<Control> All(Control control) => new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All));

@@ -66,5 +66,33 @@ namespace SelroVan.Tests
             string html = CommanFunction.HTMLFromRtf(@"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Dear Bob,\par caf\'e9 at 5 \u8364? <b>\par}");
             Assert.Equal("<html><body>Dear Bob,<br>caf&#233; at 5 &#8364; &lt;b&gt;</body></html>", html);
         }
+
+        [Fact]
+        public void ThePreviewShowsFieldsAsTextAndAnRtfBodyAsHtml()
+        {
+            using (Form1 form = new Form1())
+            {
+                // No database is open, so the loader leaves the header's contact and RTF body as they are.
+                MailBoxMessageHeader header = new MailBoxMessageHeader
+                {
+                    message_header_id = "preview" + System.DateTime.Now.Ticks,
+                    messageInfo = new ESEmessageInfo { contact = new clsContact { fullname = "Bob <bob@example.com>" }, rtf_body = @"{\rtf1\ansi Dear Bob,\par}" },
+                };
+                typeof(Form1).GetMethod("BuildPreview2007", Private).Invoke(form, new object[] { header });
+
+                Assert.EndsWith(global::a.ObfuscatedStrings.ava(), header.preview_body_path);
+                string html = File.ReadAllText(header.preview_body_path);
+                Assert.StartsWith("<!-- saved from url=(0014)about:internet -->", html);
+                Assert.Contains("Bob &lt;bob@example.com&gt;", html);
+                Assert.Contains("Dear Bob,", html);
+            }
+        }
+
+        [Fact]
+        public void AnAddressLineOfSeparatorsOnlyGivesNoAddress()
+        {
+            MethodInfo firstPart = typeof(libesedb).GetMethod("GetFirstPart", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal(global::a.ch.ald(), firstPart.Invoke(null, new object[] { global::a.ch.bln() }));
+        }
     }
 }

@@ -78,5 +78,26 @@ namespace SelroVan.Tests
             Assert.Equal("Projects", Assert.Single(mailbox.RootMailBoxNode.Nodes[0].Nodes.Cast<TreeNode>()).Text);
             Assert.Same(mailbox.RootMailBoxNode.Nodes[0].Nodes[0], folders[2].folder_node);
         }
+
+        [Fact]
+        public void PublicFoldersTakeTheirMailboxFromTheirRow()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, @"<database pageSize=""32768""><table name=""Folder"">
+  <column name=""FolderId"" id=""1"" type=""Binary"" /><column name=""ParentFolderId"" id=""2"" type=""Binary"" /><column name=""MailboxNumber"" id=""3"" type=""Long"" />
+  <column name=""DisplayName"" id=""4"" type=""LongText"" cp=""1200"" /><column name=""ContainerClass"" id=""5"" type=""LongText"" cp=""1200"" /><column name=""MessageCount"" id=""6"" type=""Long"" />
+  <row><value column=""FolderId"">0301</value><value column=""ParentFolderId"">0300</value><value column=""MailboxNumber"">3</value><value column=""DisplayName"">Projects</value><value column=""ContainerClass"">IPF.Note</value><value column=""MessageCount"">0</value></row>
+</table></database>");
+            using (Form1 form = OpenInForm1(file))
+            {
+                libesedb db = Field<libesedb>(form, "eseDatabase");
+                db.MailBoxFolderList = null;
+                db.Load_ESEDB_2013_2016_2016_PublicFolderInformation(Field<TreeView>(form, "databaseTree").Nodes[0]);
+                // The mailbox number is read from the row, through libesedb's hidden format c.a("519").
+                MailboxFolder folder = Assert.Single(db.MailBoxFolderList);
+                Assert.Equal(SelroVan.c.a("519"), folder.mailbox_id);
+                Assert.Equal(SelroVan.c.a("519"), folder.table_name);
+            }
+        }
     }
 }

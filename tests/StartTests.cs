@@ -1,3 +1,4 @@
+using System.Net;
 using System.Windows.Forms;
 using SelroVan;
 using Xunit;
@@ -15,6 +16,8 @@ namespace SelroVan.Tests
                 Application.DoEvents();
                 Assert.Contains(global::a.ObfuscatedStrings.ayg(), form.Text);
                 Assert.DoesNotContain(global::a.ObfuscatedStrings.ayb(), form.Text);
+                // Connections the program makes leave out the broken SSL 3 and TLS 1.0.
+                Assert.Equal((SecurityProtocolType)0, ServicePointManager.SecurityProtocol & (SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls));
             }
         }
     }

@@ -181,8 +181,7 @@ namespace SelroVan
         {
             try
             {
-                // Both auth types run the same bind sequence. Only the code in the second attempt
-                // of this branch differs when currentmailbox is empty.
+                // Both auth types run the same bind sequence, once more after a failure.
                 if (auth_type == a.ch.ani())
                 {
                     try
@@ -229,9 +228,9 @@ namespace SelroVan
                             RootFolderId = new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.MsgFolderRoot);
                             RootFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, _RootFolderId);
                             //PROCESS OF BIND CONTACT,CALENDAR AND TASK STORE 
-                            EWS_ContactCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.Contacts, currentmailbox));
-                            EWS_CalendarCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.Calendar, currentmailbox));
-                            EWS_TaskCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.Tasks, currentmailbox));
+                            EWS_ContactCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts);
+                            EWS_CalendarCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar);
+                            EWS_TaskCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Tasks);
                         }
                         return true;
                     }
@@ -286,9 +285,9 @@ namespace SelroVan
                             RootFolderId = new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.MsgFolderRoot);
                             RootFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, _RootFolderId);
                             //PROCESS OF BIND CONTACT,CALENDAR AND TASK STORE 
-                            EWS_ContactCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.Contacts, currentmailbox));
-                            EWS_CalendarCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.Calendar, currentmailbox));
-                            EWS_TaskCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, new Microsoft.Exchange.WebServices.Data.FolderId(WellKnownFolderName.Tasks, currentmailbox));
+                            EWS_ContactCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts);
+                            EWS_CalendarCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar);
+                            EWS_TaskCurrentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Tasks);
                         }
                         return true;
                     }
@@ -487,7 +486,9 @@ namespace SelroVan
                             }
                             catch (Exception)
                             {
-
+                                // A part that cannot be found or created fails the whole path,
+                                // so no deeper part lands under the wrong folder.
+                                return null;
                             }
                         }
                     }
@@ -749,8 +750,7 @@ namespace SelroVan
                         this.tempPath = System.IO.Path.GetTempPath();
                     }
                     // Each import writes to a new file name built from GetFormNumber, so imports
-                    // do not overwrite each other's temp copy. The file is not deleted afterwards,
-                    // so files build up under tempPath.
+                    // do not overwrite each other's temp copy. The file is deleted once read.
                     string tempPath = GetDirectoryRecursively(this.tempPath, a.ch.aoq() + GetFormNumber() + a.ch.aor());
                     // The message is written out as EML first because the EWS item is filled from
                     // raw MIME bytes, not from MAPI properties.
@@ -776,6 +776,7 @@ namespace SelroVan
                         eMessage.MimeContent = new Microsoft.Exchange.WebServices.Data.MimeContent(a.ch.aos(), data);   // set character set
                         eFile.Close();
                     }
+                    File.Delete(tempPath);
                     Microsoft.Exchange.WebServices.Data.ExtendedPropertyDefinition Flaglabel;  // message flags
 
                     // The two extended properties are set after MimeContent so they are applied on
@@ -942,10 +943,9 @@ namespace SelroVan
                             if (mContact.PhysicalAddresses.HomeAddress.CountryCode != null) 
                             {
                                 string home_countrycode = mContact.PhysicalAddresses.HomeAddress.CountryCode;
-                                // The country code is appended straight after the country name
-                                // with no separator, so "India" and "IN" give "IndiaIN".
-                                if (!String.IsNullOrEmpty(home_countrycode))
-                                    HomeAddress.CountryOrRegion += home_countrycode;
+                                // The country code stands in only when no country name was given.
+                                if (!String.IsNullOrEmpty(home_countrycode) && String.IsNullOrEmpty(HomeAddress.CountryOrRegion))
+                                    HomeAddress.CountryOrRegion = home_countrycode;
                             }
                             if (mContact.PhysicalAddresses.HomeAddress.PostalCode != null) 
                             {

@@ -623,9 +623,9 @@ namespace SelroVan
                     fl.PrimaryFax_OriginalDisplayName = string.IsNullOrEmpty(mapiContact.ElectronicAddresses.PrimaryFax.OriginalDisplayName) ? vc.ch.ald() : mapiContact.ElectronicAddresses.PrimaryFax.OriginalDisplayName;
                     fl.Account = string.IsNullOrEmpty(mapiContact.PersonalInfo.Account) ? vc.ch.ald() : mapiContact.PersonalInfo.Account;
                     fl.BusinessHomePage = string.IsNullOrEmpty(mapiContact.PersonalInfo.BusinessHomePage) ? vc.ch.ald() : mapiContact.PersonalInfo.BusinessHomePage;
-                    // Only the first entry of Children is written. When Children is null the
-                    // column keeps the default value of the record type.
-                    if (mapiContact.PersonalInfo.Children != null)
+                    // Only the first entry of Children is written. When Children is null or empty
+                    // the column keeps the default value of the record type.
+                    if (mapiContact.PersonalInfo.Children != null && mapiContact.PersonalInfo.Children.Length > 0)
                     {
                         fl.Children = string.IsNullOrEmpty(mapiContact.PersonalInfo.Children[0]) ? vc.ch.ald() : mapiContact.PersonalInfo.Children[0];
                     }
@@ -964,6 +964,10 @@ namespace SelroVan
             }
             catch
             {
+                // Writers opened before the failure are closed again.
+                mail_textWriter?.Dispose();
+                contact_textWriter?.Dispose();
+                calendar_textWriter?.Dispose();
                 return false;
             }
         }

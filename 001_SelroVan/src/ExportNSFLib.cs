@@ -156,10 +156,10 @@ namespace SelroVan
             string storePath = CombinePath(destonationPath, storeName + suffix + Constants.aum());
             if (File.Exists(storePath))
             {
-                // DateTime.Now.ToString() depends on the current culture. The Replace below
-                // removes one character pattern from it so the stamp can sit in a file name. Two
-                // exports to the same name within one second still produce the same path.
-                string stamp = System.DateTime.Now.ToString();
+                // The stamp is written in a fixed form of digits only, so it can sit in a file name
+                // whatever the culture. Two exports to the same name within one second still
+                // produce the same path.
+                string stamp = System.DateTime.Now.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
                 stamp = stamp.Replace(Constants.aun(), Constants.ald());
                 storePath = CombinePath(destonationPath, storeName + stamp + suffix + Constants.aum());
             }
@@ -229,8 +229,7 @@ namespace SelroVan
                     string toList = Constants.ald();
                     string ccList = Constants.ald();
                     string bccList = Constants.ald();
-                    // Each recipient is appended as name, separator, address and terminator. The
-                    // cc and bcc lists are built here but never written to the document.
+                    // Each recipient is appended as name, separator, address and terminator.
                     foreach (MapiRecipient rec in mapiCalendar2.Recipients)
                     {
                         if (rec.RecipientType == MapiRecipientType.MAPI_TO)
@@ -248,21 +247,20 @@ namespace SelroVan
                     }
                     _notesDocument.ReplaceItemValue(Constants.auw(), mapiCalendar2.Body);
                     _notesDocument.ReplaceItemValue(Constants.aux(), toList);
-                    // This item is overwritten on the very next line, so the sender address is not
-                    // what stays stored.
-                    _notesDocument.ReplaceItemValue(Constants.apl(), SenderEmailAddress);
-                    _notesDocument.ReplaceItemValue(Constants.apl(), Constants.auo());
+                    _notesDocument.ReplaceItemValue(Constants.avi(), ccList);
+                    _notesDocument.ReplaceItemValue(Constants.avj(), bccList);
+                    // A given sender address replaces the constant set when the entry was created.
+                    if (!string.IsNullOrEmpty(SenderEmailAddress))
+                    {
+                        _notesDocument.ReplaceItemValue(Constants.apl(), SenderEmailAddress);
+                    }
                     _notesDocument.ReplaceItemValue(Constants.asu(), mapiCalendar2.Location);
-                    object numErrors = _notesDocument.GetItemValue(Constants.aux());
                     string szVal = nSession.UserName;
                     // ReplaceItemValue sets the first value and AppendItemValue adds the session
                     // user name.
                     _notesDocument.ReplaceItemValue(Constants.auy(), Constants.auz());
                     _notesDocument.AppendItemValue(Constants.auy(), szVal);
                     _notesDocument.ReplaceItemValue(Constants.asu(), mapiCalendar2.Location);
-                    // Send runs before Save. If it throws, the empty catch skips it and the entry
-                    // is still computed, saved and filed below.
-                    _notesDocument.Send(false, ref numErrors);
                 }
                 catch
                 {
@@ -286,6 +284,7 @@ namespace SelroVan
         /// </summary>
         public bool _set_mail(MapiMessage message)
         {
+            NotesStream destStream = null;
             try
             {
                 // _tempPath gets an extension appended per body type, but it is not used after
@@ -333,7 +332,7 @@ namespace SelroVan
                         bccList += rec.DisplayName + Constants.apd() + rec.EmailAddress + Constants.ape();
                     }
                 }
-                NotesStream destStream = nSession.CreateStream();
+                destStream = nSession.CreateStream();
                 NotesDocument destDoc = null;
                 NotesMIMEEntity destMimePart = null;
                 destDoc = db.CreateDocument();
@@ -362,7 +361,7 @@ namespace SelroVan
                     destMimePart.SetContentFromText(destStream, Constants.avm(), MIME_ENCODING.ENC_NONE);
                 }
                 // The stream is closed only after SetContentFromText has read it. If an exception
-                // comes earlier, it is left open.
+                // comes earlier, the catch below closes it.
                 destStream.Close();
                 if (message.Attachments.Count > 0)
                 {
@@ -382,8 +381,12 @@ namespace SelroVan
                                 continue;
                             }
                             // The file stays in the temp folder after embedding. A later
-                            // attachment with the same name overwrites it.
-                            WriteFile(attPath, attachment.BinaryData);
+                            // attachment with the same name overwrites it. One whose file cannot
+                            // be written is skipped, so no earlier file is embedded in its place.
+                            if (!WriteFile(attPath, attachment.BinaryData))
+                            {
+                                continue;
+                            }
                             richText.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, Constants.ald(), attPath, Constants.avn());
                         }
                         catch
@@ -398,21 +401,22 @@ namespace SelroVan
             }
             catch
             {
+                destStream?.Close();
                 return false;
             }
         }
         /// <summary>
         /// Overwrites filePath with data. On failure it writes to the console and returns false.
-        /// The caller ignores that result, so EmbedObject then uses whatever file is at that path.
-        /// A null data throws inside the try and returns false.
+        /// A null data throws inside the try and returns false; the file is closed either way.
         /// </summary>
         private bool WriteFile(string filePath, byte[] data)
         {
             try
             {
-                FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                fs.Write(data, 0, data.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                {
+                    fs.Write(data, 0, data.Length);
+                }
                 return true;
             }
             catch (System.Exception ex)
@@ -501,14 +505,13 @@ namespace SelroVan
                 destDoc.ReplaceItemValue(Constants.awr(), mContact.NameInfo.GivenName);
                 destDoc.ReplaceItemValue(Constants.aws(), mContact.NameInfo.MiddleName);
                 destDoc.ReplaceItemValue(Constants.awt(), mContact.NameInfo.Surname);
-                // The first of Email1, Email2 and Email3 that differs from the empty constant is
-                // stored. A null address counts as different, so a null Email1 is chosen ahead of
-                // a filled Email2.
-                if (mContact.ElectronicAddresses.Email1.EmailAddress != Constants.ald())
+                // The first of Email1, Email2 and Email3 that is neither null nor the empty
+                // constant is stored.
+                if (mContact.ElectronicAddresses.Email1.EmailAddress != Constants.ald() && mContact.ElectronicAddresses.Email1.EmailAddress != null)
                 {
                     destDoc.ReplaceItemValue(Constants.awu(), mContact.ElectronicAddresses.Email1.EmailAddress);
                 }
-                else if (mContact.ElectronicAddresses.Email2.EmailAddress != Constants.ald())
+                else if (mContact.ElectronicAddresses.Email2.EmailAddress != Constants.ald() && mContact.ElectronicAddresses.Email2.EmailAddress != null)
                 {
                     destDoc.ReplaceItemValue(Constants.awu(), mContact.ElectronicAddresses.Email2.EmailAddress);
                 }

@@ -198,7 +198,7 @@ namespace SelroVan
 			this.InitializeComponent();
 			try
 			{
-				ServicePointManager.SecurityProtocol = (SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12);
+				ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 				this.Run();
 			}
 			catch
@@ -339,7 +339,10 @@ namespace SelroVan
 			try
 			{
 				string path = registryLocation;
-				Registry.CurrentUser.CreateSubKey(path).SetValue(ObfuscatedStrings.ayh(), key, RegistryValueKind.String);
+				using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(path))
+				{
+					registryKey.SetValue(ObfuscatedStrings.ayh(), key, RegistryValueKind.String);
+				}
 			}
 			catch
 			{
@@ -732,8 +735,13 @@ namespace SelroVan
 					this.ShowMessageHeaders();
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, ObfuscatedStrings.aml(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				this.databaseTree.Invoke((MethodInvoker)delegate
+				{
+					this.databaseTree.Enabled = true;
+				});
 			}
 			this.progressCallback.End();
 			this.progressCallback = null;
@@ -787,11 +795,15 @@ namespace SelroVan
 			}
 		}
 
+		// Opens each HTML preview in the Internet zone, so the browser runs a message's own
+		// markup with that zone's limits and not with a local file's.
+		private const string MarkOfTheWeb = "<!-- saved from url=(0014)about:internet -->\r\n";
+
 		private static string AppendPreviewField(string html, string label, string value)
 		{
 			if (!string.IsNullOrEmpty(value))
 			{
-				html = html + label + value + ObfuscatedStrings.azs();
+				html = html + label + WebUtility.HtmlEncode(value) + ObfuscatedStrings.azs();
 			}
 			return html;
 		}
@@ -927,7 +939,7 @@ namespace SelroVan
 					message_html = info.txt_body.Replace(ObfuscatedStrings.azc(), ObfuscatedStrings.ald());
 					if (!string.IsNullOrEmpty(message_html))
 					{
-						contact_html = contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce());
+						contact_html = WebUtility.HtmlDecode(contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce()));
 						message_html = contact_html + ObfuscatedStrings.bce() + message_html;
 					}
 				}
@@ -935,19 +947,19 @@ namespace SelroVan
 				{
 					message_html = MBSelectedRow.short_body;
 					fileExtension = ObfuscatedStrings.avc();
-					contact_html = contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce());
+					contact_html = WebUtility.HtmlDecode(contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce()));
 					message_html = contact_html + ObfuscatedStrings.bce() + message_html;
 				}
 				string path = Path.GetTempPath();
 				if (fileExtension == ObfuscatedStrings.avb())
 				{
 					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.ava();
-					File.WriteAllText(path, message_html);
+					File.WriteAllText(path, MarkOfTheWeb + message_html);
 				}
 				else if (fileExtension == ObfuscatedStrings.ave())
 				{
 					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.ava();
-					File.WriteAllText(path, message_html2);
+					File.WriteAllText(path, MarkOfTheWeb + message_html2);
 				}
 				else
 				{
@@ -1095,7 +1107,7 @@ namespace SelroVan
 					message_html = info.txt_body.Replace(ObfuscatedStrings.azc(), ObfuscatedStrings.ald());
 					if (!string.IsNullOrEmpty(message_html))
 					{
-						contact_html = contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce());
+						contact_html = WebUtility.HtmlDecode(contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce()));
 						message_html = contact_html + ObfuscatedStrings.bce() + message_html;
 					}
 				}
@@ -1103,19 +1115,19 @@ namespace SelroVan
 				{
 					message_html = MBSelectedRow.short_body;
 					fileExtension = ObfuscatedStrings.avc();
-					contact_html = contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce());
+					contact_html = WebUtility.HtmlDecode(contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce()));
 					message_html = contact_html + ObfuscatedStrings.bce() + message_html;
 				}
 				string path = Path.GetTempPath();
 				if (fileExtension == ObfuscatedStrings.avb())
 				{
 					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.ava();
-					File.WriteAllText(path, message_html);
+					File.WriteAllText(path, MarkOfTheWeb + message_html);
 				}
 				else if (fileExtension == ObfuscatedStrings.ave())
 				{
-					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.avd();
-					File.WriteAllText(path, message_html2);
+					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.ava();
+					File.WriteAllText(path, MarkOfTheWeb + message_html2);
 				}
 				else
 				{
@@ -1263,7 +1275,7 @@ namespace SelroVan
 					message_html = info.txt_body.Replace(ObfuscatedStrings.azc(), ObfuscatedStrings.ald());
 					if (!string.IsNullOrEmpty(message_html))
 					{
-						contact_html = contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce());
+						contact_html = WebUtility.HtmlDecode(contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce()));
 						message_html = contact_html + ObfuscatedStrings.bce() + message_html;
 					}
 				}
@@ -1271,19 +1283,19 @@ namespace SelroVan
 				{
 					message_html = MBSelectedRow.short_body;
 					fileExtension = ObfuscatedStrings.avc();
-					contact_html = contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce());
+					contact_html = WebUtility.HtmlDecode(contact_html.Replace(ObfuscatedStrings.azs(), ObfuscatedStrings.bce()));
 					message_html = contact_html + ObfuscatedStrings.bce() + message_html;
 				}
 				string path = Path.GetTempPath();
 				if (fileExtension == ObfuscatedStrings.avb())
 				{
 					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.ava();
-					File.WriteAllText(path, message_html);
+					File.WriteAllText(path, MarkOfTheWeb + message_html);
 				}
 				else if (fileExtension == ObfuscatedStrings.ave())
 				{
 					path = path + MBSelectedRow.message_header_id + ObfuscatedStrings.ava();
-					File.WriteAllText(path, message_html2);
+					File.WriteAllText(path, MarkOfTheWeb + message_html2);
 				}
 				else
 				{
@@ -1537,6 +1549,11 @@ namespace SelroVan
 					}
 				};
 				dialog.ShowDialog();
+				// A cancelled dialog leaves the loaded database as it is.
+				if (dialog != null && dialog.CancelProcess)
+				{
+					return;
+				}
 			}
 			catch (Exception ex)
 			{
@@ -1594,7 +1611,7 @@ namespace SelroVan
 
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
-			this.ConfirmExit();
+			this.helpUsingSoftwareToolStripMenuItem_Click(null, null);
 		}
 
 		private void ConfirmExit()

@@ -161,21 +161,19 @@ namespace SelroVan
             try
             {
                 int loopcount = 0;
+                folder_start = false;
                 folder_path = folder_path.Replace(a.ch.bgw(), a.ch.aob());
                 ImapFolderInfo retvalFolder = null;
                 String exchangepA = a.ch.ald();
                 bool retry = true;
                 // Each retry rebuilds exchangepA from scratch. A failure on any part sets
-                // folder_start, and the next pass puts the a.ch.bgx() prefix in front. loopcount
-                // allows at most six retries. After that, later failures are swallowed and the
-                // loop moves on to the next part.
+                // folder_start, and the next pass puts the a.ch.bgx() prefix in front, once.
+                // folder_start is cleared for each new path. loopcount allows at most six
+                // retries; a failure after that gives null.
                 while (retry)
                 {
                     retry = false;
-                    // folder_start is a field and is never reset here. Once set, it also prefixes
-                    // every later folder in the run, and each retry adds the prefix again to the
-                    // already rewritten path.
-                    if (folder_start)
+                    if (folder_start && !folder_path.StartsWith(a.ch.bgx()))
                     {
                         folder_path = a.ch.bgx() + folder_path;
                     }
@@ -213,6 +211,7 @@ namespace SelroVan
                                     retry = true;
                                     break;
                                 }
+                                return null;
                             }
                         }
                     }
@@ -351,10 +350,12 @@ namespace SelroVan
                                             //Subscribe a target destination folder  
                                             imapclientservices.SubscribeFolder(imapclientservices.CurrentFolder.Name);
                                         }
-                                        catch (Exception) { }
-                                        // This test comes after SelectFolder has already used
-                                        // destinationfolder.Name. A null there throws inside the
-                                        // swallowed try above.
+                                        catch (Exception)
+                                        {
+                                            // A folder that cannot be selected gets no items, so
+                                            // none go to the folder selected before it.
+                                            destinationfolder = null;
+                                        }
                                         if (destinationfolder != null)
                                         {
                                             var exchangeData = new savingLogProgress();
@@ -540,7 +541,11 @@ namespace SelroVan
                                             _SelectedMessages = null;
                                         }
                                     }
-                                    catch { }
+                                    catch (Exception ex)
+                                    {
+                                        // A folder that fails is reported as a failing item is.
+                                        MessageBox.Show(ex.Message, a.ch.aye(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    }
                                 }
 
                             }
@@ -739,28 +744,23 @@ namespace SelroVan
         }
 
         /// <summary>
-        /// Saves the item as a temporary EML file, uploads it into CurrentFolder, then deletes it.
-        /// Deletion comes after the append, so a failed append leaves the file in tempPath. All
-        /// errors are swallowed.
+        /// Saves the item as a temporary EML file, uploads it into CurrentFolder, then deletes it,
+        /// also when the append fails. A failed save or append is thrown to the caller, which
+        /// reports the item.
         /// </summary>
         private void AppendMessage(MapiMessage mm)
         {
+            // A fresh random number per item keeps temporary file names apart across items.
+            string eml_file_path = tempPath + a.ch.bhm() + GetFormNumber() + a.ch.aor();
+            //Save message file to disk  
+            mm.Save(eml_file_path, SaveOptions.DefaultEml);
             try
             {
-                // A fresh random number per item keeps temporary file names apart across items.
-                string eml_file_path = tempPath + a.ch.bhm() + GetFormNumber() + a.ch.aor();
-                //Save message file to disk  
-                mm.Save(eml_file_path, SaveOptions.DefaultEml);
-                try
-                {
-                    imapclientservices.AppendMessage(imapclientservices.CurrentFolder.Name, eml_file_path);
-                    File.Delete(eml_file_path);
-                }
-                catch (Exception) { }
+                imapclientservices.AppendMessage(imapclientservices.CurrentFolder.Name, eml_file_path);
             }
-            catch (Exception)
+            finally
             {
-
+                File.Delete(eml_file_path);
             }
         }
 

@@ -12,15 +12,15 @@ namespace SelroVan
     public partial class libesedb
     {
         /// <summary>
-        /// Builds a contact from the header's contact record. If that record is null, a blank
-        /// MapiContact is returned. Each field is set inside its own try, so one bad value leaves
-        /// the field unset and the rest are still copied. Order matters: a later field that writes
-        /// the same property overwrites an earlier one.
+        /// Builds a contact from the header's contact record. If the header's message data or that
+        /// record is null, a blank MapiContact is returned. Each field is set inside its own try,
+        /// so one bad value leaves the field unset and the rest are still copied. Order matters: a
+        /// later field that writes the same property overwrites an earlier one.
         /// </summary>
         public MapiContact CreateMapiContact(MailBoxMessageHeader objheader)
         {
             MapiContact objcontact = new MapiContact();
-            if (objheader.messageInfo.contact != null)
+            if (objheader.messageInfo != null && objheader.messageInfo.contact != null)
             {
                 if (!String.IsNullOrEmpty(objheader.messageInfo.contact.fullname))
                 {
@@ -401,7 +401,7 @@ namespace SelroVan
                 {
                     try
                     {
-                        objcontact.NameInfo.FileUnder = objheader.messageInfo.contact.suffix;
+                        objcontact.NameInfo.Generation = objheader.messageInfo.contact.suffix;
                     }
                     catch { }
                 }
@@ -539,6 +539,7 @@ namespace SelroVan
                         // stored record keeps only one date.
                         vmessage.DeliveryTime = wmessage.Date;
                         vmessage.ClientSubmitTime = wmessage.Date;
+                        wmessage.Dispose();
                     }
                     else
                     {

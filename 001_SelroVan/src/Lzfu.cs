@@ -146,8 +146,9 @@ namespace SelroVan
             string returnString = string.Empty;
             using (MemoryStream memoryStream = new MemoryStream(fileByteArray))
             {
-                // StreamReader uses UTF-8 unless a byte-order mark says otherwise.
-                using (StreamReader reader = new StreamReader(memoryStream))
+                // RTF keeps text outside ASCII in its ANSI code page, Windows-1252 for Western
+                // text, unless a byte-order mark says otherwise.
+                using (StreamReader reader = new StreamReader(memoryStream, Encoding.GetEncoding(1252)))
                 {
                     returnString = reader.ReadToEnd();
                 }

@@ -599,6 +599,8 @@ namespace SelroVan
             {
                 if (this._software_as != form_refs.FullEditionName())
                 { System.Windows.Forms.MessageBox.Show(form_refs.EditionNoticeMessage(), form_refs.MessageCaption(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information); }
+                // Start stays disabled until the run ends and unlock_form_controls enables it.
+                btn_start.Enabled = false;
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(worker_MergingTask);
                 worker.RunWorkerAsync();
@@ -611,8 +613,9 @@ namespace SelroVan
 
         /// <summary>
         /// This is async void, so callers cannot await it. The only completion signal is the
-        /// _is_connecting flag. When exservices already exists, the token is refreshed; otherwise a
-        /// new sign-in is performed and a new service is built.
+        /// _is_connecting flag, which it clears at the end on every path. When exservices already
+        /// exists, the token is refreshed; otherwise a new sign-in is performed and a new service
+        /// is built. Failures are shown on the login label, written on the window's thread.
         /// </summary>
         private async void ConnectExchangeService()
         {
@@ -688,19 +691,19 @@ namespace SelroVan
                                 }
                                 catch (MsalException ex)
                                 {
-                                    this.lbl_loginstatus.Text = form_refs.LoginErrorPrefix() + ex.Message;
+                                    lbl_loginstatus.Invoke(new MethodInvoker(delegate { this.lbl_loginstatus.Text = form_refs.LoginErrorPrefix() + ex.Message; }));
                                 }
                             }
                             catch (Exception er)
                             {
-                                this.lbl_loginstatus.Text = er.Message;
+                                lbl_loginstatus.Invoke(new MethodInvoker(delegate { this.lbl_loginstatus.Text = er.Message; }));
                             }
                         }
                     }
                 }
                 catch (Exception er)
                 {
-                    this.lbl_loginstatus.Text = er.Message;
+                    lbl_loginstatus.Invoke(new MethodInvoker(delegate { this.lbl_loginstatus.Text = er.Message; }));
                 }
             }
             else
@@ -823,12 +826,13 @@ namespace SelroVan
             {
                 this.lbl_loginstatus.Text = acname;
             }
+            _is_connecting = false;
         }
 
         /// <summary>
         /// This overload mirrors ConnectExchangeService(), but it refreshes an existing session
         /// only when asyncSave is true, rather than basing the decision on the time left before
-        /// expiry. It also clears _is_connecting at the end on every path.
+        /// expiry.
         /// </summary>
         private async void ConnectExchangeService(bool asyncSave)
         {
@@ -897,19 +901,19 @@ namespace SelroVan
                                 }
                                 catch (MsalException ex)
                                 {
-                                    this.lbl_loginstatus.Text = form_refs.LoginErrorPrefix() + ex.Message;
+                                    lbl_loginstatus.Invoke(new MethodInvoker(delegate { this.lbl_loginstatus.Text = form_refs.LoginErrorPrefix() + ex.Message; }));
                                 }
                             }
                             catch (Exception er)
                             {
-                                this.lbl_loginstatus.Text = er.Message;
+                                lbl_loginstatus.Invoke(new MethodInvoker(delegate { this.lbl_loginstatus.Text = er.Message; }));
                             }
                         }
                     }
                 }
                 catch (Exception er)
                 {
-                    this.lbl_loginstatus.Text = er.Message;
+                    lbl_loginstatus.Invoke(new MethodInvoker(delegate { this.lbl_loginstatus.Text = er.Message; }));
                 }
             }
             else
@@ -1098,8 +1102,7 @@ namespace SelroVan
                 {
                     ConnectExchangeService();
                     // ConnectExchangeService is async void and clears _is_connecting when it
-                    // finishes. This loop polls that flag once per second. If sign-in fails on a
-                    // path that never resets the flag, the loop never exits.
+                    // finishes, signed in or not. This loop polls that flag once per second.
                     while (_is_connecting)
                     {
                         Application.DoEvents();
@@ -1159,18 +1162,16 @@ namespace SelroVan
                                                 // Up to six lookups are made: the first try plus
                                                 // five retries, with roughly 10 seconds between
                                                 // them. The loop leaves with EWS_CurrentFolder still
-                                                // null if none succeed. p2_RemoveFirstPath runs on
-                                                // every pass, so each retry drops one more leading
-                                                // path segment; for example "A/B/C" becomes "B/C"
-                                                // and then "C".
+                                                // null if none succeed. Every pass looks up the same
+                                                // path: the folder's path without its first segment,
+                                                // for example "B/C" for "A/B/C".
                                                 while (true)
                                                 {
                                                     if (this._ewsmapicls.exservices != null)
                                                     {
-                                                        // Reassigning foldername here is what shortens the
-                                                        // path on each retry; the shortened value is also
-                                                        // the one shown in the progress row.
-                                                        foldername = p2_RemoveFirstPath(foldername);
+                                                        // The shortened value is also the one shown in the
+                                                        // progress row.
+                                                        foldername = p2_RemoveFirstPath(mbs_folder.folderPath);
                                                         this._ewsmapicls.EWS_CurrentFolder = this._ewsmapicls.InitFolderPathID(foldername, mbs_folder.folder_class);
                                                     }
                                                     if ((this._ewsmapicls.EWS_CurrentFolder != null) || (createfolder_level >= 5))
@@ -1315,7 +1316,8 @@ namespace SelroVan
                                                                 }
                                                                 catch (Exception ex)
                                                                 {
-
+                                                                    // The error is shown in the item's progress line.
+                                                                    result = ex.Message;
                                                                 }
 
                                                                 #endregion
@@ -1324,8 +1326,8 @@ namespace SelroVan
                                                                 // contains both retry keywords; if either one is
                                                                 // missing the item is treated as finished, whether
                                                                 // it succeeded or failed. An empty result (no upload
-                                                                // happened, or an exception was swallowed) therefore
-                                                                // always ends the loop, and a result that keeps
+                                                                // happened) or an exception's message therefore
+                                                                // ends the loop, and a result that keeps
                                                                 // carrying both keywords retries without an upper
                                                                 // bound, 10 seconds apart.
                                                                 if (!result.ToLower().Contains(form_refs.RetryErrorKeyword1())

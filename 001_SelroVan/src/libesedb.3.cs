@@ -797,13 +797,7 @@ namespace SelroVan
                                 {
                                     objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString784(), mboxrows);
                                 }
-                                // E-mail 2 starts from the same column as e-mail 1. When that
-                                // column has a value, both slots get the same address.
-                                objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString777(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactEmail2))
-                                {
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString785(), mboxrows);
-                                }
+                                objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString785(), mboxrows);
                                 if (string.IsNullOrEmpty(ContactEmail2))
                                 {
                                     // This column is also the owner fallback used by the task
@@ -830,8 +824,7 @@ namespace SelroVan
                                 {
                                     objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString788(), mboxrows);
                                 }
-                                // E-mail 3 is read again further down, and that later read
-                                // overwrites this one.
+                                // E-mail 3 falls back to a second column further down.
                                 objcontact.email3= contactemail3= this.GetColumnValue(ResourceTable.GetString789(), mboxrows);
                                 objcontact.birthday = this.GetColumnValue(ResourceTable.GetString790(), mboxrows);
                                 // Birthday and anniversary are converted only when a value was
@@ -854,9 +847,10 @@ namespace SelroVan
                                 {
                                     objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString794(), mboxrows);
                                 }
-                                // Replaces the e-mail 3 value read above. contactemail3, which is
-                                // tested near the end, holds this later value.
-                                objcontact.email3 = contactemail3 = this.GetColumnValue(ResourceTable.GetString795(), mboxrows);
+                                if (string.IsNullOrEmpty(contactemail3))
+                                {
+                                    objcontact.email3 = contactemail3 = this.GetColumnValue(ResourceTable.GetString795(), mboxrows);
+                                }
                                 objcontact.displayas3 = displayas3 = this.GetColumnValue(ResourceTable.GetString796(), mboxrows);
                                 objcontact.state = AddressState = this.GetColumnValue(ResourceTable.GetString797(), mboxrows);
                                 objcontact.city = businessCity = this.GetColumnValue(ResourceTable.GetString798(), mboxrows);
@@ -903,8 +897,7 @@ namespace SelroVan
                                 {
                                     objcontact.business_state = businessaddressstate = this.GetColumnValue(ResourceTable.GetString818(), mboxrows);
                                 }
-                                // The postal code chosen here is replaced further down by a read
-                                // from another column, even when that read is empty.
+                                // The postal code falls back through three columns.
                                 objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString819(), mboxrows);
                                 if (string.IsNullOrEmpty(businessaddresspostalcode))
                                 {
@@ -915,9 +908,10 @@ namespace SelroVan
                                 {
                                     objcontact.business_country = businesscountry = this.GetColumnValue(ResourceTable.GetString822(), mboxrows);
                                 }
-                                // Overwrites business_postal_code unconditionally, so the fallback
-                                // chain above has no effect on the final value.
-                                objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString823(), mboxrows);
+                                if (string.IsNullOrEmpty(businessaddresspostalcode))
+                                {
+                                    objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString823(), mboxrows);
+                                }
                                 objcontact.business_phone = businessphone = this.GetColumnValue(ResourceTable.GetString824(), mboxrows);
                                 objcontact.business_phone2 = businessphone2 = this.GetColumnValue(ResourceTable.GetString825(), mboxrows);
                                 objcontact.business_fax_number = businessfax = this.GetColumnValue(ResourceTable.GetString826(), mboxrows);

@@ -70,7 +70,11 @@ namespace SelroVan
                                         }
 
                                     }
-                                    catch { }
+                                    catch
+                                    {
+                                        // A file that could not be written is not recorded.
+                                        continue;
+                                    }
 
                                     attachent_item.attachment_filename = attachment_filename;
                                     attachent_item.attachment_filepath = attachment_file_loaction;
@@ -125,7 +129,10 @@ namespace SelroVan
                                     }
 
                                 }
-                                catch { }
+                                catch
+                                {
+                                    continue;
+                                }
 
                                 attachent_item.attachment_filename = attachment_filename;
                                 attachent_item.attachment_filepath = attachment_file_loaction;
@@ -180,7 +187,10 @@ namespace SelroVan
                                     }
 
                                 }
-                                catch { }
+                                catch
+                                {
+                                    continue;
+                                }
 
                                 attachent_item.attachment_filename = attachment_filename;
                                 attachent_item.attachment_filepath = attachment_file_loaction;
@@ -902,10 +912,8 @@ namespace SelroVan
                                     string folder_id = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_ID, rows);
                                     string parent_folder_id = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_PARENT_FOLDER_ID, rows);
                                     string folder_name = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_NAME, rows);
-                                    // Every folder gets the same mailbox id, taken from the
-                                    // constant column name, and that id also serves as its table
-                                    // name.
-                                    string mailbox_id_id = DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_MAILBOX_ID;
+                                    // The folder's mailbox id also serves as its table name.
+                                    string mailbox_id_id = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_MAILBOX_ID, rows);
                                     string mailbox_name = Get_mailbox_name(mailbox_id_id);
                                     string folder_class = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_FOLDER_CLASS, rows);
                                     string folder_message_count = GetColumnValue(DatabaseHeaderInfo.FOLDER_2013_2016_2019_COLUMN_Message_Count, rows);

@@ -274,9 +274,8 @@ namespace SelroVan
                 existsToHeader = true;
             }
             List<string> _toEmailList = new List<string>();
-            // An existing TO value is split on commas to seed the list. An empty TO value gives a
-            // single empty entry, and that entry is still part of the list.
-            string[] sd = _hValueCheck.Split(',');
+            // An existing TO value is split on commas to seed the list; empty pieces are left out.
+            string[] sd = _hValueCheck.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string s in sd)
             {
                 _toEmailList.Add(s);

@@ -98,6 +98,7 @@ namespace SelroVan
         }
         public void esentutlInfo()
         {
+            Process proc = null;
             try
             {
                 ProcessStartInfo si = new ProcessStartInfo();
@@ -111,7 +112,7 @@ namespace SelroVan
                 si.RedirectStandardOutput = true;
 
                 string res = c.a("542");
-                Process proc = Process.Start(si);
+                proc = Process.Start(si);
                 StreamReader reader = proc.StandardOutput;
                 string v = "";
                 // Standard output is read line by line until it ends, with null marking the end of
@@ -170,6 +171,10 @@ namespace SelroVan
             }
             catch (Exception ex)
             {
+            }
+            finally
+            {
+                proc?.Dispose();
             }
         }
         public Esedb_Data_Rows ExtractMailBoxTableDataSingleRow(String Table_Name, List<ColumnInfo> ColInfo, bool seekable, string IndexColumnName, string SeekId)
@@ -319,9 +324,8 @@ namespace SelroVan
                             try
                             {
                                 // Only a Unicode code page is decoded as UTF-16. Every other code
-                                // page is decoded as ASCII, so bytes above 127 do not keep their
-                                // meaning.
-                                var encoding = (col.Cp == JET_CP.Unicode) ? Encoding.Unicode : Encoding.ASCII;
+                                // page is decoded as ESENT's ASCII code page, Windows-1252.
+                                var encoding = (col.Cp == JET_CP.Unicode) ? Encoding.Unicode : Encoding.GetEncoding(1252);
                                 // A null column value becomes the fallback string, so the entry is
                                 // always present.
                                 string s = Api.RetrieveColumnAsString(Esedb_session, table, columnid, encoding) ?? c.a("542");
@@ -335,7 +339,7 @@ namespace SelroVan
                         case JET_coltyp.Text:
                             try
                             {
-                                var encoding = (col.Cp == JET_CP.Unicode) ? Encoding.Unicode : Encoding.ASCII;
+                                var encoding = (col.Cp == JET_CP.Unicode) ? Encoding.Unicode : Encoding.GetEncoding(1252);
                                 string s = Api.RetrieveColumnAsString(Esedb_session, table, columnid, encoding) ?? c.a("542");
                                 dic.Add(name, string.Format(c.a("519"), s));
                             }

@@ -29,11 +29,12 @@ namespace SelroVan
             {
                 Directory.CreateDirectory("Extracted_EDBData\\" + folder);
             }
+            StreamWriter streamWriter = null;
             try
             {
                 // The writer appends, so asking again for the same table and header_id adds
                 // another block to the same file.
-                StreamWriter streamWriter = new StreamWriter("Extracted_EDBData\\" + folder + "\\" + Table_Name + "-row-" + header_id + ".txt", true);
+                streamWriter = new StreamWriter("Extracted_EDBData\\" + folder + "\\" + Table_Name + "-row-" + header_id + ".txt", true);
                 var colConverters = new List<Func<JET_SESID, JET_TABLEID, string>>();
                 var colNames = new List<string>();
                 // Columns are read once from the catalog. The order of this list is the order the
@@ -150,10 +151,9 @@ namespace SelroVan
                                             {
                                                 try
                                                 {
-                                                    // Only a Unicode column is decoded as UTF-16. Any
-                                                    // other code page is read as ASCII, so bytes above
-                                                    // 127 do not come through as they were.
-                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.ASCII;
+                                                    // A Unicode column is decoded as UTF-16, any other
+                                                    // in ESENT's ASCII code page, Windows-1252.
+                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.GetEncoding(1252);
                                                     // A null text column is written as "Not_Available",
                                                     // not as an empty string. Numeric columns write 0
                                                     // for null instead.
@@ -171,7 +171,7 @@ namespace SelroVan
                                             {
                                                 try
                                                 {
-                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.ASCII;
+                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.GetEncoding(1252);
                                                     var convertedValue = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsString(Esedb_session, Table, columnid2, codePage) ?? "Not_Available";
                                                     rowDataList.Add(string.Format("{0}: {1}", columnid.Name, convertedValue));
                                                 }
@@ -322,7 +322,8 @@ namespace SelroVan
             }
             catch
             {
-
+                // A failure after the writer opened still closes it.
+                streamWriter?.Close();
             }
         }
         /// <summary>
@@ -337,11 +338,12 @@ namespace SelroVan
             {
                 Directory.CreateDirectory("Extracted_EDBData\\" + folder);
             }
+            StreamWriter streamWriter = null;
             try
             {
                 // The writer appends, so running the export again adds a second header line and
                 // every row again to the same file.
-                StreamWriter streamWriter = new StreamWriter("Extracted_EDBData\\" + folder + "\\" + Table_Name + ".txt", true);
+                streamWriter = new StreamWriter("Extracted_EDBData\\" + folder + "\\" + Table_Name + ".txt", true);
                 var colConverters = new List<Func<JET_SESID, JET_TABLEID, string>>();
                 var colNames = new List<string>();
                 var columnids = Api.GetTableColumns(session, dbid, Table_Name);
@@ -465,9 +467,9 @@ namespace SelroVan
                                             {
                                                 try
                                                 {
-                                                    // Non-Unicode text is read as ASCII, so characters
-                                                    // outside that range are not kept.
-                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.ASCII;
+                                                    // Non-Unicode text is read in ESENT's ASCII code
+                                                    // page, Windows-1252.
+                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.GetEncoding(1252);
                                                     var convertedValue = Api.RetrieveColumnAsString(
                                                         session, Table, columnid2, codePage) ?? "Not_Available";
                                                     rowDataList.Add(string.Format("{0}", convertedValue));
@@ -483,7 +485,7 @@ namespace SelroVan
                                             {
                                                 try
                                                 {
-                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.ASCII;
+                                                    var codePage = columnid.Cp == JET_CP.Unicode ? Encoding.Unicode : Encoding.GetEncoding(1252);
                                                     var convertedValue = Api.RetrieveColumnAsString(
                                                         session, Table, columnid2, codePage) ?? "Not_Available";
                                                     rowDataList.Add(string.Format("{0}", convertedValue));
@@ -631,7 +633,8 @@ namespace SelroVan
             }
             catch
             {
-
+                // A failure after the writer opened still closes it.
+                streamWriter?.Close();
             }
         }
         /// <summary>
@@ -788,11 +791,10 @@ namespace SelroVan
         private static bool StringArrayContains(List<string> CheckList, string Input)
         {
             bool output = false;
-            // The check for the prefix ignores case, but the split below matches only "?SMTP:" and
-            // "SMTP:". A lower-case prefix is therefore found here yet left in place by the split.
-            if (Input.ToLower().Contains(@"?smtp:"))
+            // The prefix, with or without its question mark, is found and cut in any case.
+            if (Input.ToLower().Contains(@"smtp:"))
             {
-                string[] parts = Input.Split(new string[] { @"?SMTP:", "SMTP:" }, StringSplitOptions.None);
+                string[] parts = Regex.Split(Input, @"\?SMTP:|SMTP:", RegexOptions.IgnoreCase);
                 // Only the text after the last prefix is kept. When the split finds no separator,
                 // Input stays unchanged.
                 Input = parts[parts.Length - 1];
@@ -833,9 +835,8 @@ namespace SelroVan
                 return false;
             }
 
-            // The regex has no IgnoreCase option, so the domain part must be lower case and an
-            // address with a capital letter after the @ is rejected.
-            Regex regex = new Regex(@"^[\w-]+(\.[\w-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*(\.[a-z]{2,})$");
+            // The domain part is matched in any case.
+            Regex regex = new Regex(@"^[\w-]+(\.[\w-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*(\.[a-z]{2,})$", RegexOptions.IgnoreCase);
             // A string that would otherwise match but ends in ".jpg" is rejected. Only lower-case
             // ".jpg" is caught.
             return regex.IsMatch(email) && !email.EndsWith(".jpg");

@@ -94,10 +94,9 @@ namespace SelroVan
             {
                 return ch.ald();
             }
-            // With RemoveEmptyEntries, a text made only of separators gives an empty array, and
-            // indexing [0] then throws IndexOutOfRangeException. The caller has no guard against
-            // this.
-            return text.Split(new string[] { ch.bln(), ch.bkz(), ch.bln(), ch.btk(), ch.btq(), ch.bku(), ch.btr(), ch.bue(), ch.cdb() }, StringSplitOptions.RemoveEmptyEntries)[0];
+            // With RemoveEmptyEntries, a text made only of separators gives no part, and then the
+            // empty string.
+            return text.Split(new string[] { ch.bln(), ch.bkz(), ch.bln(), ch.btk(), ch.btq(), ch.bku(), ch.btr(), ch.bue(), ch.cdb() }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? ch.ald();
         }
 
         /// <summary>
@@ -443,10 +442,9 @@ namespace SelroVan
                     string text1 = ch.ald();
                     foreach (PropertyInfo info2 in properties)
                     {
-                        // Values are concatenated without escaping, so a value that contains the
-                        // quote or separator characters shifts the columns. A null property value
-                        // becomes an empty string.
-                        text1 = text1 + ch.bkj() + info2.GetValue(local, null) + ch.cdi();
+                        // Each value sits inside quotes, so a quote in it is doubled as CSV asks. A
+                        // null property value becomes an empty string.
+                        text1 = text1 + ch.bkj() + Convert.ToString(info2.GetValue(local, null)).Replace("\"", "\"\"") + ch.cdi();
                     }
                     text1 = text1.Substring(0, text1.Length - 1);
                     builder.AppendLine(text1);

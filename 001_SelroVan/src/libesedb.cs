@@ -121,6 +121,10 @@ namespace SelroVan
             }
             catch (Exception ex)
             {
+                // What was created before the failure is released here, because CloseESEDB
+                // releases nothing while databaseopen is false.
+                Esedb_session?.Dispose();
+                Esedb_instance?.Close();
                 databaseopen = false;
                 last_error_message = ex.Message;
                 return false;
@@ -175,11 +179,11 @@ namespace SelroVan
                                         string fid = Constants.DEFAULTSTRING;
                                         string table_id = ESEDBTableInfo.table_id.ToLower();
                                         // A 16-character id is read as eight hex byte pairs. The
-                                        // first four pairs are reversed and the last four are kept
-                                        // in order, then leading and trailing '0' characters are
-                                        // cut from each half. For example, "0100000000001a2b"
-                                        // gives "1" and "1a2b", so fid is "11a2b". Trim also
-                                        // removes trailing zeros, so a half like "10" becomes "1".
+                                        // first four pairs are reversed and lose their leading
+                                        // '0' characters; the last four are kept in order and lose
+                                        // leading and trailing ones. For example,
+                                        // "0100000000001a2b" gives "1" and "1a2b", so fid is
+                                        // "11a2b", and "1000000000001a2b" gives "10" and "1a2b".
                                         // Ids of any other length skip this step and fid stays as
                                         // Constants.DEFAULTSTRING.
                                         if (mailbox_folder_id.Length == 16)
@@ -193,10 +197,9 @@ namespace SelroVan
                                             string ffe6 = mailbox_folder_id.Substring(12, 2);
                                             string ffe7 = mailbox_folder_id.Substring(14, 2);
                                             string first_bits = ffe3 + ffe2 + ffe1 + ffe;
-                                            // Trim cuts '0' from both ends, so zero bytes at
-                                            // either edge of a half drop out and only the inner
-                                            // digits are compared.
-                                            first_bits = first_bits.Trim(new char[] { '0' });
+                                            // The reversed half is a number, so only its leading
+                                            // zeros drop out.
+                                            first_bits = first_bits.TrimStart(new char[] { '0' });
                                             string last_bits = ffe4 + ffe5 + ffe6 + ffe7;
                                             last_bits = last_bits.Trim(new char[] { '0' });
                                             fid = first_bits + last_bits;
@@ -594,11 +597,11 @@ namespace SelroVan
                                 }
                                 else if (objheader.messageInfo.calendar.appointment_showas == "Free")
                                 {
-                                    mapiAppointment.BusyStatus = MapiCalendarBusyStatus.Tentative;
+                                    mapiAppointment.BusyStatus = MapiCalendarBusyStatus.Free;
                                 }
                                 else
                                 {
-                                    mapiAppointment.BusyStatus = MapiCalendarBusyStatus.Free;
+                                    mapiAppointment.BusyStatus = MapiCalendarBusyStatus.Tentative;
                                 }
 
                             }
@@ -717,23 +720,31 @@ namespace SelroVan
                         // -- Set reminder time if available --
                         if (!string.IsNullOrEmpty(objheader.messageInfo.task.task_reminder))
                         {
-                            // The reminder, start and due dates share one try block. A value that
-                            // cannot be parsed throws and skips everything after it, including the
-                            // subject, owner, body and attachments, while the recipients stay set.
-                            mapiTask.ReminderTime = DateTime.Parse(objheader.messageInfo.task.task_reminder);
-
+                            // Each date sits in its own try, as in CreateMapiAppointment, so a value
+                            // that cannot be parsed leaves only that date unset.
+                            try
+                            {
+                                mapiTask.ReminderTime = DateTime.Parse(objheader.messageInfo.task.task_reminder);
+                            }
+                            catch { }
                         }
 
                         // -- Set task start and due dates if available --
                         if (!string.IsNullOrEmpty(objheader.messageInfo.task.task_start))
                         {
-                            mapiTask.StartDate = DateTime.Parse(objheader.messageInfo.task.task_start);
-
+                            try
+                            {
+                                mapiTask.StartDate = DateTime.Parse(objheader.messageInfo.task.task_start);
+                            }
+                            catch { }
                         }
                         if (!string.IsNullOrEmpty(objheader.messageInfo.task.task_due))
                         {
-                            mapiTask.DueDate = DateTime.Parse(objheader.messageInfo.task.task_due);
-
+                            try
+                            {
+                                mapiTask.DueDate = DateTime.Parse(objheader.messageInfo.task.task_due);
+                            }
+                            catch { }
                         }
 
                         // -- Set subject --

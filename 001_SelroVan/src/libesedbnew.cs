@@ -827,19 +827,12 @@ namespace SelroVan
                                     {
                                         contact.email1 = item7 = GetColumnValue(ResourceTable.GetString859(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item3) == true)
+                                    if (string.IsNullOrEmpty(item7) == true)
                                     {
                                         contact.email1 = item7 = GetColumnValue(ResourceTable.GetString775(), lstRows);
                                     }
 
-                                    // The email2 chain starts from the same first column as
-                                    // email1. When that column has a value, both fields receive
-                                    // it.
-                                    contact.email2 = item8 = GetColumnValue(ResourceTable.GetString777(), lstRows);
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString785(), lstRows);
-                                    }
+                                    contact.email2 = item8 = GetColumnValue(ResourceTable.GetString785(), lstRows);
                                     if (string.IsNullOrEmpty(item8) == true)
                                     {
                                         contact.email2 = item8 = GetColumnValue(ResourceTable.GetString763(), lstRows);
@@ -892,7 +885,10 @@ namespace SelroVan
                                     }
 
 
-                                    contact.email3 = item62 = GetColumnValue(ResourceTable.GetString795(), lstRows);
+                                    if (string.IsNullOrEmpty(item62) == true)
+                                    {
+                                        contact.email3 = item62 = GetColumnValue(ResourceTable.GetString795(), lstRows);
+                                    }
                                     contact.displayas3 = item63 = GetColumnValue(ResourceTable.GetString796(), lstRows);
                                     contact.state = item10 = GetColumnValue(ResourceTable.GetString797(), lstRows);
                                     contact.city = item12 = GetColumnValue(ResourceTable.GetString798(), lstRows);
@@ -952,7 +948,10 @@ namespace SelroVan
                                     {
                                         contact.business_country = item30 = GetColumnValue(ResourceTable.GetString822(), lstRows);
                                     }
-                                    contact.business_postal_code = item31 = GetColumnValue(ResourceTable.GetString823(), lstRows);
+                                    if (string.IsNullOrEmpty(item31) == true)
+                                    {
+                                        contact.business_postal_code = item31 = GetColumnValue(ResourceTable.GetString823(), lstRows);
+                                    }
                                     contact.business_phone = item35 = GetColumnValue(ResourceTable.GetString824(), lstRows);
                                     contact.business_phone2 = item73 = GetColumnValue(ResourceTable.GetString825(), lstRows);
                                     contact.business_fax_number = item29 = GetColumnValue(ResourceTable.GetString826(), lstRows);

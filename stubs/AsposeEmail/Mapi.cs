@@ -23,13 +23,14 @@ namespace Aspose.Email
     }
 
     /// <summary>A MIME mail message, kept as a MimeKit message.</summary>
-    public class MailMessage
+    public class MailMessage : IDisposable
     {
         internal MailMessage(MimeMessage mime) { Mime = mime; }
         internal MimeMessage Mime { get; }
         public DateTime Date => Mime.Date.LocalDateTime;
         public static MailMessage Load(string path) => new MailMessage(MimeMessage.Load(path));
         public void Save(string path) => Mime.WriteTo(path);
+        public void Dispose() => Mime.Dispose();
     }
 }
 
@@ -236,7 +237,7 @@ namespace Aspose.Email.Mapi
         internal override string ItemClass => "IPM.Task";
     }
 
-    public class MapiContactNamePropertySet { public string DisplayName { get; set; } public string FileUnder { get; set; } public string GivenName { get; set; } public string Initials { get; set; } public string MiddleName { get; set; } public string Nickname { get; set; } public string Surname { get; set; } }
+    public class MapiContactNamePropertySet { public string DisplayName { get; set; } public string FileUnder { get; set; } public string Generation { get; set; } public string GivenName { get; set; } public string Initials { get; set; } public string MiddleName { get; set; } public string Nickname { get; set; } public string Surname { get; set; } }
     public class MapiContactPersonalInfoPropertySet { public string Account { get; set; } public string BusinessHomePage { get; set; } public string[] Children { get; set; } public string ComputerNetworkName { get; set; } public string CustomerId { get; set; } public string FreeBusyLocation { get; set; } public string FtpSite { get; set; } public string GovernmentIdNumber { get; set; } public string Hobbies { get; set; } public string Html { get; set; } public string InstantMessagingAddress { get; set; } public string Language { get; set; } public string Location { get; set; } public string Notes { get; set; } public string OrganizationalIdNumber { get; set; } public string PersonalHomePage { get; set; } public string ReferredByName { get; set; } public string SpouseName { get; set; } }
     public class MapiContactProfessionalPropertySet { public string Assistant { get; set; } public string CompanyName { get; set; } public string DepartmentName { get; set; } public string ManagerName { get; set; } public string OfficeLocation { get; set; } public string Profession { get; set; } public string Title { get; set; } }
     public class MapiContactTelephonePropertySet { public string AssistantTelephoneNumber { get; set; } public string BusinessTelephoneNumber { get; set; } public string Business2TelephoneNumber { get; set; } public string CallbackTelephoneNumber { get; set; } public string CarTelephoneNumber { get; set; } public string CompanyMainTelephoneNumber { get; set; } public string DefaultTelephoneNumber { get; set; } public string HomeTelephoneNumber { get; set; } public string Home2TelephoneNumber { get; set; } public string IsdnNumber { get; set; } public string MobileTelephoneNumber { get; set; } public string OtherTelephoneNumber { get; set; } public string PagerTelephoneNumber { get; set; } public string PrimaryTelephoneNumber { get; set; } public string RadioTelephoneNumber { get; set; } public string TelexNumber { get; set; } public string TtyTddPhoneNumber { get; set; } }

@@ -42,12 +42,10 @@ namespace Domino
     {
         object ReplaceItemValue(string name, object value);
         object AppendItemValue(string name, object value);
-        object GetItemValue(string name);
         NotesRichTextItem CreateRichTextItem(string name);
         bool ComputeWithForm(bool doDataTypes, bool raiseError);
         bool Save(bool force, bool makeResponse, bool markRead);
         void PutInFolder(string name, bool createOnFail);
-        void Send(bool attachForm, ref object recipients);
     }
 
     public interface NotesStream
