@@ -20,7 +20,6 @@ using System.Windows.Forms;
 using vsoftware_comman_api;
 using ixrenix_comman_api;
 using dramezo;
-using dramezo.setting;
 using Mailbox = dramezo.Mailbox;
 
 namespace SelroVan

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net.Mail;
 using System.Windows.Forms;
 using dramezo;
-using dramezo.setting;
 using vsoftware_comman_api;
 using Aspose.Email;
 using Aspose.Email.Clients.Imap;

@@ -16,7 +16,6 @@ using BrightIdeasSoftware;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using dramezo;
-using dramezo.setting;
 using MapiMessage = Aspose.Email.Mapi.MapiMessage;
 using Mailbox = dramezo.Mailbox;
 using Dns = System.Net.Dns;

@@ -7,10 +7,7 @@ using System.Drawing;
 using System.Collections;
 using Microsoft.Isam.Esent.Interop;
 using dramezo;
-using selrovan;
-using FinisarException;
 using System.IO;
-using SelroVan.Attachment;
 
 
 namespace SelroVan

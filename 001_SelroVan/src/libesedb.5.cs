@@ -5,11 +5,8 @@ using System.Windows.Forms;
 
 using Microsoft.Isam.Esent.Interop;
 using System.IO;
-using vSPLIndiaWrapper;
 using dramezo;
-using dramezo.setting;
 using System.Xml.Serialization;
-using GenSetting = dramezo.setting.GeneralSetting;
 
 namespace SelroVan
 {

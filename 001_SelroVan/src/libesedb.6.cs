@@ -7,7 +7,6 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Windows.Forms;
-using vsoftware.native.api.win32;
 using dramezo;
 using System.Security.Cryptography;
 

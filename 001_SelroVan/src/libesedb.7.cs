@@ -9,10 +9,7 @@ using System.Security.AccessControl;
 using System.Text;
 using System.ComponentModel;
 
-using vsoftware;
 using dramezo;
-using dramezo.Language;
-using dramezo.setting;
 using System.Windows.Forms;
 
 namespace SelroVan

@@ -1,4 +1,3 @@
-using SelroVan.Properties;
 using Microsoft.Isam.Esent.Interop;
 using Microsoft.Isam.Esent.Interop.Vista;
 using System;
@@ -11,7 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using dramezo;
 using static System.Windows.Forms.AxHost;
-using static Vsoft_API.ESEDatabaseView;
 
 namespace SelroVan
 {
