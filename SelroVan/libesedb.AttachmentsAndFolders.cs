@@ -981,7 +981,7 @@ namespace SelroVan
                     }
                     List<MailboxFolder> mailFolderList = Get_MailBox_Folder_List(_mailBoxId);
                     item.FolderList = mailFolderList;
-                    GetMRGWorkbook(mailFolderList, item.RootMailBoxNode, _mailBoxId);
+                    CreateMailboxFolderTree(mailFolderList, item.RootMailBoxNode, _mailBoxId);
                     if (treeView1.InvokeRequired)
                     {
                         // The empty Invoke returns only after the UI thread has run it.

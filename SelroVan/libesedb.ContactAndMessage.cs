@@ -519,7 +519,7 @@ namespace SelroVan
             MailMessage wmessage = null;
             if (objheader.messageInfo != null)
             {
-                string emlpath = CreateInlineAttachments(objheader);
+                string emlpath = CreateEmlMsg(objheader);
                 try
                 {
                     try

@@ -174,7 +174,7 @@ namespace SelroVan
 
                     List<MailboxFolder> filter_foldr = Get_MailBox_Folder_List(mailId);
                     mailInfo.FolderList = filter_foldr;
-                    GetMRGWorkbook(filter_foldr, mailInfo.RootMailBoxNode, mailId);
+                    CreateMailboxFolderTree(filter_foldr, mailInfo.RootMailBoxNode, mailId);
                     // An empty synchronous Invoke makes this worker wait until the UI thread has
                     // processed everything queued before it, then move on to the next mailbox.
                     if (treeView1.InvokeRequired)
@@ -324,7 +324,7 @@ namespace SelroVan
                     if (filter_foldr != null)
                     {
                         mailInfo.FolderList = filter_foldr;
-                        GetMRGWorkbook(filter_foldr, mailInfo.RootMailBoxNode, mailInfo);
+                        CreateMailboxFolderTree(filter_foldr, mailInfo.RootMailBoxNode, mailInfo);
                     }
                     if (treeView1.InvokeRequired)
                     {
@@ -425,7 +425,7 @@ namespace SelroVan
                     if (MailBoxFolderList != null)
                     {
                         mailInfo.FolderList = MailBoxFolderList;
-                        GetMRGWorkbook(MailBoxFolderList, mailInfo.RootMailBoxNode, mailInfo);
+                        CreateMailboxFolderTree(MailBoxFolderList, mailInfo.RootMailBoxNode, mailInfo);
                     }
                     if (treeView1.InvokeRequired)
                     {
@@ -532,7 +532,7 @@ namespace SelroVan
                     if (MailBoxFolderList != null)
                     {
                         mailInfo.FolderList = MailBoxFolderList;
-                        GetMRGWorkbook(MailBoxFolderList, mailInfo.RootMailBoxNode, mailInfo);
+                        CreateMailboxFolderTree(MailBoxFolderList, mailInfo.RootMailBoxNode, mailInfo);
                     }
                     if (treeView1.InvokeRequired)
                     {
@@ -705,7 +705,7 @@ namespace SelroVan
         /// system folders are left out. A DEPEND folder is not shown itself: its children are
         /// attached directly to mainNode, which flattens that level.
         /// </summary>
-        private void GetMRGWorkbook(List<MailboxFolder> MailBoxFolderList, TreeNode mainNode, string mailbox)
+        private void CreateMailboxFolderTree(List<MailboxFolder> MailBoxFolderList, TreeNode mainNode, string mailbox)
         {
             List<MailboxFolder> drs = Get_Folder_List_By_Parent(MailBoxFolderList, mailbox);
             if (drs != null && drs.Count > 0)
@@ -804,7 +804,7 @@ namespace SelroVan
         /// empty are passed on, and their children are added to mainNode through the recursive
         /// overload.
         /// </summary>
-        private void GetMRGWorkbook(List<MailboxFolder> MailBoxFolderList, TreeNode mainNode, Mailbox mailbox)
+        private void CreateMailboxFolderTree(List<MailboxFolder> MailBoxFolderList, TreeNode mainNode, Mailbox mailbox)
         {
             List<MailboxFolder> drs = Get_Folder_List_By_Parent(MailBoxFolderList, mailbox.mailbox_id);
             if (drs != null && drs.Count > 0)

@@ -103,7 +103,7 @@ namespace SelroVan
                 }
                 if (esedb_Table_Info != null)
                 {
-                    // Later reads use the name returned by SelectExchangeMailBoxTable rather than
+                    // Later reads use the name returned by GetTableName rather than
                     // the composed one.
                     objTable = esedb_Table_Info.Table_Name;
                     List<Microsoft.Isam.Esent.Interop.ColumnInfo> lstMessageColumns = null;
@@ -187,7 +187,7 @@ namespace SelroVan
                                                     }
                                                     if (string.IsNullOrEmpty(newvalue) == false)
                                                     {
-                                                        // ExtractEmails may return null or an empty list;
+                                                        // GetMatchedEmails may return null or an empty list;
                                                         // both cases add nothing.
                                                         List<string> lstemailids = GetMatchedEmails(newvalue);
                                                         if (lstemailids != null && lstemailids.Count > 0)
@@ -196,7 +196,7 @@ namespace SelroVan
                                                             {
                                                                 if (string.IsNullOrEmpty(email) == false)
                                                                 {
-                                                                    // Comparison is done by IsEmailIdExit against the
+                                                                    // Comparison is done by StringArrayContains against the
                                                                     // addresses gathered so far, so each address is
                                                                     // added at most once.
                                                                     if (StringArrayContains(recent_to_list, email) == false)
@@ -418,13 +418,13 @@ namespace SelroVan
 
                                 if (string.IsNullOrEmpty(html) == false)
                                 {
-                                    // Only the HTML body is passed through TrimValue; rtf and text
+                                    // Only the HTML body is passed through NormalizeLines; rtf and text
                                     // keep their raw values in this case.
                                     objMessage.html_body = NormalizeLines(html);
                                 }
                                 else if (string.IsNullOrEmpty(rtf) == false)
                                 {
-                                    // When there is no HTML, the rtf body is run through StripHTML
+                                    // When there is no HTML, the rtf body is run through DecompressData
                                     // with false, and text keeps its raw value.
                                     objMessage.rtf_body = DecompressData(rtf, false);
                                 }

@@ -1056,7 +1056,7 @@ namespace SelroVan
                     }
                     List<MailboxFolder> folderList = Get_MailBox_Folder_List(mailboxId);
                     mailbox.FolderList = folderList;
-                    GetMRGWorkbook(folderList, mailbox.RootMailBoxNode, mailboxId);
+                    CreateMailboxFolderTree(folderList, mailbox.RootMailBoxNode, mailboxId);
                     // The tree is expanded only when this runs off the UI thread.
                     if (treeView1.InvokeRequired)
                     {

@@ -213,7 +213,7 @@ namespace SelroVan
                                                     // This flag is set in getTableList when any table
                                                     // name contains "message". With it set, dates are
                                                     // read as raw bytes and converted by
-                                                    // ConvertByteArrayToTimestamp instead of through the
+                                                    // BytesToHex instead of through the
                                                     // ESENT date type, so this branch depends on
                                                     // getTableList having run first.
                                                     if (exchange_database_version == "2010")
@@ -278,9 +278,9 @@ namespace SelroVan
                                                 {
                                                     var result = Api.RetrieveColumn(Esedb_session, Table, columnid2);
                                                     // Unlisted column types, such as binary, are
-                                                    // converted and then passed through DecodingStream.
+                                                    // converted and then passed through HexToUtf8.
                                                     // The full-table export writes the same types
-                                                    // without DecodingStream, so the two outputs differ
+                                                    // without HexToUtf8, so the two outputs differ
                                                     // for these columns.
                                                     rowDataList.Add(string.Format("{0}: {1}", columnid.Name, HexToUtf8(BytesToHex(result))));
                                                 }
@@ -593,8 +593,8 @@ namespace SelroVan
                                                 {
                                                     var result = Api.RetrieveColumn(session, Table, columnid2);
                                                     // Unlisted column types, such as binary, are run
-                                                    // through ConvertByteArrayToTimestamp without the
-                                                    // DecodingStream step used in the single-row export.
+                                                    // through BytesToHex without the
+                                                    // HexToUtf8 step used in the single-row export.
                                                     rowDataList.Add(string.Format("{0}", BytesToHex(result)));
                                                 }
                                                 catch
@@ -842,7 +842,7 @@ namespace SelroVan
 
         /// <summary>
         /// Turns txt into bytes and runs the Lzfu decoder on them. When header is true, the result
-        /// is also passed through DecodingEXEStream. Any failure gives back an empty string or the
+        /// is also passed through HtmlToText. Any failure gives back an empty string or the
         /// last result that worked.
         /// </summary>
         private static string DecompressData(string txt, bool header)

@@ -264,7 +264,7 @@ namespace SelroVan
         /// file is parsed and reused as it is; otherwise a minimal message is built from the header
         /// fields.
         /// </summary>
-        private string CreateInlineAttachments(MailBoxMessageHeader messageheader)
+        private string CreateEmlMsg(MailBoxMessageHeader messageheader)
         {
             var attachmentfilepath = Path.Combine(tempPath, "invaild.eml");
             try
@@ -523,7 +523,7 @@ namespace SelroVan
                                         string email = Constants.DEFAULTSTRING;
 
                                         // Recipients are split the same way as in
-                                        // CreateInlineAttachments. An entry with no '<' is used as
+                                        // CreateEmlMsg. An entry with no '<' is used as
                                         // both the address and the display name, and an empty name
                                         // falls back to the address.
                                         if (recipient.Contains("<"))

@@ -71,7 +71,7 @@ namespace SelroVan.Tests
                 new MailboxFolder { folder_id = "P", parent_folder_id = "I", mailbox_id = "1", folder_name = "Projects", folder_class = "IPF.Note" },
                 new MailboxFolder { folder_id = "S", parent_folder_id = "R", mailbox_id = "1", folder_name = "Sent Items", folder_class = "IPF.Note" },
             };
-            typeof(libesedb).GetMethod("GetMRGWorkbook", Private, null, new[] { typeof(List<MailboxFolder>), typeof(TreeNode), typeof(Mailbox) }, null)
+            typeof(libesedb).GetMethod("CreateMailboxFolderTree", Private, null, new[] { typeof(List<MailboxFolder>), typeof(TreeNode), typeof(Mailbox) }, null)
                 .Invoke(db, new object[] { folders, mailbox.RootMailBoxNode, mailbox });
 
             Assert.Equal(new[] { "Inbox", "Sent Items" }, mailbox.RootMailBoxNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
