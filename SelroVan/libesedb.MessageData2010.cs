@@ -25,59 +25,6 @@ namespace SelroVan
             string rtf = null;
             string text = null;
             string ftattachno = "";
-            string item1 = "";
-            string item2 = "";
-            string item3 = "";
-            string item4 = "";
-            string item5 = "";
-            string item6 = "";
-            string item7 = "";
-            string item8 = "";
-            string item9 = "";
-            string item10 = "";
-            string item12 = "";
-            string item13 = "";
-            string item14 = "";
-            string item15 = "";
-            string item16 = "";
-            string item17 = "";
-            string item18 = "";
-            string item19 = "";
-            string item25 = "";
-            string item28 = "";
-            string item29 = "";
-            string item30 = "";
-            string item31 = "";
-            string item32 = "";
-            string item33 = "";
-            string item34 = "";
-            string item35 = "";
-            string item36 = "";
-            string item37 = "";
-            string item38 = "";
-            string item45 = "";
-            string item56 = "";
-            string item58 = "";
-            string item60 = "";
-            string item62 = "";
-            string item63 = "";
-            string item66 = "";
-            string item67 = "";
-            string item69 = "";
-            string item73 = "";
-            string item75 = "";
-            string item76 = "";
-            string item77 = "";
-            string item78 = "";
-            string item79 = "";
-            string item80 = "";
-            string item82 = "";
-            string item83 = "";
-            string item84 = "";
-            string item85 = "";
-            string item87 = "";
-            string item88 = "";
-            string item89 = "";
             // Set only in the MIME branch; it stays null when the row has no MIME column.
             dramezo.Mime _mime = null;
             // Filled only when the MIME column is empty. The contact block later uses it for the
@@ -478,154 +425,152 @@ namespace SelroVan
                                 if (objheader.message_type.ToLower() == ResourceTable.GetString570())
                                 {
                                     dramezo.clsAppointment appointment = new dramezo.clsAppointment();
-                                    // Each item local mirrors the field it sets, so the emptiness
-                                    // tests read the local instead of the object.
-                                    appointment.appointment_timezone = item25 = GetColumnValue(ResourceTable.GetString729(), lstRows);
+                                    appointment.appointment_timezone = GetColumnValue(ResourceTable.GetString729(), lstRows);
                                     
-                                    if (string.IsNullOrEmpty(item25) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_timezone) == true)
                                     {
-                                        appointment.appointment_timezone = item25 = GetColumnValue(ResourceTable.GetString730(), lstRows);
+                                        appointment.appointment_timezone = GetColumnValue(ResourceTable.GetString730(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item25) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_timezone) == true)
                                     {
-                                        appointment.appointment_timezone = item25 = GetColumnValue(ResourceTable.GetString731(), lstRows);
+                                        appointment.appointment_timezone = GetColumnValue(ResourceTable.GetString731(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item25) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_timezone) == true)
                                     {
-                                        appointment.appointment_timezone = item25 = GetColumnValue(ResourceTable.GetString732(), lstRows);
+                                        appointment.appointment_timezone = GetColumnValue(ResourceTable.GetString732(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item25) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_timezone) == true)
                                     {
-                                        appointment.appointment_timezone = item25 = GetColumnValue(ResourceTable.GetString733(), lstRows);
+                                        appointment.appointment_timezone = GetColumnValue(ResourceTable.GetString733(), lstRows);
                                     }
 
                                     // Location is taken from the first non-empty of four columns.
-                                    appointment.appointment_location = item87 = GetColumnValue(ResourceTable.GetString734(), lstRows);
-                                    if (string.IsNullOrEmpty(item87) == true)
+                                    appointment.appointment_location = GetColumnValue(ResourceTable.GetString734(), lstRows);
+                                    if (string.IsNullOrEmpty(appointment.appointment_location) == true)
                                     {
-                                        appointment.appointment_location = item87 = GetColumnValue(ResourceTable.GetString735(), lstRows);
+                                        appointment.appointment_location = GetColumnValue(ResourceTable.GetString735(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item87) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_location) == true)
                                     {
-                                        appointment.appointment_location = item87 = GetColumnValue(ResourceTable.GetString736(), lstRows);
+                                        appointment.appointment_location = GetColumnValue(ResourceTable.GetString736(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item87) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_location) == true)
                                     {
-                                        appointment.appointment_location = item87 = GetColumnValue(ResourceTable.GetString737(), lstRows);
+                                        appointment.appointment_location = GetColumnValue(ResourceTable.GetString737(), lstRows);
                                     }
 
                                     // The subject comes from a single column. The header subject
                                     // is substituted only after all other fields are read.
-                                    appointment.appointment_subject = item85 = GetColumnValue(ResourceTable.GetString738(), lstRows);
+                                    appointment.appointment_subject = GetColumnValue(ResourceTable.GetString738(), lstRows);
                                     
                                     // Show-as is taken from the first non-empty of three columns.
-                                    appointment.appointment_showas = item84 = GetColumnValue(ResourceTable.GetString739(), lstRows);
-                                    if (string.IsNullOrEmpty(item84) == true)
+                                    appointment.appointment_showas = GetColumnValue(ResourceTable.GetString739(), lstRows);
+                                    if (string.IsNullOrEmpty(appointment.appointment_showas) == true)
                                     {
-                                        appointment.appointment_showas = item84 = GetColumnValue(ResourceTable.GetString740(), lstRows);
+                                        appointment.appointment_showas = GetColumnValue(ResourceTable.GetString740(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item84) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_showas) == true)
                                     {
-                                        appointment.appointment_showas = item84 = GetColumnValue(ResourceTable.GetString741(), lstRows);
+                                        appointment.appointment_showas = GetColumnValue(ResourceTable.GetString741(), lstRows);
                                     }
 
-                                    appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString742(), lstRows);
+                                    appointment.appointment_start = GetColumnValue(ResourceTable.GetString742(), lstRows);
                                     // Each start candidate is converted with the same format
                                     // before the emptiness test. A raw value that converts to an
                                     // empty result therefore moves on to the next column, just
                                     // like a missing one. The first candidate whose converted
                                     // value is non-empty wins.
-                                    appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString744(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString744(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString745(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString745(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString746(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString746(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString747(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString747(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString748(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString748(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString749(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString749(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString750(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString750(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString751(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString751(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item88) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_start) == true)
                                     {
-                                        appointment.appointment_start = item88 = GetColumnValue(ResourceTable.GetString752(), lstRows);
-                                        appointment.appointment_start = item88 = FormatDateValue(item88, ResourceTable.GetString743());
+                                        appointment.appointment_start = GetColumnValue(ResourceTable.GetString752(), lstRows);
+                                        appointment.appointment_start = FormatDateValue(appointment.appointment_start, ResourceTable.GetString743());
                                     }
 
 
-                                    appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString753(), lstRows);
+                                    appointment.appointment_end = GetColumnValue(ResourceTable.GetString753(), lstRows);
                                     // The end time follows the same convert-then-test chain as the
                                     // start time, over its own list of columns.
-                                    appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString754(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString754(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString755(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString755(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString756(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString756(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString757(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString757(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString758(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString758(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString759(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString759(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString760(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString760(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
-                                    if (string.IsNullOrEmpty(item89) == true)
+                                    if (string.IsNullOrEmpty(appointment.appointment_end) == true)
                                     {
-                                        appointment.appointment_end = item89 = GetColumnValue(ResourceTable.GetString761(), lstRows);
-                                        appointment.appointment_end = item89 = FormatDateValue(item89, ResourceTable.GetString743());
+                                        appointment.appointment_end = GetColumnValue(ResourceTable.GetString761(), lstRows);
+                                        appointment.appointment_end = FormatDateValue(appointment.appointment_end, ResourceTable.GetString743());
                                     }
 
                                     // The header subject is used only when the subject column was
@@ -757,108 +702,108 @@ namespace SelroVan
                                     dramezo.clsContact contact = new dramezo.clsContact();
                                     // Contact fields follow the same rule: the first non-empty
                                     // column in each chain wins.
-                                    contact.fullname = item2 = GetColumnValue(ResourceTable.GetString770(), lstRows);
-                                    if (string.IsNullOrEmpty(item2) == true)
+                                    contact.fullname = GetColumnValue(ResourceTable.GetString770(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.fullname) == true)
                                     {
-                                        contact.fullname = item2 = GetColumnValue(ResourceTable.GetString771(), lstRows);
+                                        contact.fullname = GetColumnValue(ResourceTable.GetString771(), lstRows);
                                     }
 
-                                    contact.subject = item85 = GetColumnValue(ResourceTable.GetString738(), lstRows);
-                                    contact.display_as = item3 = GetColumnValue(ResourceTable.GetString772(), lstRows);
-                                    if (string.IsNullOrEmpty(item3) == true)
+                                    contact.subject = GetColumnValue(ResourceTable.GetString738(), lstRows);
+                                    contact.display_as = GetColumnValue(ResourceTable.GetString772(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.display_as) == true)
                                     {
-                                        contact.display_as = item3 = GetColumnValue(ResourceTable.GetString773(), lstRows);
+                                        contact.display_as = GetColumnValue(ResourceTable.GetString773(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item3) == true)
+                                    if (string.IsNullOrEmpty(contact.display_as) == true)
                                     {
-                                        contact.display_as = item3 = GetColumnValue(ResourceTable.GetString774(), lstRows);
+                                        contact.display_as = GetColumnValue(ResourceTable.GetString774(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item3) == true)
+                                    if (string.IsNullOrEmpty(contact.display_as) == true)
                                     {
-                                        contact.display_as = item3 = GetColumnValue(ResourceTable.GetString804(), lstRows);
+                                        contact.display_as = GetColumnValue(ResourceTable.GetString804(), lstRows);
                                     }
 
                                     // file_as2 is filled only when file_as1 came back empty.
-                                    contact.file_as1 = item5 = GetColumnValue(ResourceTable.GetString776(), lstRows);
-                                    if (string.IsNullOrEmpty(item5) == true)
+                                    contact.file_as1 = GetColumnValue(ResourceTable.GetString776(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.file_as1) == true)
                                     {
-                                        contact.file_as2 = item6 = GetColumnValue(ResourceTable.GetString738(), lstRows);
+                                        contact.file_as2 = GetColumnValue(ResourceTable.GetString738(), lstRows);
                                     }
                                     // The email1 chain is tried in this fixed order until a
                                     // non-empty value is found.
-                                    contact.email1 = item7 = GetColumnValue(ResourceTable.GetString777(), lstRows);
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    contact.email1 = GetColumnValue(ResourceTable.GetString777(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString778(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString778(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString779(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString779(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString780(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString780(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString781(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString781(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString782(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString782(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString783(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString783(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString778(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString778(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString780(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString780(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString784(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString784(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString859(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString859(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item7) == true)
+                                    if (string.IsNullOrEmpty(contact.email1) == true)
                                     {
-                                        contact.email1 = item7 = GetColumnValue(ResourceTable.GetString775(), lstRows);
-                                    }
-
-                                    contact.email2 = item8 = GetColumnValue(ResourceTable.GetString785(), lstRows);
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString763(), lstRows);
-                                    }
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString786(), lstRows);
-                                    }
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString787(), lstRows);
-                                    }
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString783(), lstRows);
-                                    }
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString782(), lstRows);
-                                    }
-                                    if (string.IsNullOrEmpty(item8) == true)
-                                    {
-                                        contact.email2 = item8 = GetColumnValue(ResourceTable.GetString788(), lstRows);
+                                        contact.email1 = GetColumnValue(ResourceTable.GetString775(), lstRows);
                                     }
 
-                                    contact.email3 = item62 = GetColumnValue(ResourceTable.GetString789(), lstRows);
+                                    contact.email2 = GetColumnValue(ResourceTable.GetString785(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.email2) == true)
+                                    {
+                                        contact.email2 = GetColumnValue(ResourceTable.GetString763(), lstRows);
+                                    }
+                                    if (string.IsNullOrEmpty(contact.email2) == true)
+                                    {
+                                        contact.email2 = GetColumnValue(ResourceTable.GetString786(), lstRows);
+                                    }
+                                    if (string.IsNullOrEmpty(contact.email2) == true)
+                                    {
+                                        contact.email2 = GetColumnValue(ResourceTable.GetString787(), lstRows);
+                                    }
+                                    if (string.IsNullOrEmpty(contact.email2) == true)
+                                    {
+                                        contact.email2 = GetColumnValue(ResourceTable.GetString783(), lstRows);
+                                    }
+                                    if (string.IsNullOrEmpty(contact.email2) == true)
+                                    {
+                                        contact.email2 = GetColumnValue(ResourceTable.GetString782(), lstRows);
+                                    }
+                                    if (string.IsNullOrEmpty(contact.email2) == true)
+                                    {
+                                        contact.email2 = GetColumnValue(ResourceTable.GetString788(), lstRows);
+                                    }
+
+                                    contact.email3 = GetColumnValue(ResourceTable.GetString789(), lstRows);
                                     // Birthday and anniversary are converted only when non-empty,
                                     // unlike the task dates, which are always passed to the
                                     // converter.
@@ -874,125 +819,125 @@ namespace SelroVan
                                         contact.anniversary = FormatDateValue(contact.anniversary, ResourceTable.GetString743());
                                     }
 
-                                    contact.display_as2 = item9 = GetColumnValue(ResourceTable.GetString792(), lstRows);
-                                    if (string.IsNullOrEmpty(item9))
+                                    contact.display_as2 = GetColumnValue(ResourceTable.GetString792(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.display_as2))
                                     {
-                                        contact.display_as2 = item9 = GetColumnValue(ResourceTable.GetString793(), lstRows);
+                                        contact.display_as2 = GetColumnValue(ResourceTable.GetString793(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item9) == true)
+                                    if (string.IsNullOrEmpty(contact.display_as2) == true)
                                     {
-                                        contact.display_as2 = item9 = GetColumnValue(ResourceTable.GetString794(), lstRows);
+                                        contact.display_as2 = GetColumnValue(ResourceTable.GetString794(), lstRows);
                                     }
 
 
-                                    if (string.IsNullOrEmpty(item62) == true)
+                                    if (string.IsNullOrEmpty(contact.email3) == true)
                                     {
-                                        contact.email3 = item62 = GetColumnValue(ResourceTable.GetString795(), lstRows);
+                                        contact.email3 = GetColumnValue(ResourceTable.GetString795(), lstRows);
                                     }
-                                    contact.displayas3 = item63 = GetColumnValue(ResourceTable.GetString796(), lstRows);
-                                    contact.state = item10 = GetColumnValue(ResourceTable.GetString797(), lstRows);
-                                    contact.city = item12 = GetColumnValue(ResourceTable.GetString798(), lstRows);
-                                    contact.country = item13 = GetColumnValue(ResourceTable.GetString799(), lstRows);
-                                    contact.job_title = item14 = GetColumnValue(ResourceTable.GetString800(), lstRows);
-                                    contact.mobile_no = item15 = GetColumnValue(ResourceTable.GetString801(), lstRows);
-                                    if (string.IsNullOrEmpty(item15))
+                                    contact.displayas3 = GetColumnValue(ResourceTable.GetString796(), lstRows);
+                                    contact.state = GetColumnValue(ResourceTable.GetString797(), lstRows);
+                                    contact.city = GetColumnValue(ResourceTable.GetString798(), lstRows);
+                                    contact.country = GetColumnValue(ResourceTable.GetString799(), lstRows);
+                                    contact.job_title = GetColumnValue(ResourceTable.GetString800(), lstRows);
+                                    contact.mobile_no = GetColumnValue(ResourceTable.GetString801(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.mobile_no))
                                     {
-                                        contact.mobile_no = item15 = GetColumnValue(ResourceTable.GetString801(), lstRows);
+                                        contact.mobile_no = GetColumnValue(ResourceTable.GetString801(), lstRows);
                                     }
                                     // Home address is taken from the first non-empty of three
                                     // columns.
-                                    contact.home_address = item16 = GetColumnValue(ResourceTable.GetString802(), lstRows);
-                                    if (string.IsNullOrEmpty(item16))
+                                    contact.home_address = GetColumnValue(ResourceTable.GetString802(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.home_address))
                                     {
-                                        contact.home_address = item16 = GetColumnValue(ResourceTable.GetString803(), lstRows);
+                                        contact.home_address = GetColumnValue(ResourceTable.GetString803(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item16))
+                                    if (string.IsNullOrEmpty(contact.home_address))
                                     {
-                                        contact.home_address = item16 = GetColumnValue(ResourceTable.GetString804(), lstRows);
+                                        contact.home_address = GetColumnValue(ResourceTable.GetString804(), lstRows);
                                     }
-                                    contact.home_address_street = item76 = GetColumnValue(ResourceTable.GetString805(), lstRows);
-                                    if (string.IsNullOrEmpty(item76))
+                                    contact.home_address_street = GetColumnValue(ResourceTable.GetString805(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.home_address_street))
                                     {
-                                        contact.home_address_street = item76 = GetColumnValue(ResourceTable.GetString806(), lstRows);
+                                        contact.home_address_street = GetColumnValue(ResourceTable.GetString806(), lstRows);
                                     }
-                                    contact.home_address_state = item77 = GetColumnValue(ResourceTable.GetString807(), lstRows);
-                                    contact.home_address_city = item78 = GetColumnValue(ResourceTable.GetString808(), lstRows);
-                                    contact.home_address_postal_code = item79 = GetColumnValue(ResourceTable.GetString809(), lstRows);
-                                    contact.home_address_country = item80 = GetColumnValue(ResourceTable.GetString810(), lstRows);
+                                    contact.home_address_state = GetColumnValue(ResourceTable.GetString807(), lstRows);
+                                    contact.home_address_city = GetColumnValue(ResourceTable.GetString808(), lstRows);
+                                    contact.home_address_postal_code = GetColumnValue(ResourceTable.GetString809(), lstRows);
+                                    contact.home_address_country = GetColumnValue(ResourceTable.GetString810(), lstRows);
                                     // Home phone falls back to a second column when the first is
                                     // empty.
-                                    contact.home_phone = item34 = GetColumnValue(ResourceTable.GetString811(), lstRows);
-                                    if (string.IsNullOrEmpty(item34) == true)
+                                    contact.home_phone = GetColumnValue(ResourceTable.GetString811(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.home_phone) == true)
                                     {
-                                        contact.home_phone = item34 = GetColumnValue(ResourceTable.GetString812(), lstRows);
+                                        contact.home_phone = GetColumnValue(ResourceTable.GetString812(), lstRows);
                                     }
-                                    contact.business_address = item28 = GetColumnValue(ResourceTable.GetString813(), lstRows);
-                                    contact.business_street = item1 = GetColumnValue(ResourceTable.GetString814(), lstRows);
-                                    contact.business_city = item67 = GetColumnValue(ResourceTable.GetString815(), lstRows);
-                                    if (string.IsNullOrEmpty(item67) == true)
+                                    contact.business_address = GetColumnValue(ResourceTable.GetString813(), lstRows);
+                                    contact.business_street = GetColumnValue(ResourceTable.GetString814(), lstRows);
+                                    contact.business_city = GetColumnValue(ResourceTable.GetString815(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.business_city) == true)
                                     {
-                                        contact.business_city = item67 = GetColumnValue(ResourceTable.GetString816(), lstRows);
+                                        contact.business_city = GetColumnValue(ResourceTable.GetString816(), lstRows);
                                     }
-                                    contact.business_state = item66 = GetColumnValue(ResourceTable.GetString817(), lstRows);
-                                    if (string.IsNullOrEmpty(item66) == true)
+                                    contact.business_state = GetColumnValue(ResourceTable.GetString817(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.business_state) == true)
                                     {
-                                        contact.business_state = item66 = GetColumnValue(ResourceTable.GetString818(), lstRows);
+                                        contact.business_state = GetColumnValue(ResourceTable.GetString818(), lstRows);
                                     }
-                                    contact.business_postal_code = item31 = GetColumnValue(ResourceTable.GetString819(), lstRows);
-                                    if (string.IsNullOrEmpty(item31) == true)
+                                    contact.business_postal_code = GetColumnValue(ResourceTable.GetString819(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.business_postal_code) == true)
                                     {
-                                        contact.business_postal_code = item31 = GetColumnValue(ResourceTable.GetString820(), lstRows);
+                                        contact.business_postal_code = GetColumnValue(ResourceTable.GetString820(), lstRows);
                                     }
-                                    contact.business_country = item30 = GetColumnValue(ResourceTable.GetString821(), lstRows);
-                                    if (string.IsNullOrEmpty(item30) == true)
+                                    contact.business_country = GetColumnValue(ResourceTable.GetString821(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.business_country) == true)
                                     {
-                                        contact.business_country = item30 = GetColumnValue(ResourceTable.GetString822(), lstRows);
+                                        contact.business_country = GetColumnValue(ResourceTable.GetString822(), lstRows);
                                     }
-                                    if (string.IsNullOrEmpty(item31) == true)
+                                    if (string.IsNullOrEmpty(contact.business_postal_code) == true)
                                     {
-                                        contact.business_postal_code = item31 = GetColumnValue(ResourceTable.GetString823(), lstRows);
+                                        contact.business_postal_code = GetColumnValue(ResourceTable.GetString823(), lstRows);
                                     }
-                                    contact.business_phone = item35 = GetColumnValue(ResourceTable.GetString824(), lstRows);
-                                    contact.business_phone2 = item73 = GetColumnValue(ResourceTable.GetString825(), lstRows);
-                                    contact.business_fax_number = item29 = GetColumnValue(ResourceTable.GetString826(), lstRows);
-                                    contact.personal_homepage = item32 = GetColumnValue(ResourceTable.GetString827(), lstRows);
-                                    contact.business_homepage = item33 = GetColumnValue(ResourceTable.GetString828(), lstRows);
-                                    contact.company_name = item36 = GetColumnValue(ResourceTable.GetString829(), lstRows);
-                                    contact.title_nick_name = item58 = GetColumnValue(ResourceTable.GetString830(), lstRows);
-                                    contact.nickname = item60 = GetColumnValue(ResourceTable.GetString831(), lstRows);
-                                    contact.initials = item69 = GetColumnValue(ResourceTable.GetString832(), lstRows);
-                                    contact.middle_name = item75 = GetColumnValue(ResourceTable.GetString833(), lstRows);
-                                    contact.last_name = item38 = GetColumnValue(ResourceTable.GetString834(), lstRows);
-                                    contact.first_name = item37 = GetColumnValue(ResourceTable.GetString835(), lstRows);
-                                    contact.suffix = item56 = GetColumnValue(ResourceTable.GetString836(), lstRows);
+                                    contact.business_phone = GetColumnValue(ResourceTable.GetString824(), lstRows);
+                                    contact.business_phone2 = GetColumnValue(ResourceTable.GetString825(), lstRows);
+                                    contact.business_fax_number = GetColumnValue(ResourceTable.GetString826(), lstRows);
+                                    contact.personal_homepage = GetColumnValue(ResourceTable.GetString827(), lstRows);
+                                    contact.business_homepage = GetColumnValue(ResourceTable.GetString828(), lstRows);
+                                    contact.company_name = GetColumnValue(ResourceTable.GetString829(), lstRows);
+                                    contact.title_nick_name = GetColumnValue(ResourceTable.GetString830(), lstRows);
+                                    contact.nickname = GetColumnValue(ResourceTable.GetString831(), lstRows);
+                                    contact.initials = GetColumnValue(ResourceTable.GetString832(), lstRows);
+                                    contact.middle_name = GetColumnValue(ResourceTable.GetString833(), lstRows);
+                                    contact.last_name = GetColumnValue(ResourceTable.GetString834(), lstRows);
+                                    contact.first_name = GetColumnValue(ResourceTable.GetString835(), lstRows);
+                                    contact.suffix = GetColumnValue(ResourceTable.GetString836(), lstRows);
                                     // Categories uses the same column as the task category.
-                                    contact.categories = item4 = GetColumnValue(ResourceTable.GetString764(), lstRows);
-                                    contact.office_location = item38 = GetColumnValue(ResourceTable.GetString837(), lstRows);
-                                    contact.department = item17 = GetColumnValue(ResourceTable.GetString838(), lstRows);
-                                    contact.profession = item45 = GetColumnValue(ResourceTable.GetString839(), lstRows);
-                                    contact.otherphoneno = item18 = GetColumnValue(ResourceTable.GetString840(), lstRows);
-                                    contact.otherfaxno = item19 = GetColumnValue(ResourceTable.GetString841(), lstRows);
-                                    if (string.IsNullOrEmpty(item19) == true)
+                                    contact.categories = GetColumnValue(ResourceTable.GetString764(), lstRows);
+                                    contact.office_location = GetColumnValue(ResourceTable.GetString837(), lstRows);
+                                    contact.department = GetColumnValue(ResourceTable.GetString838(), lstRows);
+                                    contact.profession = GetColumnValue(ResourceTable.GetString839(), lstRows);
+                                    contact.otherphoneno = GetColumnValue(ResourceTable.GetString840(), lstRows);
+                                    contact.otherfaxno = GetColumnValue(ResourceTable.GetString841(), lstRows);
+                                    if (string.IsNullOrEmpty(contact.otherfaxno) == true)
                                     {
-                                        contact.otherfaxno = item19 = GetColumnValue(ResourceTable.GetString860(), lstRows);
+                                        contact.otherfaxno = GetColumnValue(ResourceTable.GetString860(), lstRows);
                                     }
-                                    contact.homephone2 = item82 = GetColumnValue(ResourceTable.GetString842(), lstRows);
-                                    contact.fallowupflag = item83 = GetColumnValue(ResourceTable.GetString843(), lstRows);
+                                    contact.homephone2 = GetColumnValue(ResourceTable.GetString842(), lstRows);
+                                    contact.fallowupflag = GetColumnValue(ResourceTable.GetString843(), lstRows);
                                     // These contact email fallbacks only ever take effect when the
                                     // row had no MIME column, because recent_to_list is filled
                                     // only in that branch. Positions map in order: [0] to email1,
                                     // [1] to email2, [2] to email3. For example, with two parsed
                                     // addresses and all email columns empty, email1 and email2 are
                                     // set and email3 stays empty.
-                                    if (string.IsNullOrEmpty(item7) == true && recent_to_list.Count > 0)
+                                    if (string.IsNullOrEmpty(contact.email1) == true && recent_to_list.Count > 0)
                                     {
                                         contact.email1 = recent_to_list[0];
                                     }
-                                    if (string.IsNullOrEmpty(item8) == true && recent_to_list.Count > 1)
+                                    if (string.IsNullOrEmpty(contact.email2) == true && recent_to_list.Count > 1)
                                     {
                                         contact.email2 = recent_to_list[1];
                                     }
-                                    if (string.IsNullOrEmpty(item62) == true && recent_to_list.Count > 2)
+                                    if (string.IsNullOrEmpty(contact.email3) == true && recent_to_list.Count > 2)
                                     {
                                         contact.email3 = recent_to_list[2];
                                     }
