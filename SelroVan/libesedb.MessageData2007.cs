@@ -27,62 +27,6 @@ namespace SelroVan
             string body = null;
             string rtfBody = null;
             string textBody = null;
-            // These locals are scratch copies of the values written into the result objects. The
-            // contact branch reassigns them before testing them, so the emptiness checks near the
-            // end see the value actually read, not this default.
-            string ContactFullName = ResourceTable.GetDefaultString();
-            string ContactDisplayAs = ResourceTable.GetDefaultString();
-            string ContactfileAs2 = ResourceTable.GetDefaultString();
-            string ContactfileAs = ResourceTable.GetDefaultString();
-            string ContactEmail1 = ResourceTable.GetDefaultString();
-            string ContactEmail2 = ResourceTable.GetDefaultString();
-            string CompanyName = ResourceTable.GetDefaultString();
-            string AddressState = ResourceTable.GetDefaultString();
-            string businessCity = ResourceTable.GetDefaultString();
-            string Country = ResourceTable.GetDefaultString();
-            string JobTitle = ResourceTable.GetDefaultString();
-            string Department = ResourceTable.GetDefaultString();
-            string AddressHome = ResourceTable.GetDefaultString();
-            string PersonalHomeUrl = ResourceTable.GetDefaultString();
-            string Homeurl = ResourceTable.GetDefaultString();
-            string businessstreet = ResourceTable.GetDefaultString();
-            string businesscountry = ResourceTable.GetDefaultString();
-            string businessadderess = ResourceTable.GetDefaultString();
-            string contactemail3 = ResourceTable.GetDefaultString();
-            string displayas3 = ResourceTable.GetDefaultString();
-            string titlenickname = ResourceTable.GetDefaultString();
-            string homestreet = ResourceTable.GetDefaultString();
-            string homecity = ResourceTable.GetDefaultString();
-            string homestate = ResourceTable.GetDefaultString();
-            string homepostalcode = ResourceTable.GetDefaultString();
-            string homecountry = ResourceTable.GetDefaultString();
-            string homePhone = ResourceTable.GetDefaultString();
-            string businessphone = ResourceTable.GetDefaultString();
-            string businessaddresspostalcode = ResourceTable.GetDefaultString();
-            string businessaddresscity = ResourceTable.GetDefaultString();
-            string businessaddressstate = ResourceTable.GetDefaultString();
-            string businessfax = ResourceTable.GetDefaultString();
-            string businessphone2 = ResourceTable.GetDefaultString();
-            string initials = ResourceTable.GetDefaultString();
-            string nickname = ResourceTable.GetDefaultString();
-            string mobilephone = ResourceTable.GetDefaultString();
-            string otherphone = ResourceTable.GetDefaultString();
-            string middlename = ResourceTable.GetDefaultString();
-            string lastname = ResourceTable.GetDefaultString();
-            string firstname = ResourceTable.GetDefaultString();
-            string suffix = ResourceTable.GetDefaultString();
-            string profession = ResourceTable.GetDefaultString();
-            string otherfax = ResourceTable.GetDefaultString();
-            string otherhomephone = ResourceTable.GetDefaultString();
-            string flowupflag = ResourceTable.GetDefaultString();
-            string ContactDisplayAs2 = ResourceTable.GetDefaultString();
-            string bussinessHours = ResourceTable.GetDefaultString();
-            string officeLocation = ResourceTable.GetDefaultString();
-            string show = ResourceTable.GetDefaultString();
-            string taskSubject = ResourceTable.GetDefaultString();
-            string title = ResourceTable.GetDefaultString();
-            string strtDate = ResourceTable.GetDefaultString();
-            string endDate = ResourceTable.GetDefaultString();
 
 
             Mime mimeBody = null;
@@ -512,145 +456,142 @@ namespace SelroVan
                             if (objheader.message_type.ToLower() == ResourceTable.GetString570())
                             {
                                 clsAppointment objappointment = new clsAppointment();
-                                // The time-zone chain uses bussinessHours only as a scratch
-                                // variable; that local is reused later for categories.
-                                objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString729(), mboxrows);
-                                if (string.IsNullOrEmpty(bussinessHours))
+                                objappointment.appointment_timezone = this.GetColumnValue(ResourceTable.GetString729(), mboxrows);
+                                if (string.IsNullOrEmpty(objappointment.appointment_timezone))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString730(), mboxrows);
+                                    objappointment.appointment_timezone = this.GetColumnValue(ResourceTable.GetString730(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(bussinessHours))
+                                if (string.IsNullOrEmpty(objappointment.appointment_timezone))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString731(), mboxrows);
+                                    objappointment.appointment_timezone = this.GetColumnValue(ResourceTable.GetString731(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(bussinessHours))
+                                if (string.IsNullOrEmpty(objappointment.appointment_timezone))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString732(), mboxrows);
+                                    objappointment.appointment_timezone = this.GetColumnValue(ResourceTable.GetString732(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(bussinessHours))
+                                if (string.IsNullOrEmpty(objappointment.appointment_timezone))
                                 {
-                                    objappointment.appointment_timezone = bussinessHours = this.GetColumnValue(ResourceTable.GetString733(), mboxrows);  
+                                    objappointment.appointment_timezone = this.GetColumnValue(ResourceTable.GetString733(), mboxrows);  
                                 }
                                 
-                                // The location chain uses the title local as its scratch variable.
-                                objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString734(), mboxrows);
-                                if (string.IsNullOrEmpty(title))
+                                objappointment.appointment_location = this.GetColumnValue(ResourceTable.GetString734(), mboxrows);
+                                if (string.IsNullOrEmpty(objappointment.appointment_location))
                                 {
-                                    objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString735(), mboxrows);
+                                    objappointment.appointment_location = this.GetColumnValue(ResourceTable.GetString735(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(title))
+                                if (string.IsNullOrEmpty(objappointment.appointment_location))
                                 {
-                                    objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString736(), mboxrows);
+                                    objappointment.appointment_location = this.GetColumnValue(ResourceTable.GetString736(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(title))
+                                if (string.IsNullOrEmpty(objappointment.appointment_location))
                                 {
-                                    objappointment.appointment_location = title = this.GetColumnValue(ResourceTable.GetString737(), mboxrows);
+                                    objappointment.appointment_location = this.GetColumnValue(ResourceTable.GetString737(), mboxrows);
                                 }
 
-                                objappointment.appointment_subject = taskSubject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
-                                objappointment.appointment_showas = show = this.GetColumnValue(ResourceTable.GetString739(), mboxrows);
-                                if (string.IsNullOrEmpty(show))
+                                objappointment.appointment_subject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
+                                objappointment.appointment_showas = this.GetColumnValue(ResourceTable.GetString739(), mboxrows);
+                                if (string.IsNullOrEmpty(objappointment.appointment_showas))
                                 {
-                                    objappointment.appointment_showas = show = this.GetColumnValue(ResourceTable.GetString740(), mboxrows);
+                                    objappointment.appointment_showas = this.GetColumnValue(ResourceTable.GetString740(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(show))
+                                if (string.IsNullOrEmpty(objappointment.appointment_showas))
                                 {
-                                    objappointment.appointment_showas = show = this.GetColumnValue(ResourceTable.GetString741(), mboxrows);
+                                    objappointment.appointment_showas = this.GetColumnValue(ResourceTable.GetString741(), mboxrows);
                                 }
                                 // Each candidate date is converted with the same format before it
                                 // is tested. A value is kept only when the converted result is
                                 // non-empty; otherwise the next column is tried.
-                                objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString742(), mboxrows);
-                                objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
-                                if (string.IsNullOrEmpty(strtDate))
+                                objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString742(), mboxrows);
+                                objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString744(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString744(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString745(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString745(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString746(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString746(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString747(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString747(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString748(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString748(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString749(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString749(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString750(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString750(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString751(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString751(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(strtDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_start))
                                 {
-                                    objappointment.appointment_start = strtDate = this.GetColumnValue(ResourceTable.GetString752(), mboxrows);
-                                    objappointment.appointment_start = strtDate = FormatDateValue(strtDate, ResourceTable.GetString743());
+                                    objappointment.appointment_start = this.GetColumnValue(ResourceTable.GetString752(), mboxrows);
+                                    objappointment.appointment_start = FormatDateValue(objappointment.appointment_start, ResourceTable.GetString743());
                                 }
 
                                 // End dates follow the same convert-then-test chain as start
                                 // dates, over their own columns.
-                                objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString753(), mboxrows);
-                                objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
-                                if (string.IsNullOrEmpty(endDate))
+                                objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString753(), mboxrows);
+                                objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString754(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString754(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString755(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString755(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString756(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString756(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString757(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString757(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString758(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString758(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString759(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString759(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString760(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString760(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
-                                if (string.IsNullOrEmpty(endDate))
+                                if (string.IsNullOrEmpty(objappointment.appointment_end))
                                 {
-                                    objappointment.appointment_end = endDate = this.GetColumnValue(ResourceTable.GetString761(), mboxrows);
-                                    objappointment.appointment_end = endDate = FormatDateValue(endDate, ResourceTable.GetString743());
+                                    objappointment.appointment_end = this.GetColumnValue(ResourceTable.GetString761(), mboxrows);
+                                    objappointment.appointment_end = FormatDateValue(objappointment.appointment_end, ResourceTable.GetString743());
                                 }
 
 
@@ -732,100 +673,100 @@ namespace SelroVan
                             {
                                 clsContact objcontact = new clsContact();
                                 // Full name falls back to a second column when the first is empty.
-                                objcontact.fullname = ContactFullName = this.GetColumnValue(ResourceTable.GetString770(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactFullName))
+                                objcontact.fullname = this.GetColumnValue(ResourceTable.GetString770(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.fullname))
                                 {
-                                    objcontact.fullname = ContactFullName = this.GetColumnValue(ResourceTable.GetString771(), mboxrows);
+                                    objcontact.fullname = this.GetColumnValue(ResourceTable.GetString771(), mboxrows);
                                 }
-                                objcontact.subject = taskSubject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
-                                objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString772(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                objcontact.subject = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
+                                objcontact.display_as = this.GetColumnValue(ResourceTable.GetString772(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.display_as))
                                 {
-                                    objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString773(), mboxrows);
+                                    objcontact.display_as = this.GetColumnValue(ResourceTable.GetString773(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                if (string.IsNullOrEmpty(objcontact.display_as))
                                 {
-                                    objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString774(), mboxrows);
+                                    objcontact.display_as = this.GetColumnValue(ResourceTable.GetString774(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactDisplayAs))
+                                if (string.IsNullOrEmpty(objcontact.display_as))
                                 {
-                                    objcontact.display_as = ContactDisplayAs = this.GetColumnValue(ResourceTable.GetString775(), mboxrows);
+                                    objcontact.display_as = this.GetColumnValue(ResourceTable.GetString775(), mboxrows);
                                 }
                                 // When file_as1 is empty, file_as2 is filled from the subject
                                 // column. Otherwise file_as2 is not set here at all.
-                                objcontact.file_as1 = ContactfileAs = this.GetColumnValue(ResourceTable.GetString776(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactfileAs))
+                                objcontact.file_as1 = this.GetColumnValue(ResourceTable.GetString776(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.file_as1))
                                 {
-                                    objcontact.file_as2 = ContactfileAs2 = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
+                                    objcontact.file_as2 = this.GetColumnValue(ResourceTable.GetString738(), mboxrows);
                                 }
                                 // The e-mail 1 chain tries up to ten lookups and stops at the
                                 // first non-empty value.
-                                objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString777(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                objcontact.email1 = this.GetColumnValue(ResourceTable.GetString777(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString778(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString778(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString779(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString779(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString780(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString780(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString781(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString781(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString782(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString782(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString783(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString783(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString778(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString778(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString780(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString780(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail1))
+                                if (string.IsNullOrEmpty(objcontact.email1))
                                 {
-                                    objcontact.email1 = ContactEmail1 = this.GetColumnValue(ResourceTable.GetString784(), mboxrows);
+                                    objcontact.email1 = this.GetColumnValue(ResourceTable.GetString784(), mboxrows);
                                 }
-                                objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString785(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactEmail2))
+                                objcontact.email2 = this.GetColumnValue(ResourceTable.GetString785(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.email2))
                                 {
                                     // This column is also the owner fallback used by the task
                                     // branch.
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString763(), mboxrows);
+                                    objcontact.email2 = this.GetColumnValue(ResourceTable.GetString763(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail2))
+                                if (string.IsNullOrEmpty(objcontact.email2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString786(), mboxrows);
+                                    objcontact.email2 = this.GetColumnValue(ResourceTable.GetString786(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail2))
+                                if (string.IsNullOrEmpty(objcontact.email2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString787(), mboxrows);
+                                    objcontact.email2 = this.GetColumnValue(ResourceTable.GetString787(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail2))
+                                if (string.IsNullOrEmpty(objcontact.email2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString783(), mboxrows);
+                                    objcontact.email2 = this.GetColumnValue(ResourceTable.GetString783(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail2))
+                                if (string.IsNullOrEmpty(objcontact.email2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString782(), mboxrows);
+                                    objcontact.email2 = this.GetColumnValue(ResourceTable.GetString782(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail2))
+                                if (string.IsNullOrEmpty(objcontact.email2))
                                 {
-                                    objcontact.email2 = ContactEmail2 = this.GetColumnValue(ResourceTable.GetString788(), mboxrows);
+                                    objcontact.email2 = this.GetColumnValue(ResourceTable.GetString788(), mboxrows);
                                 }
                                 // E-mail 3 falls back to a second column further down.
-                                objcontact.email3= contactemail3= this.GetColumnValue(ResourceTable.GetString789(), mboxrows);
+                                objcontact.email3 = this.GetColumnValue(ResourceTable.GetString789(), mboxrows);
                                 objcontact.birthday = this.GetColumnValue(ResourceTable.GetString790(), mboxrows);
                                 // Birthday and anniversary are converted only when a value was
                                 // read, so an empty value stays empty.
@@ -838,116 +779,116 @@ namespace SelroVan
                                 {
                                     objcontact.anniversary = FormatDateValue(objcontact.anniversary, ResourceTable.GetString743());
                                 }
-                                objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString792(), mboxrows);
-                                if (string.IsNullOrEmpty(ContactDisplayAs2))
+                                objcontact.display_as2 = this.GetColumnValue(ResourceTable.GetString792(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.display_as2))
                                 {
-                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString793(), mboxrows);
+                                    objcontact.display_as2 = this.GetColumnValue(ResourceTable.GetString793(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(ContactDisplayAs2))
+                                if (string.IsNullOrEmpty(objcontact.display_as2))
                                 {
-                                    objcontact.display_as2 = ContactDisplayAs2 = this.GetColumnValue(ResourceTable.GetString794(), mboxrows);
+                                    objcontact.display_as2 = this.GetColumnValue(ResourceTable.GetString794(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(contactemail3))
+                                if (string.IsNullOrEmpty(objcontact.email3))
                                 {
-                                    objcontact.email3 = contactemail3 = this.GetColumnValue(ResourceTable.GetString795(), mboxrows);
+                                    objcontact.email3 = this.GetColumnValue(ResourceTable.GetString795(), mboxrows);
                                 }
-                                objcontact.displayas3 = displayas3 = this.GetColumnValue(ResourceTable.GetString796(), mboxrows);
-                                objcontact.state = AddressState = this.GetColumnValue(ResourceTable.GetString797(), mboxrows);
-                                objcontact.city = businessCity = this.GetColumnValue(ResourceTable.GetString798(), mboxrows);
-                                objcontact.country = Country = this.GetColumnValue(ResourceTable.GetString799(), mboxrows);
-                                objcontact.job_title = JobTitle = this.GetColumnValue(ResourceTable.GetString800(), mboxrows);
-                                objcontact.mobile_no = mobilephone = this.GetColumnValue(ResourceTable.GetString801(), mboxrows);
-                                if (string.IsNullOrEmpty(mobilephone))
+                                objcontact.displayas3 = this.GetColumnValue(ResourceTable.GetString796(), mboxrows);
+                                objcontact.state = this.GetColumnValue(ResourceTable.GetString797(), mboxrows);
+                                objcontact.city = this.GetColumnValue(ResourceTable.GetString798(), mboxrows);
+                                objcontact.country = this.GetColumnValue(ResourceTable.GetString799(), mboxrows);
+                                objcontact.job_title = this.GetColumnValue(ResourceTable.GetString800(), mboxrows);
+                                objcontact.mobile_no = this.GetColumnValue(ResourceTable.GetString801(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.mobile_no))
                                 {
-                                    objcontact.mobile_no = mobilephone = this.GetColumnValue(ResourceTable.GetString801(), mboxrows);
+                                    objcontact.mobile_no = this.GetColumnValue(ResourceTable.GetString801(), mboxrows);
                                 }
                                 // The home address falls back through three columns.
-                                objcontact.home_address = AddressHome = this.GetColumnValue(ResourceTable.GetString802(), mboxrows);
-                                if (string.IsNullOrEmpty(AddressHome))
+                                objcontact.home_address = this.GetColumnValue(ResourceTable.GetString802(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.home_address))
                                 {
-                                    objcontact.home_address = AddressHome = this.GetColumnValue(ResourceTable.GetString803(), mboxrows);
+                                    objcontact.home_address = this.GetColumnValue(ResourceTable.GetString803(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(AddressHome))
+                                if (string.IsNullOrEmpty(objcontact.home_address))
                                 {
-                                    objcontact.home_address = AddressHome = this.GetColumnValue(ResourceTable.GetString804(), mboxrows);
+                                    objcontact.home_address = this.GetColumnValue(ResourceTable.GetString804(), mboxrows);
                                 }
-                                objcontact.home_address_street = homestreet = this.GetColumnValue(ResourceTable.GetString805(), mboxrows);
-                                if (string.IsNullOrEmpty(homestreet))
+                                objcontact.home_address_street = this.GetColumnValue(ResourceTable.GetString805(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.home_address_street))
                                 {
-                                    objcontact.home_address_street = homestreet = this.GetColumnValue(ResourceTable.GetString806(), mboxrows);
+                                    objcontact.home_address_street = this.GetColumnValue(ResourceTable.GetString806(), mboxrows);
                                 }
-                                objcontact.home_address_state = homestate = this.GetColumnValue(ResourceTable.GetString807(), mboxrows);
-                                objcontact.home_address_city = homecity = this.GetColumnValue(ResourceTable.GetString808(), mboxrows);
-                                objcontact.home_address_postal_code = homepostalcode = this.GetColumnValue(ResourceTable.GetString809(), mboxrows);
-                                objcontact.home_address_country = homecountry = this.GetColumnValue(ResourceTable.GetString810(), mboxrows);
-                                objcontact.home_phone = homePhone = this.GetColumnValue(ResourceTable.GetString811(), mboxrows);
-                                if (string.IsNullOrEmpty(homePhone))
+                                objcontact.home_address_state = this.GetColumnValue(ResourceTable.GetString807(), mboxrows);
+                                objcontact.home_address_city = this.GetColumnValue(ResourceTable.GetString808(), mboxrows);
+                                objcontact.home_address_postal_code = this.GetColumnValue(ResourceTable.GetString809(), mboxrows);
+                                objcontact.home_address_country = this.GetColumnValue(ResourceTable.GetString810(), mboxrows);
+                                objcontact.home_phone = this.GetColumnValue(ResourceTable.GetString811(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.home_phone))
                                 {
-                                    objcontact.home_phone = homePhone = this.GetColumnValue(ResourceTable.GetString812(), mboxrows);
+                                    objcontact.home_phone = this.GetColumnValue(ResourceTable.GetString812(), mboxrows);
                                 }
-                                objcontact.business_address = businessadderess = this.GetColumnValue(ResourceTable.GetString813(), mboxrows);
-                                objcontact.business_street = businessstreet = this.GetColumnValue(ResourceTable.GetString814(), mboxrows);
-                                objcontact.business_city = businessaddresscity = this.GetColumnValue(ResourceTable.GetString815(), mboxrows);
-                                if (string.IsNullOrEmpty(businessaddresscity))
+                                objcontact.business_address = this.GetColumnValue(ResourceTable.GetString813(), mboxrows);
+                                objcontact.business_street = this.GetColumnValue(ResourceTable.GetString814(), mboxrows);
+                                objcontact.business_city = this.GetColumnValue(ResourceTable.GetString815(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.business_city))
                                 {
-                                    objcontact.business_city = businessaddresscity = this.GetColumnValue(ResourceTable.GetString816(), mboxrows);
+                                    objcontact.business_city = this.GetColumnValue(ResourceTable.GetString816(), mboxrows);
                                 }
-                                objcontact.business_state = businessaddressstate = this.GetColumnValue(ResourceTable.GetString817(), mboxrows);
-                                if (string.IsNullOrEmpty(businessaddressstate))
+                                objcontact.business_state = this.GetColumnValue(ResourceTable.GetString817(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.business_state))
                                 {
-                                    objcontact.business_state = businessaddressstate = this.GetColumnValue(ResourceTable.GetString818(), mboxrows);
+                                    objcontact.business_state = this.GetColumnValue(ResourceTable.GetString818(), mboxrows);
                                 }
                                 // The postal code falls back through three columns.
-                                objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString819(), mboxrows);
-                                if (string.IsNullOrEmpty(businessaddresspostalcode))
+                                objcontact.business_postal_code = this.GetColumnValue(ResourceTable.GetString819(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.business_postal_code))
                                 {
-                                    objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString820(), mboxrows);
+                                    objcontact.business_postal_code = this.GetColumnValue(ResourceTable.GetString820(), mboxrows);
                                 }
-                                objcontact.business_country = businesscountry = this.GetColumnValue(ResourceTable.GetString821(), mboxrows);
-                                if (string.IsNullOrEmpty(businesscountry))
+                                objcontact.business_country = this.GetColumnValue(ResourceTable.GetString821(), mboxrows);
+                                if (string.IsNullOrEmpty(objcontact.business_country))
                                 {
-                                    objcontact.business_country = businesscountry = this.GetColumnValue(ResourceTable.GetString822(), mboxrows);
+                                    objcontact.business_country = this.GetColumnValue(ResourceTable.GetString822(), mboxrows);
                                 }
-                                if (string.IsNullOrEmpty(businessaddresspostalcode))
+                                if (string.IsNullOrEmpty(objcontact.business_postal_code))
                                 {
-                                    objcontact.business_postal_code = businessaddresspostalcode = this.GetColumnValue(ResourceTable.GetString823(), mboxrows);
+                                    objcontact.business_postal_code = this.GetColumnValue(ResourceTable.GetString823(), mboxrows);
                                 }
-                                objcontact.business_phone = businessphone = this.GetColumnValue(ResourceTable.GetString824(), mboxrows);
-                                objcontact.business_phone2 = businessphone2 = this.GetColumnValue(ResourceTable.GetString825(), mboxrows);
-                                objcontact.business_fax_number = businessfax = this.GetColumnValue(ResourceTable.GetString826(), mboxrows);
-                                objcontact.personal_homepage = PersonalHomeUrl = this.GetColumnValue(ResourceTable.GetString827(), mboxrows);
-                                objcontact.business_homepage = Homeurl = this.GetColumnValue(ResourceTable.GetString828(), mboxrows);
-                                objcontact.company_name = CompanyName = this.GetColumnValue(ResourceTable.GetString829(), mboxrows);
-                                objcontact.title_nick_name = titlenickname = this.GetColumnValue(ResourceTable.GetString830(), mboxrows);
-                                objcontact.nickname = nickname = this.GetColumnValue(ResourceTable.GetString831(), mboxrows);
-                                objcontact.initials = initials = this.GetColumnValue(ResourceTable.GetString832(), mboxrows);
-                                objcontact.middle_name = middlename = this.GetColumnValue(ResourceTable.GetString833(), mboxrows);
-                                objcontact.last_name = lastname = this.GetColumnValue(ResourceTable.GetString834(), mboxrows);
-                                objcontact.first_name = firstname = this.GetColumnValue(ResourceTable.GetString835(), mboxrows);
-                                objcontact.suffix = suffix = this.GetColumnValue(ResourceTable.GetString836(), mboxrows);
-                                // Categories reuse the bussinessHours local as scratch. They are
-                                // read from the same column as the task categories.
-                                objcontact.categories = bussinessHours = this.GetColumnValue(ResourceTable.GetString764(), mboxrows);
-                                objcontact.office_location = officeLocation = this.GetColumnValue(ResourceTable.GetString837(), mboxrows);
-                                objcontact.department = Department = this.GetColumnValue(ResourceTable.GetString838(), mboxrows);
-                                objcontact.profession = profession = this.GetColumnValue(ResourceTable.GetString839(), mboxrows);
-                                objcontact.otherphoneno = otherphone = this.GetColumnValue(ResourceTable.GetString840(), mboxrows);
-                                objcontact.otherfaxno = otherfax = this.GetColumnValue(ResourceTable.GetString841(), mboxrows);
-                                objcontact.homephone2 = otherhomephone = this.GetColumnValue(ResourceTable.GetString842(), mboxrows);
-                                objcontact.fallowupflag = flowupflag = this.GetColumnValue(ResourceTable.GetString843(), mboxrows);
+                                objcontact.business_phone = this.GetColumnValue(ResourceTable.GetString824(), mboxrows);
+                                objcontact.business_phone2 = this.GetColumnValue(ResourceTable.GetString825(), mboxrows);
+                                objcontact.business_fax_number = this.GetColumnValue(ResourceTable.GetString826(), mboxrows);
+                                objcontact.personal_homepage = this.GetColumnValue(ResourceTable.GetString827(), mboxrows);
+                                objcontact.business_homepage = this.GetColumnValue(ResourceTable.GetString828(), mboxrows);
+                                objcontact.company_name = this.GetColumnValue(ResourceTable.GetString829(), mboxrows);
+                                objcontact.title_nick_name = this.GetColumnValue(ResourceTable.GetString830(), mboxrows);
+                                objcontact.nickname = this.GetColumnValue(ResourceTable.GetString831(), mboxrows);
+                                objcontact.initials = this.GetColumnValue(ResourceTable.GetString832(), mboxrows);
+                                objcontact.middle_name = this.GetColumnValue(ResourceTable.GetString833(), mboxrows);
+                                objcontact.last_name = this.GetColumnValue(ResourceTable.GetString834(), mboxrows);
+                                objcontact.first_name = this.GetColumnValue(ResourceTable.GetString835(), mboxrows);
+                                objcontact.suffix = this.GetColumnValue(ResourceTable.GetString836(), mboxrows);
+                                // Categories are read from the same column as the task
+                                // categories.
+                                objcontact.categories = this.GetColumnValue(ResourceTable.GetString764(), mboxrows);
+                                objcontact.office_location = this.GetColumnValue(ResourceTable.GetString837(), mboxrows);
+                                objcontact.department = this.GetColumnValue(ResourceTable.GetString838(), mboxrows);
+                                objcontact.profession = this.GetColumnValue(ResourceTable.GetString839(), mboxrows);
+                                objcontact.otherphoneno = this.GetColumnValue(ResourceTable.GetString840(), mboxrows);
+                                objcontact.otherfaxno = this.GetColumnValue(ResourceTable.GetString841(), mboxrows);
+                                objcontact.homephone2 = this.GetColumnValue(ResourceTable.GetString842(), mboxrows);
+                                objcontact.fallowupflag = this.GetColumnValue(ResourceTable.GetString843(), mboxrows);
                                 // E-mail slots that are still empty are filled in order from the
                                 // recipient addresses collected earlier: the first address goes to
                                 // slot 1, the second to slot 2, the third to slot 3. The list is
                                 // only non-empty when the item had no MIME property.
-                                if (string.IsNullOrEmpty(ContactEmail1) && lstEmailIds.Count > 0)
+                                if (string.IsNullOrEmpty(objcontact.email1) && lstEmailIds.Count > 0)
                                 {
                                     objcontact.email1 = lstEmailIds[0];
                                 }
-                                if (string.IsNullOrEmpty(ContactEmail2) && lstEmailIds.Count > 1)
+                                if (string.IsNullOrEmpty(objcontact.email2) && lstEmailIds.Count > 1)
                                 {
                                     objcontact.email2 = lstEmailIds[1];
                                 }
-                                if (string.IsNullOrEmpty(contactemail3) && lstEmailIds.Count > 2)
+                                if (string.IsNullOrEmpty(objcontact.email3) && lstEmailIds.Count > 2)
                                 {
                                     objcontact.email3 = lstEmailIds[2];
                                 }
