@@ -769,7 +769,7 @@ namespace SelroVan
                         {
                             try
                             {
-                                int child_count = Get_Folder_List_By_Parent(mailFolderList, item.folder_id).Count;;
+                                int child_count = Get_Folder_List_By_Parent(mailFolderList, item.folder_id).Count;
                                 // The named public-data and mailbox-data folders are left out of
                                 // the tree only when they have no children.
                                 if (!(child_count == GlogalApplication.VALUE_00 && item.folder_name == GlogalApplication.EXCHANGE_DATABASE_PUBLIC_DATA_FOLDER_TREE_EXCEPTION))

@@ -912,7 +912,7 @@ namespace SelroVan
         /// </summary>
         public string StartFindTextBetween(string text, string left, string right, int beginIndex, out int lastLindex)
         {
-            string b = string.Empty;
+            string result = string.Empty;
             lastLindex = 0;
             if (!string.IsNullOrEmpty(text))
             {
@@ -931,29 +931,29 @@ namespace SelroVan
                     // Runs even when "left" is empty, adding 0. A null "left" throws here, the
                     // catch swallows it, and the result is empty.
                     beginIndex += left.Length;
-                    int num3 = 0;
+                    int endIndex = 0;
                     if (string.IsNullOrEmpty(right))
                     {
-                        num3 = text.Length;
+                        endIndex = text.Length;
                     }
                     else
                     {
-                        num3 = text.IndexOf(right, beginIndex);
+                        endIndex = text.IndexOf(right, beginIndex);
                     }
                     // Only the IndexOf branch can produce -1. A "right" that never follows "left"
                     // yields an empty string, not the tail of the text.
-                    if (num3 == -1)
+                    if (endIndex == -1)
                     {
                         return string.Empty;
                     }
-                    lastLindex = num3;
-                    b = text.Substring(beginIndex, num3 - beginIndex).Trim();
+                    lastLindex = endIndex;
+                    result = text.Substring(beginIndex, endIndex - beginIndex).Trim();
                 }
                 catch
                 {
                 }
             }
-            return b;
+            return result;
         }
         /// <summary>
         /// Same extraction as StartFindTextBetween, but it always searches from the start of the
@@ -962,7 +962,7 @@ namespace SelroVan
         /// </summary>
         public string FindTextBetween(string text, string left, string right)
         {
-            string b = string.Empty;
+            string result = string.Empty;
             if (!string.IsNullOrEmpty(text))
             {
                 try
@@ -979,26 +979,26 @@ namespace SelroVan
                     // With an empty "left", index stays 0, so the slice starts at the beginning of
                     // the text.
                     index += left.Length;
-                    int num2 = 0;
+                    int endIndex = 0;
                     if (string.IsNullOrEmpty(right))
                     {
-                        num2 = text.Length;
+                        endIndex = text.Length;
                     }
                     else
                     {
-                        num2 = text.IndexOf(right, index);
+                        endIndex = text.IndexOf(right, index);
                     }
-                    if (num2 == -1)
+                    if (endIndex == -1)
                     {
                         return string.Empty;
                     }
-                    b = text.Substring(index, num2 - index).Trim();
+                    result = text.Substring(index, endIndex - index).Trim();
                 }
                 catch
                 {
                 }
             }
-            return b;
+            return result;
         }
         #endregion
     }

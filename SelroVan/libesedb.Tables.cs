@@ -673,41 +673,41 @@ namespace SelroVan
                             int First_number_len = First_number.Length;
                             string Second_number = Thedataparts[2];
                             int Second_number_len = Second_number.Length;
-                            int tot_v = First_number_len + Second_number_len;
+                            int total_length = First_number_len + Second_number_len;
                             string space_variable = "";
                             // Padding with zeros keeps the id at a fixed width. With a first part
-                            // of length 1, the loop runs 15 - tot_v times, so the id is 15
+                            // of length 1, the loop runs 15 - total_length times, so the id is 15
                             // characters. For example, "5" and "42" give 12 zeros and a
                             // 15-character id, which then gets a leading "0" and becomes 16.
                             if (First_number_len == 1)
                             {
-                                for (int i = 0; i <= 14 - tot_v; i++)
+                                for (int i = 0; i <= 14 - total_length; i++)
                                 {
                                     space_variable += "0";
                                 }
                             }
                             else if (First_number_len == 2)
                             {
-                                // With a first part of length 2, 16 - tot_v zeros are added, so
+                                // With a first part of length 2, 16 - total_length zeros are added, so
                                 // the id is already 16 characters.
-                                for (int i = 0; i <= 15 - tot_v; i++)
+                                for (int i = 0; i <= 15 - total_length; i++)
                                 {
                                     space_variable += "0";
                                 }
                             }
                             else if (First_number_len == 3)
                             {
-                                // With a first part of length 3, 17 - tot_v zeros are added, so
+                                // With a first part of length 3, 17 - total_length zeros are added, so
                                 // the id is 17 characters and is not cut back. A first part of any
                                 // other length gets no padding.
-                                for (int i = 0; i <= 16 - tot_v; i++)
+                                for (int i = 0; i <= 16 - total_length; i++)
                                 {
                                     space_variable += "0";
                                 }
                             }
                             string tableid = First_number + space_variable + Second_number;
                             // Only a 15-character result is widened to 16, which brings the
-                            // length-1 case in line with the length-2 case. When tot_v is more
+                            // length-1 case in line with the length-2 case. When total_length is more
                             // than 15, no zeros are added and the length stays as it is.
                             if (tableid.Length == 15)
                             {

@@ -27,32 +27,32 @@ namespace SelroVan
             {
                 if (!string.IsNullOrEmpty(html))
                 {
-                    string str = Path.Combine(Path.GetTempPath(), ch.anf());
+                    string textPath = Path.Combine(Path.GetTempPath(), ch.anf());
                     string path = Path.Combine(Path.GetTempPath(), ch.ang());
                     // Both temp file names are fixed, so two conversions running at the same time
                     // overwrite each other's files. Neither file is deleted afterwards.
                     File.WriteAllText(path, html);
                     if (File.Exists(path))
                     {
-                        new Document(path).Save(str, SaveFormat.Text);
+                        new Document(path).Save(textPath, SaveFormat.Text);
                     }
-                    if (File.Exists(str))
+                    if (File.Exists(textPath))
                     {
-                        string[] strArray = File.ReadAllLines(str);
-                        if (strArray != null)
+                        string[] lines = File.ReadAllLines(textPath);
+                        if (lines != null)
                         {
-                            foreach (string str3 in strArray)
+                            foreach (string line in lines)
                             {
                                 // Empty lines are kept as bare line breaks, which preserves
                                 // paragraph spacing. Non-empty lines that contain the filtered
                                 // marker are dropped completely.
-                                if (string.IsNullOrEmpty(str3))
+                                if (string.IsNullOrEmpty(line))
                                 {
                                     result = result + Environment.NewLine;
                                 }
-                                else if (!str3.Contains(ch.anh()))
+                                else if (!line.Contains(ch.anh()))
                                 {
-                                    result = result + str3;
+                                    result = result + line;
                                     result = result + Environment.NewLine;
                                 }
                             }
@@ -154,19 +154,19 @@ namespace SelroVan
         /// </summary>
         private static string GetTextBetween(string text, string startMarker, string endMarker)
         {
-            int num = 0;
-            int num2 = 0;
+            int start = 0;
+            int end = 0;
             if (text.Contains(startMarker) && text.Contains(endMarker))
             {
-                num = text.IndexOf(startMarker, 0) + startMarker.Length;
+                start = text.IndexOf(startMarker, 0) + startMarker.Length;
                 // The search begins after the start marker, so an end marker that appears only
                 // before the start marker gives -1 and an empty result.
-                num2 = text.IndexOf(endMarker, num);
-                if (num2 < 0)
+                end = text.IndexOf(endMarker, start);
+                if (end < 0)
                 {
                     return string.Empty;
                 }
-                return text.Substring(num, num2 - num);
+                return text.Substring(start, end - start);
             }
             return string.Empty;
         }
@@ -203,24 +203,24 @@ namespace SelroVan
                 // other kind, or input that fails to parse, returns the default.
                 if (kind == ch.bnt())
                 {
-                    long num = Convert.ToInt64(value);
-                    if (num.Equals(0x7fffffffffffffffL))
+                    long fileTime = Convert.ToInt64(value);
+                    if (fileTime.Equals(long.MaxValue))
                     {
                         return str;
                     }
-                    str = DateTime.FromFileTime(num).ToString();
+                    str = DateTime.FromFileTime(fileTime).ToString();
                     return str;
                 }
                 if (kind == ch.cbz())
                 {
-                    byte[] buffer1 = HexToBytes(value.ToString());
+                    byte[] bytes = HexToBytes(value.ToString());
                     // Only exactly 8 bytes form an Int64. For example "0080...01" has 16 hex
                     // digits, which gives 8 bytes.
-                    if (buffer1.Length != 8)
+                    if (bytes.Length != 8)
                     {
                         return str;
                     }
-                    str = DateTime.FromFileTimeUtc(BitConverter.ToInt64(buffer1, 0)).ToString();
+                    str = DateTime.FromFileTimeUtc(BitConverter.ToInt64(bytes, 0)).ToString();
                     return str;
                 }
             }
@@ -245,44 +245,44 @@ namespace SelroVan
         /// </summary>
         private static string ParseAddressText(string text)
         {
-            int num = 0;
-            string[] strArray = text.Split(new string[] { ch.azc(), ch.anm(), ch.cdh() }, StringSplitOptions.RemoveEmptyEntries);
-            bool flag = false;
-            foreach (string str in strArray)
+            int index = 0;
+            string[] tokens = text.Split(new string[] { ch.azc(), ch.anm(), ch.cdh() }, StringSplitOptions.RemoveEmptyEntries);
+            bool found = false;
+            foreach (string token in tokens)
             {
-                if (str == ch.bmp())
+                if (token == ch.bmp())
                 {
-                    flag = true;
+                    found = true;
                     break;
                 }
-                num++;
+                index++;
             }
-            if (flag)
+            if (found)
             {
                 try
                 {
-                    text = strArray[num - 1].Trim(TrimChars) + ch.bgy() + strArray[num + 1] + ch.bgz();
+                    text = tokens[index - 1].Trim(TrimChars) + ch.bgy() + tokens[index + 1] + ch.bgz();
                 }
                 catch
                 {
-                    text = strArray[num];
+                    text = tokens[index];
                 }
             }
             else
             {
-                num = 0;
+                index = 0;
                 while (true)
                 {
                     try
                     {
-                        text = strArray[num];
+                        text = tokens[index];
                         text = text.Trim(TrimChars);
-                        // strArray.Count() >= num is always true for reachable indexes. The loop
+                        // tokens.Count() >= index is always true for reachable indexes. The loop
                         // actually ends when an index past the end throws inside the try block,
                         // and the text is then left as the last trimmed (empty) token.
-                        if (string.IsNullOrEmpty(text) && (strArray.Count<string>() >= num))
+                        if (string.IsNullOrEmpty(text) && (tokens.Count<string>() >= index))
                         {
-                            num++;
+                            index++;
                             continue;
                         }
                     }
@@ -341,9 +341,9 @@ namespace SelroVan
             }
             // An odd trailing hex digit is ignored by the integer division. For example "ABC"
             // gives one byte, 0xAB. Non-hex characters throw FormatException.
-            int num = hex.Length / 2;
-            byte[] buffer = new byte[num];
-            for (int i = 0; i < num; i++)
+            int count = hex.Length / 2;
+            byte[] buffer = new byte[count];
+            for (int i = 0; i < count; i++)
             {
                 buffer[i] = Convert.ToByte(hex.Substring(i * 2, 2), 0x10);
             }
@@ -401,8 +401,7 @@ namespace SelroVan
             StringBuilder builder = new StringBuilder(bytes.Length * 2);
             for (int i = 0; i < bytes.Length; i++)
             {
-                byte num2 = bytes[i];
-                builder.AppendFormat(ch.bch(), num2);
+                builder.AppendFormat(ch.bch(), bytes[i]);
             }
             return builder.ToString();
         }
@@ -436,21 +435,21 @@ namespace SelroVan
                     writer.Write(builder.ToString());
                     writer.Close();
                 }
-                foreach (T local in genericList)
+                foreach (T item in genericList)
                 {
                     builder = new StringBuilder();
-                    string text1 = ch.ald();
-                    foreach (PropertyInfo info2 in properties)
+                    string row = ch.ald();
+                    foreach (PropertyInfo property in properties)
                     {
                         // Each value sits inside quotes, so a quote in it is doubled as CSV asks. A
                         // null property value becomes an empty string.
-                        text1 = text1 + ch.bkj() + Convert.ToString(info2.GetValue(local, null)).Replace("\"", "\"\"") + ch.cdi();
+                        row = row + ch.bkj() + Convert.ToString(property.GetValue(item, null)).Replace("\"", "\"\"") + ch.cdi();
                     }
-                    text1 = text1.Substring(0, text1.Length - 1);
-                    builder.AppendLine(text1);
-                    StreamWriter writer2 = new StreamWriter(path, true);
-                    writer2.Write(builder.ToString());
-                    writer2.Close();
+                    row = row.Substring(0, row.Length - 1);
+                    builder.AppendLine(row);
+                    StreamWriter writer = new StreamWriter(path, true);
+                    writer.Write(builder.ToString());
+                    writer.Close();
                 }
             }
             catch (Exception)

@@ -158,7 +158,7 @@ namespace SelroVan
         /// </summary>
         private Esedb_table_info GetTableName(string tablename, string mailbox_folder_id)
         {
-            var container_info_tableinfo = (Esedb_table_info)null;
+            Esedb_table_info container_info_tableinfo = null;
             try
             {
                 foreach (var ESEDBTableInfo in EseTableList)
@@ -188,19 +188,19 @@ namespace SelroVan
                                         // Constants.DEFAULTSTRING.
                                         if (mailbox_folder_id.Length == 16)
                                         {
-                                            string ffe = mailbox_folder_id.Substring(0, 2);
-                                            string ffe1 = mailbox_folder_id.Substring(2, 2);
-                                            string ffe2 = mailbox_folder_id.Substring(4, 2);
-                                            string ffe3 = mailbox_folder_id.Substring(6, 2);
-                                            string ffe4 = mailbox_folder_id.Substring(8, 2);
-                                            string ffe5 = mailbox_folder_id.Substring(10, 2);
-                                            string ffe6 = mailbox_folder_id.Substring(12, 2);
-                                            string ffe7 = mailbox_folder_id.Substring(14, 2);
-                                            string first_bits = ffe3 + ffe2 + ffe1 + ffe;
+                                            string pair0 = mailbox_folder_id.Substring(0, 2);
+                                            string pair1 = mailbox_folder_id.Substring(2, 2);
+                                            string pair2 = mailbox_folder_id.Substring(4, 2);
+                                            string pair3 = mailbox_folder_id.Substring(6, 2);
+                                            string pair4 = mailbox_folder_id.Substring(8, 2);
+                                            string pair5 = mailbox_folder_id.Substring(10, 2);
+                                            string pair6 = mailbox_folder_id.Substring(12, 2);
+                                            string pair7 = mailbox_folder_id.Substring(14, 2);
+                                            string first_bits = pair3 + pair2 + pair1 + pair0;
                                             // The reversed half is a number, so only its leading
                                             // zeros drop out.
                                             first_bits = first_bits.TrimStart(new char[] { '0' });
-                                            string last_bits = ffe4 + ffe5 + ffe6 + ffe7;
+                                            string last_bits = pair4 + pair5 + pair6 + pair7;
                                             last_bits = last_bits.Trim(new char[] { '0' });
                                             fid = first_bits + last_bits;
                                         }
