@@ -1027,7 +1027,7 @@ namespace SelroVan
             _is_connecting = false;
         }
 
-        private void p2_FillRowsWithColorInExchanger(string item, int gd, savingLogProgress progres)
+        private void UpdateProgress(string text, int value, savingLogProgress progres)
         {
             try
             {
@@ -1038,17 +1038,17 @@ namespace SelroVan
                 {
                     lbl_progress.Invoke(new MethodInvoker(delegate
                         {
-                            if ((item != null))
+                            if ((text != null))
                             {
-                                lbl_progress.Text = item;
+                                lbl_progress.Text = text;
                                 lbl_progress.Refresh();
                             }
-                            if (gd > 0)
+                            if (value > 0)
                             {
-                                // The update is skipped when gd is 0 or when it reaches Maximum; 0
+                                // The update is skipped when value is 0 or when it reaches Maximum; 0
                                 // is also passed by callers that only want to change the text.
-                                if ((this.pbar_loading.Maximum > gd))
-                                    this.pbar_loading.Value = gd;
+                                if ((this.pbar_loading.Maximum > value))
+                                    this.pbar_loading.Value = value;
                             }
                             if ((progres != null))
                             {
@@ -1058,15 +1058,15 @@ namespace SelroVan
                 }
                 else
                 {
-                    if ((item != null))
+                    if ((text != null))
                     {
-                        lbl_progress.Text = item;
+                        lbl_progress.Text = text;
                         lbl_progress.Refresh();
                     }
-                    if (gd > 0)
+                    if (value > 0)
                     {
-                        if ((this.pbar_loading.Maximum > gd))
-                            this.pbar_loading.Value = gd;
+                        if ((this.pbar_loading.Maximum > value))
+                            this.pbar_loading.Value = value;
                     }
                     if ((progres != null))
                     {
@@ -1170,14 +1170,14 @@ namespace SelroVan
                                                     {
                                                         // The shortened value is also the one shown in the
                                                         // progress row.
-                                                        foldername = p2_RemoveFirstPath(mbs_folder.folderPath);
+                                                        foldername = RemoveFirstPath(mbs_folder.folderPath);
                                                         this._ewsmapicls.EWS_CurrentFolder = this._ewsmapicls.InitFolderPathID(foldername, mbs_folder.folder_class);
                                                     }
                                                     if ((this._ewsmapicls.EWS_CurrentFolder != null) || (createfolder_level >= 5))
                                                         break;
                                                     createfolder_level++;
                                                     this._ewsmapicls.exservices.Timeout = 800000;
-                                                    p2_FillRowsWithColorInExchanger(form_refs.RetryingFolderText(), 0, null);
+                                                    UpdateProgress(form_refs.RetryingFolderText(), 0, null);
                                                     System.Threading.Thread.Sleep(9999);
                                                 }
                                                 if ((this._ewsmapicls.EWS_CurrentFolder != null))
@@ -1220,7 +1220,7 @@ namespace SelroVan
                                                         if ((this.lbl_usertype.InvokeRequired))
                                                         {
                                                             // The maximum is set 10 above the item count.
-                                                            // p2_FillRowsWithColorInExchanger sets Value only
+                                                            // UpdateProgress sets Value only
                                                             // while it stays below Maximum, so the bar never
                                                             // reports a value at or past its limit.
                                                             this.lbl_usertype.Invoke(new MethodInvoker(delegate { this.pbar_loading.Maximum = hdrlist.Count + 10; }));
@@ -1336,7 +1336,7 @@ namespace SelroVan
                                                                 lockwhile_leavelevel++;
                                                                 string err = form_refs.RetryAttemptText() + lockwhile_leavelevel.ToString() + System.Environment.NewLine;
                                                                 err += result.Replace(form_refs.ErrorLineSeparator(), System.Environment.NewLine);
-                                                                p2_FillRowsWithColorInExchanger(err, counter, progresslog);
+                                                                UpdateProgress(err, counter, progresslog);
                                                                 System.Threading.Thread.Sleep(10000);
                                                                 #endregion
                                                             }
@@ -1345,7 +1345,7 @@ namespace SelroVan
                                                             if ((subject != null))
                                                             {
                                                                 string processing = result + form_refs.ProgressPart1() + counter.ToString() + form_refs.ProgressPart2() + total.ToString() + form_refs.ProgressPart3() + subject + form_refs.ProgressPart4();
-                                                                p2_FillRowsWithColorInExchanger(processing, counter, progresslog);
+                                                                UpdateProgress(processing, counter, progresslog);
                                                             }
 
                                                             #region Relasing Memory
@@ -1502,10 +1502,10 @@ namespace SelroVan
             string output = path1;
             string[] sourcesplit = path2.Split('\\');
 
-            foreach (string itperation in sourcesplit)
+            foreach (string part in sourcesplit)
             {
-                if (!(string.IsNullOrEmpty(itperation)))
-                    output = Path.Combine(output, itperation);
+                if (!(string.IsNullOrEmpty(part)))
+                    output = Path.Combine(output, part);
             }
             return output;
         }
@@ -1515,7 +1515,7 @@ namespace SelroVan
         /// rest with PathSeparator and drops the trailing separator; for example "Top/Inbox/Sub"
         /// becomes "Inbox/Sub". A path with no delimiter is returned with only the markers removed.
         /// </summary>
-        private string p2_RemoveFirstPath(string foldername)
+        private string RemoveFirstPath(string foldername)
         {
             try
             {
@@ -1523,23 +1523,23 @@ namespace SelroVan
                 foldername = foldername.Replace(form_refs.FolderPathMarker2(), form_refs.EmptyText());
                 if (foldername.Contains(form_refs.FolderPathDelimiter()))
                 {
-                    string[] dvj = foldername.Split(new string[] { form_refs.FolderPathDelimiter() }, StringSplitOptions.RemoveEmptyEntries);
-                    if ((dvj.Count() > 0))
+                    string[] parts = foldername.Split(new string[] { form_refs.FolderPathDelimiter() }, StringSplitOptions.RemoveEmptyEntries);
+                    if ((parts.Count() > 0))
                     {
-                        string foldflth = form_refs.EmptyText();
-                        int in87 = 0;
-                        foreach (string itk in dvj)
+                        string rest = form_refs.EmptyText();
+                        int index = 0;
+                        foreach (string part in parts)
                         {
-                            if ((in87 > 0))
+                            if ((index > 0))
                             {
-                                foldflth = foldflth + itk + form_refs.PathSeparator();
+                                rest = rest + part + form_refs.PathSeparator();
                             }
-                            in87++;
+                            index++;
                         }
-                        foldername = foldflth;
+                        foldername = rest;
                         try
                         {
-                            // When every segment after the first was empty, foldflth is "" and
+                            // When every segment after the first was empty, rest is "" and
                             // Substring throws; the catch returns the empty path unchanged.
                             if ((foldername.Substring(foldername.Length - 1, 1) == form_refs.PathSeparator()))
                             {
