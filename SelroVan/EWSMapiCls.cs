@@ -55,11 +55,11 @@ namespace SelroVan
             set { _MailBoxList = value; }
         }  
 
-        private bool _trundcp = false;                              // Used for verify current connected user if statment is true the value will have true if not it will remains false
+        private bool _connecting_thread = false;                              // Used for verify current connected user if statment is true the value will have true if not it will remains false
         public bool connecting_thread
         {
-            get { return _trundcp; }
-            set { _trundcp = value; }
+            get { return _connecting_thread; }
+            set { _connecting_thread = value; }
         }
 
         private string _errmsg = "";                               // Error Message
@@ -545,10 +545,10 @@ namespace SelroVan
                     exservices.Url = new Uri(a.ch.aoh());                            // Url when integrate exchange
 
                     Microsoft.Exchange.WebServices.Data.Mailbox userMailbox = new Microsoft.Exchange.WebServices.Data.Mailbox(_username);
-                    FolderView getfv = new FolderView(System.Int32.MaxValue);
+                    FolderView folderView = new FolderView(System.Int32.MaxValue);
                     // The folder list is thrown away. The call is only there to make the server
                     // check the credentials; a login failure surfaces as an exception.
-                    exservices.FindFolders(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, getfv);
+                    exservices.FindFolders(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, folderView);
                     default_user_name = _username;
                     connecting_thread = true;
                 }
@@ -578,8 +578,8 @@ namespace SelroVan
                     exservices.Url = new Uri(a.ch.aoi() + domain_name + a.ch.aoj());               // Url when integrate exchange
                    
                     Microsoft.Exchange.WebServices.Data.Mailbox userMailbox = new Microsoft.Exchange.WebServices.Data.Mailbox(_username);
-                    FolderView getfv = new FolderView(System.Int32.MaxValue);
-                    exservices.FindFolders(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, getfv);
+                    FolderView folderView = new FolderView(System.Int32.MaxValue);
+                    exservices.FindFolders(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, folderView);
                     default_user_name = _username;
                     connecting_thread = true;
                 }
@@ -617,8 +617,8 @@ namespace SelroVan
                     Microsoft.Exchange.WebServices.Data.Mailbox userMailbox = new Microsoft.Exchange.WebServices.Data.Mailbox(authResult.Account.Username);
                     default_user_name = authResult.Account.Username;
 
-                    FolderView getfv = new FolderView(System.Int32.MaxValue);
-                    exservices.FindFolders(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, getfv);
+                    FolderView folderView = new FolderView(System.Int32.MaxValue);
+                    exservices.FindFolders(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, folderView);
                     connecting_thread = true;
                 }
                 return connecting_thread;

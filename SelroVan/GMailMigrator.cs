@@ -163,9 +163,9 @@ namespace SelroVan
                 folder_start = false;
                 folder_path = folder_path.Replace(a.ch.bgw(), a.ch.aob());
                 ImapFolderInfo retvalFolder = null;
-                String exchangepA = a.ch.ald();
+                String imapFolderPath = a.ch.ald();
                 bool retry = true;
-                // Each retry rebuilds exchangepA from scratch. A failure on any part sets
+                // Each retry rebuilds imapFolderPath from scratch. A failure on any part sets
                 // folder_start, and the next pass puts the a.ch.bgx() prefix in front, once.
                 // folder_start is cleared for each new path. loopcount allows at most six
                 // retries; a failure after that gives null.
@@ -180,7 +180,7 @@ namespace SelroVan
                     folder_path = folder_path.Replace(a.ch.bgy(), a.ch.ald());
                     folder_path = folder_path.Replace(a.ch.bgz(), a.ch.ald());
 
-                    exchangepA = a.ch.ald();
+                    imapFolderPath = a.ch.ald();
                     try
                     {
                         // Creates each level from the top down, because a child folder can only be
@@ -192,12 +192,12 @@ namespace SelroVan
                             {
                                 if (!string.IsNullOrEmpty(namepart))
                                 {
-                                    exchangepA = exchangepA + namepart;
-                                    if (!imapclientservices.ExistFolder(exchangepA))
+                                    imapFolderPath = imapFolderPath + namepart;
+                                    if (!imapclientservices.ExistFolder(imapFolderPath))
                                     {
-                                        imapclientservices.CreateFolder(exchangepA);
+                                        imapclientservices.CreateFolder(imapFolderPath);
                                     }
-                                    exchangepA = exchangepA + imapclientservices.Delimiter;
+                                    imapFolderPath = imapFolderPath + imapclientservices.Delimiter;
                                 }
 
                             }
@@ -221,9 +221,9 @@ namespace SelroVan
                 }
 
                 // Each part added a delimiter after itself, so the last character is dropped. This
-                // assumes a one-character delimiter. If no part was added, exchangepA is empty,
+                // assumes a one-character delimiter. If no part was added, imapFolderPath is empty,
                 // Substring throws and the outer catch returns null.
-                folder_path = exchangepA.Substring(0, exchangepA.Length - 1);
+                folder_path = imapFolderPath.Substring(0, imapFolderPath.Length - 1);
 
                 if (imapclientservices.ExistFolder(folder_path))
                 {
@@ -340,8 +340,8 @@ namespace SelroVan
                                 {
                                     try
                                     {
-                                        string pafo = MailBoxFolder.folderPath;
-                                        destinationfolder = CreateDestinationFolderPath(pafo, a.ch.ald());
+                                        string folderPath = MailBoxFolder.folderPath;
+                                        destinationfolder = CreateDestinationFolderPath(folderPath, a.ch.ald());
                                         try
                                         {
                                             //Select the folder where the message will be appended  
@@ -358,7 +358,7 @@ namespace SelroVan
                                         if (destinationfolder != null)
                                         {
                                             var exchangeData = new savingLogProgress();
-                                            exchangeData.folder_path = pafo;
+                                            exchangeData.folder_path = folderPath;
                                             if (listOutlookProgress.InvokeRequired)
                                             {
                                                 listOutlookProgress.Invoke(new MethodInvoker(delegate
@@ -677,10 +677,10 @@ namespace SelroVan
                             // a.ch.anl(), one of the separators the destination builder splits on.
                             if (String.IsNullOrEmpty(_MailboxFolder.folderPath))
                             {
-                                string pafo = _MailboxFolder.folder_node.FullPath;
-                                pafo = pafo.Replace(EDBFilePath, a.ch.ald());
-                                pafo = pafo.Replace(a.ch.bhk(), a.ch.anl());
-                                _MailboxFolder.folderPath = pafo;
+                                string folderPath = _MailboxFolder.folder_node.FullPath;
+                                folderPath = folderPath.Replace(EDBFilePath, a.ch.ald());
+                                folderPath = folderPath.Replace(a.ch.bhk(), a.ch.anl());
+                                _MailboxFolder.folderPath = folderPath;
                             }
                             treenodelist.Add(_MailboxFolder);
                         }
@@ -704,10 +704,10 @@ namespace SelroVan
                     {
                         if (String.IsNullOrEmpty(_MailboxFolder.folderPath))
                         {
-                            string pafo = _MailboxFolder.folder_node.FullPath;
-                            pafo = pafo.Replace(EDBFilePath, a.ch.ald());
-                            pafo = pafo.Replace(a.ch.bhk(), a.ch.anl());
-                            _MailboxFolder.folderPath = pafo;
+                            string folderPath = _MailboxFolder.folder_node.FullPath;
+                            folderPath = folderPath.Replace(EDBFilePath, a.ch.ald());
+                            folderPath = folderPath.Replace(a.ch.bhk(), a.ch.anl());
+                            _MailboxFolder.folderPath = folderPath;
                         }
                         treenodelist.Add(_MailboxFolder);
                     }
