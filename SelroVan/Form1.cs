@@ -1409,15 +1409,15 @@ namespace SelroVan
 				{
 					return;
 				}
-				int num = this.attachmentListView.SelectedIndices[0];
-				if (num >= 0)
+				int index = this.attachmentListView.SelectedIndices[0];
+				if (index >= 0)
 				{
-					string text = this.attachmentListView.Items[num].Text;
+					string fileName = this.attachmentListView.Items[index].Text;
 					if (this.selectedMessage != null && this.selectedMessage.messageInfo.message_attachments != null)
 					{
 						foreach (clsAttachment message_attachment in this.selectedMessage.messageInfo.message_attachments)
 						{
-							if (message_attachment.attachment_filename == text && File.Exists(message_attachment.attachment_filepath))
+							if (message_attachment.attachment_filename == fileName && File.Exists(message_attachment.attachment_filepath))
 							{
 								Process.Start(message_attachment.attachment_filepath);
 							}
@@ -1491,13 +1491,13 @@ namespace SelroVan
 				{
 					return new byte[0];
 				}
-				int num = hex.Length / 2;
-				byte[] array = new byte[num];
-				for (int i = 0; i < num; i++)
+				int count = hex.Length / 2;
+				byte[] bytes = new byte[count];
+				for (int i = 0; i < count; i++)
 				{
-					array[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+					bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
 				}
-				return array;
+				return bytes;
 			}
 			catch
 			{
