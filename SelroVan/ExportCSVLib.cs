@@ -455,12 +455,12 @@ namespace SelroVan
                     // value.
                     if (mapiCalendar.StartDateTimeZone != null)
                     {
-                        fl.StartDateTimeZone = string.IsNullOrEmpty(((object)mapiCalendar.StartDateTimeZone).ToString()) ? vc.ch.ald() : ((object)mapiCalendar.StartDateTimeZone).ToString();
+                        fl.StartDateTimeZone = string.IsNullOrEmpty(mapiCalendar.StartDateTimeZone.ToString()) ? vc.ch.ald() : mapiCalendar.StartDateTimeZone.ToString();
                     }
                     fl.EndDateTimeZone = vc.ch.ald();
                     if (mapiCalendar.EndDateTimeZone != null)
                     {
-                        fl.EndDateTimeZone = string.IsNullOrEmpty(((object)mapiCalendar.EndDateTimeZone).ToString()) ? vc.ch.ald() : ((object)mapiCalendar.EndDateTimeZone).ToString();
+                        fl.EndDateTimeZone = string.IsNullOrEmpty(mapiCalendar.EndDateTimeZone.ToString()) ? vc.ch.ald() : mapiCalendar.EndDateTimeZone.ToString();
                     }
                     fl.KeyWords = string.IsNullOrEmpty(mapiCalendar.KeyWords) ? vc.ch.ald() : mapiCalendar.KeyWords;
                     fl.Location = string.IsNullOrEmpty(mapiCalendar.Location) ? vc.ch.ald() : mapiCalendar.Location;

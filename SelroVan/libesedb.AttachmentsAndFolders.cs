@@ -321,7 +321,7 @@ namespace SelroVan
                 {
                     try
                     {
-                        IList<ColumnInfo> columns = Api.GetTableColumns((JET_SESID)Esedb_session, dbid, table_name).ToList();
+                        IList<ColumnInfo> columns = Api.GetTableColumns(Esedb_session, dbid, table_name).ToList();
                         foreach (ColumnInfo myCol in columns)
                         {
                             try

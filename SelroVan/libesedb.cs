@@ -307,10 +307,9 @@ namespace SelroVan
                                         // is then removed. Text with no '<' is added as a bare
                                         // address. Anything after a second '<' is dropped.
                                         string[] SplitTO = Regex.Split(currentMaile, "<");
-                                        int totallength = 0;
+                                        int totallength = SplitTO.Length;
                                         string currname = Constants.DEFAULTSTRING;
                                         string currEmail = Constants.DEFAULTSTRING;
-                                        totallength = SplitTO.Length;
                                         if (totallength == 1)
                                         {
                                             mainEntity.To.Add(new MailboxAddress(currentMaile));
@@ -353,8 +352,7 @@ namespace SelroVan
                                     if (!string.IsNullOrEmpty(currentMaile))
                                     {
                                         string[] SplitFrom = Regex.Split(currentMaile, "<");
-                                        int totallength = 0;
-                                        totallength = SplitFrom.Length;
+                                        int totallength = SplitFrom.Length;
                                         if (totallength == 1)
                                         {
                                             mainEntity.From.Add(new MailboxAddress(currentMaile));
@@ -397,8 +395,7 @@ namespace SelroVan
                                     if (!string.IsNullOrEmpty(currentMaile))
                                     {
                                         string[] SplitCC = Regex.Split(currentMaile, "<");
-                                        int totallength = 0;
-                                        totallength = SplitCC.Length;
+                                        int totallength = SplitCC.Length;
                                         if (totallength == 1)
                                         {
                                             mainEntity.Cc.Add(new MailboxAddress(currentMaile));
@@ -441,8 +438,7 @@ namespace SelroVan
                                     if (!string.IsNullOrEmpty(currentMaile))
                                     {
                                         string[] SplitBCC = Regex.Split(currentMaile, "<");
-                                        int totallength = 0;
-                                        totallength = SplitBCC.Length;
+                                        int totallength = SplitBCC.Length;
                                         if (totallength == 1)
                                         {
                                             mainEntity.Bcc.Add(new MailboxAddress(currentMaile));
