@@ -7,15 +7,6 @@ namespace dramezo
 		 public long founditems { get; set; }
 		 
 		 public long saved_message_count { get; set; }
-		 
-		 /// <summary>
-		 /// Sets nothing, so both counts start at zero and folder_path at null.
-		 /// </summary>
-		 public savingLogProgress() { 
-		 }
-
-
-
 	}
 
 }
