@@ -55,7 +55,7 @@ namespace SelroVan
             set { _MailBoxList = value; }
         }  
 
-        private bool _connecting_thread = false;                              // Used for verify current connected user if statment is true the value will have true if not it will remains false
+        private bool _connecting_thread = false;                     // Used for verify current connected user if statment is true the value will have true if not it will remains false
         public bool connecting_thread
         {
             get { return _connecting_thread; }

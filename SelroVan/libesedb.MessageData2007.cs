@@ -28,7 +28,6 @@ namespace SelroVan
             string rtfBody = null;
             string textBody = null;
 
-
             Mime mimeBody = null;
 
             // Collects recipient addresses read from the address columns, each kept once. It stays

@@ -593,8 +593,8 @@ namespace SelroVan
                                                 {
                                                     var result = Api.RetrieveColumn(session, Table, columnid2);
                                                     // Unlisted column types, such as binary, are run
-                                                    // through BytesToHex without the
-                                                    // HexToUtf8 step used in the single-row export.
+                                                    // through BytesToHex without the HexToUtf8 step
+                                                    // used in the single-row export.
                                                     rowDataList.Add(string.Format("{0}", BytesToHex(result)));
                                                 }
                                                 catch
